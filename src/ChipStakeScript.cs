@@ -1,0 +1,84 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// A chip showing a staked amount that flies into the pot and adds its value there when it arrives.
+/// </summary>
+public class ChipStakeScript : MonoBehaviour {
+	private GameObject gamepot;
+	public TextMesh BetText;
+	int betValue;
+	public SpriteRenderer localSpriteRenderer;
+	public static ChipStakeScript sharedInstance;
+	#region Getters/Setters
+		public int BetValue
+		{
+			get{ return betValue;}
+			set{ betValue = value;} 
+		}
+		
+	#endregion
+	// Use this for initialization
+	void Awake() 
+	{
+		// The first chip to wake becomes the shared template; it is never moved or destroyed.
+		if(sharedInstance == null)
+		sharedInstance = this;
+	}
+	
+	void Start () {
+		gamepot = GameObject.FindWithTag("gamepot");
+	}
+	
+	public void init(int betVal, Sprite chipSprite)
+	{
+		betValue = betVal;
+		localSpriteRenderer.sprite = chipSprite;
+		BetText.text = "$" + Parameters.WesternNumber(betVal);
+	}
+	
+	
+	void onEnable()
+	{
+	}
+	
+	/// <summary>
+	/// Runs on move completion; the value is added to the pot before the chip is destroyed.
+	/// </summary>
+	public void safeDestroy()
+	{
+		Parameters.GamePotAmount += betValue;
+		if(this != sharedInstance)
+		{
+			
+			Destroy(gameObject);
+		}
+	}
+	// Update is called once per frame
+	void Update () {
+	}
+	
+	public void moveToPot()
+	{
+		
+		// Zero-value chips and the template stay put, so the pot only grows from real stakes.
+		if(betValue > 0 && this != sharedInstance)
+		{
+		   Hashtable ht = new Hashtable(); 
+		ht.Add("x", gamepot.transform.position.x);
+		ht.Add("y", gamepot.transform.position.y);
+		ht.Add("time", 2.0f);
+		// safeDestroy fires after the two-second move, in step with the fade below.
+		ht.Add("oncomplete", "safeDestroy");
+        ht.Add("easetype", iTween.EaseType.easeInQuint);
+		iTween.MoveTo(gameObject, ht);
+		
+		Hashtable ht2 = new Hashtable();
+        ht2.Add("a", 0.0f);
+        ht2.Add("time", 2.0f);
+        ht2.Add("easetype", iTween.EaseType.easeInQuint);
+        iTween.ColorTo(gameObject, ht2);
+		}
+	}
+	
+}
