@@ -1,0 +1,49 @@
+// Stand-in for the mobile ads SDK's native banner client: records the banner's state and prints each call.
+using System;
+using GoogleMobileAds.Api;
+
+namespace GoogleMobileAds.Common
+{
+	internal class BannerClient : IGoogleMobileAdsBannerClient
+	{
+		public string AdUnitId;
+		public AdSize Size;
+		public AdPosition Position;
+		public int LoadCount;
+		public bool Shown;
+		public bool Destroyed;
+
+		public void CreateBannerView(string adUnitId, AdSize adSize, AdPosition position)
+		{
+			AdUnitId = adUnitId;
+			Size = adSize;
+			Position = position;
+			Console.WriteLine("[ads] banner created: " + adUnitId + " " + adSize + " at " + position);
+		}
+
+		public void LoadAd(AdRequest request)
+		{
+			LoadCount++;
+			Console.WriteLine("[ads] banner ad requested");
+		}
+
+		public void ShowBannerView()
+		{
+			Shown = true;
+			Console.WriteLine("[ads] banner shown");
+		}
+
+		public void HideBannerView()
+		{
+			Shown = false;
+			Console.WriteLine("[ads] banner hidden");
+		}
+
+		public void DestroyBannerView()
+		{
+			Shown = false;
+			Destroyed = true;
+			Console.WriteLine("[ads] banner destroyed");
+		}
+	}
+}
