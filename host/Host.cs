@@ -180,6 +180,9 @@ namespace GameHost
 				return;
 			}
 			Vector3 from = ScreenOf(g), to;
+			Input.Feed(from, true);
+			Step(1);
+			// The target is looked up once the press has landed, as pressing can make it (a picked tile's markers).
 			string[] xy = target.Split(',');
 			if (xy.Length == 2)
 				to = Camera.main.WorldToScreenPoint(new Vector3(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture), 0));
@@ -188,11 +191,11 @@ namespace GameHost
 			else
 			{
 				output.WriteLine("no active object named " + target);
+				Input.Feed(from, false);
+				Step(1);
 				return;
 			}
 			to.z = 0;
-			Input.Feed(from, true);
-			Step(1);
 			for (int i = 1; i <= 10; i++)
 			{
 				Input.Feed(from + (to - from) * (i / 10f), true);
@@ -252,6 +255,7 @@ namespace GameHost
 		public static void Main(string[] args)
 		{
 			var host = new Host(Console.Out);
+			LocalWeb.ServeMapped();
 			host.Start();
 			string line;
 			while ((line = Console.ReadLine()) != null)

@@ -10,6 +10,11 @@ namespace GameHost
 		public static IEnumerable<KeyValuePair<string, Action>> All()
 		{
 			yield return new KeyValuePair<string, Action>("Splash", Splash);
+			yield return new KeyValuePair<string, Action>("login", Login);
+			yield return new KeyValuePair<string, Action>("Login", Login);
+			yield return new KeyValuePair<string, Action>("GameSelection", GameSelection);
+			yield return new KeyValuePair<string, Action>("Loading", Loading);
+			yield return new KeyValuePair<string, Action>("PlayNowGame", PlayNowGame);
 		}
 
 		// ---------- helpers for the builders ----------

@@ -358,7 +358,7 @@ public class Parameters : MonoBehaviour {
 			currentParseObject [PARSE_LEVEL]		= PlayerPrefs.GetInt ("pasa_userLevel");
 			currentParseObject [PARSE_globalVault]	= PlayerPrefs.GetInt ("pasa_globalVault");
 			currentParseObject [PARSE_inGameVault]	= PlayerPrefs.GetInt ("pasa_inGameVault");
-			currentParseObject [PARSE_USERID]		= PlayerPrefs.GetString ("pasa_guestid");
+			currentParseObject [PARSE_GUESTID]		= PlayerPrefs.GetString ("pasa_guestid");
 
 			currentParseObject [PARSE_SILVER]		= PlayerPrefs.GetInt ("pasa_Silver");
 			currentParseObject [PARSE_GOLD]			= PlayerPrefs.GetInt ("pasa_Gold");

@@ -159,7 +159,7 @@ public class Player1Script : MonoBehaviour {
         5,10,15,20,25,30,35,40
     };
     /// <summary>
-    /// Keys 2 and 23 are defined as well. The initializer above is the only source of each key's
+    /// Keys 22 and 23 are defined as well. The initializer above is the only source of each key's
     /// value, so each key must appear once.
     /// </summary>
     public static Dictionary<int, int> GoldReardsOnVictories = new Dictionary<int, int>(){
@@ -180,7 +180,7 @@ public class Player1Script : MonoBehaviour {
         {7,9},
         {5,12},
         {3,12},
-        {2,15},
+        {22,15},
         {1,15},
         {0,20}
     };

@@ -24,10 +24,10 @@ namespace Parse
 			return new ParseQuery<T>(className, more);
 		}
 
-		/// The matching objects, oldest first.
+		/// The matching objects, oldest first; past the end the enumerator's Current is null, as the SDK's is.
 		public Task<IEnumerable<T>> FindAsync()
 		{
-			return Task.FromResult<IEnumerable<T>>(ParseStore.Find(className, where).Cast<T>().ToList());
+			return Task.FromResult<IEnumerable<T>>(ParseStore.Find(className, where).Cast<T>().ToList().Select(o => o));
 		}
 
 		/// Faults with ObjectNotFound when no matching object has that id.

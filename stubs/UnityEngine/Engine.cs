@@ -49,6 +49,7 @@ namespace Stubs
 				g.destroyed = true;
 			all.Clear(); destroyQueue.Clear(); timedDestroys.Clear(); invokes.Clear(); routines.Clear(); pendingOps.Clear(); Errors.Clear();
 			pendingLevel = null; LoadedLevelName = ""; LoadedLevel = -1; pressed = hovered = null;
+			LocalWeb.Route();
 			Time.Reset(); Input.Reset(); GUI.Reset(); PlayerPrefs.Reload();
 			UnityEngine.Random.Reseed(Settings.Seed);
 		}
@@ -245,16 +246,19 @@ namespace Stubs
 			map[g] = c;
 			map[g.transform] = c.transform;
 			if (parent != null)
+			{
 				c.transform.SetParent(parent, false);
+				c.transform.localPosition = g.transform.localPosition;
+				c.transform.localRotation = g.transform.localRotation;
+				c.transform.localScale = g.transform.localScale;
+			}
 			else
 			{
-				c.transform.parent_ = g.transform.parent_;
-				if (c.transform.parent_ != null)
-					c.transform.parent_.children.Add(c.transform);
+				// The clone has no parent, even when the original has one; it keeps the original's world position and rotation.
+				c.transform.localPosition = g.transform.position;
+				c.transform.localRotation = g.transform.rotation;
+				c.transform.localScale = g.transform.localScale;
 			}
-			c.transform.localPosition = g.transform.localPosition;
-			c.transform.localRotation = g.transform.localRotation;
-			c.transform.localScale = g.transform.localScale;
 			foreach (Component comp in g.components.Skip(1))
 			{
 				var n = (Component)Activator.CreateInstance(comp.GetType(), true);

@@ -214,7 +214,7 @@ namespace UnityEngine
 		public static void LogException(Exception e) { Engine.Print("Exception: " + e.GetType().Name + ": " + e.Message + Environment.NewLine + e.StackTrace); }
 	}
 
-	/// A real web request (http, or file:// read from disk); Stubs.Settings.Hosts sends a named host to this machine.
+	/// A real web request (http, or file:// read from disk); Stubs.LocalWeb sends a mapped host name to this machine.
 	public class WWW : IDisposable
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
@@ -232,9 +232,6 @@ namespace UnityEngine
 			var uri = new Uri(url);
 			if (uri.IsFile)
 				return Task.Run(() => System.IO.File.ReadAllBytes(uri.LocalPath));
-			string target;
-			if (Settings.Hosts.TryGetValue(uri.Host, out target))
-				uri = new UriBuilder(uri) { Host = target.Split(':')[0], Port = target.Contains(":") ? int.Parse(target.Split(':')[1]) : uri.Port }.Uri;
 			return client.GetByteArrayAsync(uri);
 		}
 

@@ -1,0 +1,84 @@
+// Stand-in for the outside web: host names the code names are sent to this machine (Settings.Hosts), where a small responder answers every request.
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace Stubs
+{
+	public static class LocalWeb
+	{
+		/// Routes every web request of the program (WWW, WebClient) for a mapped host name to its target on this machine.
+		sealed class HostMap : IWebProxy
+		{
+			public ICredentials Credentials { get; set; }
+			public Uri GetProxy(Uri uri)
+			{
+				string target;
+				return Settings.Hosts.TryGetValue(uri.Host, out target) ? new Uri("http://" + target) : uri;
+			}
+			public bool IsBypassed(Uri uri) { return !Settings.Hosts.ContainsKey(uri.Host); }
+		}
+
+		public static void Route()
+		{
+			HttpClient.DefaultProxy = new HostMap();
+			WebRequest.DefaultWebProxy = HttpClient.DefaultProxy;
+		}
+
+		/// Answers each request on the port with a short page, until the program ends.
+		public static TcpListener Serve(int port)
+		{
+			var listener = new TcpListener(IPAddress.Loopback, port);
+			listener.Start();
+			Task.Run(async () =>
+			{
+				while (true)
+				{
+					TcpClient client = await listener.AcceptTcpClientAsync();
+					_ = Task.Run(() => Answer(client));
+				}
+			});
+			return listener;
+		}
+
+		static void Answer(TcpClient client)
+		{
+			using (client)
+			using (NetworkStream stream = client.GetStream())
+			{
+				var reader = new StreamReader(stream, Encoding.ASCII);
+				string line;
+				while (!string.IsNullOrEmpty(line = reader.ReadLine())) { }
+				byte[] page = Encoding.ASCII.GetBytes("<html><body>ok</body></html>");
+				byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: text/html\r\nContent-Length: " + page.Length + "\r\nConnection: close\r\n\r\n");
+				stream.Write(head, 0, head.Length);
+				stream.Write(page, 0, page.Length);
+			}
+		}
+
+		/// Starts a responder for each mapped host that points at this machine.
+		public static void ServeMapped()
+		{
+			foreach (string target in Settings.Hosts.Values.Distinct())
+			{
+				string[] hp = target.Split(':');
+				if (hp.Length == 2 && (hp[0] == "127.0.0.1" || hp[0] == "localhost"))
+				{
+					try
+					{
+						Serve(int.Parse(hp[1]));
+					}
+					catch (SocketException)
+					{
+						// Something on this machine answers there already.
+					}
+				}
+			}
+		}
+	}
+}
