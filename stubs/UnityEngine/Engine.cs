@@ -399,7 +399,7 @@ namespace Stubs
 			if (w is WaitForSeconds)
 				return Time.time >= r.resumeAt;
 			if (w is WWW)
-				return ((WWW)w).isDone;
+				((WWW)w).Settle();
 			if (w is AsyncOperation)
 				return ((AsyncOperation)w).isDone;
 			if (w is Coroutine)

@@ -231,11 +231,24 @@ namespace UnityEngine
 		{
 			var uri = new Uri(url);
 			if (uri.IsFile)
-				return Task.Run(() => System.IO.File.ReadAllBytes(uri.LocalPath));
+				return System.IO.File.Exists(uri.LocalPath) ? Task.FromResult(System.IO.File.ReadAllBytes(uri.LocalPath)) : Task.FromException<byte[]>(new FileNotFoundException(uri.LocalPath));
 			return client.GetByteArrayAsync(uri);
 		}
 
 		public bool isDone { get { return request.IsCompleted; } }
+
+		/// Waits for the answer: a request takes no game time, so a run does not depend on the machine's speed.
+		internal void Settle()
+		{
+			try
+			{
+				request.Wait();
+			}
+			catch (AggregateException)
+			{
+				// error tells what went wrong.
+			}
+		}
 		public float progress { get { return isDone ? 1 : 0; } }
 		public string error
 		{

@@ -1,0 +1,127 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using Parse;
+using Stubs;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class LoginTests
+	{
+		static readonly int port = ((IPEndPoint)LocalWeb.Serve(0).LocalEndpoint).Port;
+
+		/// The login screen, with the connection check pointed at this machine or not.
+		static Play AtLogin(bool online = true)
+		{
+			var play = new Play();
+			Settings.Hosts.Clear();
+			if (online)
+				Settings.Hosts["www.google.com"] = "127.0.0.1:" + port;
+			FB.LogOut();
+			play.Host.Start();
+			play.Run("wait 12");
+			return play;
+		}
+
+		static string Text(string name) { return GameObject.Find(name).GetComponent<TextMesh>().text; }
+
+		[Fact]
+		public void A_guest_reaches_the_lobby_and_comes_back_to_the_same_record()
+		{
+			string id;
+			using (Play play = AtLogin(false))
+			{
+				play.Run("tap GuestLogin\nwait 5");
+				Assert.Equal("GameSelection", Engine.LoadedLevelName);
+				Assert.Equal("Guest Player", Text("PlayerName"));
+				Assert.Equal("Level 1", Text("LevelText"));
+				Assert.Equal("$10K", Text("VaultText"));
+				id = Parameters.currentParseObject.ObjectId;
+				Assert.Equal(PlayerPrefs.GetString("pasa_guid"), Parameters.currentParseObject.Get<string>("guid"));
+
+				play.Host.Start();
+				play.Run("wait 12\ntap GuestLogin\nwait 5");
+				Assert.Equal(id, Parameters.currentParseObject.ObjectId);
+				Assert.Contains(play.Lines, l => l == "Existing object found");
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void Facebook_login_shows_the_users_name_and_picture()
+		{
+			using (Play play = AtLogin())
+			{
+				play.Run("tap FBLogin\nwait 6");
+				Assert.Equal("GameSelection", Engine.LoadedLevelName);
+				Assert.Equal("Alex Rivera", Text("PlayerName"));
+				Assert.EndsWith("avatar.png", GameObject.Find("profilePicture").GetComponent<SpriteRenderer>().sprite.name);
+				Assert.Equal("100001", Parameters.currentParseObject.Get<string>("userId"));
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void A_guest_merged_into_Facebook_keeps_the_progress_then_logs_out()
+		{
+			using (Play play = AtLogin())
+			{
+				play.Run("tap GuestLogin\nwait 5");
+				Parameters.currentParseObject["globalVault"] = 54321;
+				Parameters.currentParseObject["userLevel"] = 7;
+				Parameters.currentParseObject.SaveAsync();
+				play.Run("tap LobbyFBLogin\nwait 3\ntap FBLogin\nwait 6");
+				Assert.Equal("GameSelection", Engine.LoadedLevelName);
+				Assert.Equal("Alex Rivera", Text("PlayerName"));
+				Assert.Equal("Level 7", Text("LevelText"));
+				Assert.Equal(54321, Parameters.currentParseObject.Get<int>("globalVault"));
+
+				play.Run("tap ConfirmPublishPermission\nwait 1\ntap ProfileButton\nwait 1\ntap FBLogout\nwait 1");
+				Assert.Equal("Login", Engine.LoadedLevelName);
+				Assert.False(FB.IsLoggedIn);
+			}
+		}
+
+		[Fact]
+		public void Without_a_connection_the_popup_shows_and_try_again_goes_on_once_online()
+		{
+			using (Play play = AtLogin(false))
+			{
+				play.Run("tap FBLogin\nwait 1");
+				Assert.NotNull(GameObject.Find("ConnectionPopup"));
+				Assert.NotEmpty(Text("ConnectionNotice"));
+				Assert.False(FB.IsLoggedIn);
+
+				Settings.Hosts["www.google.com"] = "127.0.0.1:" + port;
+				play.Run("tap TryAgainConnection\nwait 6");
+				Assert.Null(GameObject.Find("ConnectionPopup"));
+				Assert.Equal("GameSelection", Engine.LoadedLevelName);
+			}
+		}
+
+		[Fact]
+		public void A_newer_build_on_the_server_stops_login_at_the_update_popup()
+		{
+			string config = Path.Combine(AppContext.BaseDirectory, "stubs-data", "cloud.json");
+			string shipped = File.ReadAllText(config);
+			try
+			{
+				File.WriteAllText(config, shipped.Replace("\"build\": 2", "\"build\": 3"));
+				using (Play play = AtLogin())
+				{
+					play.Run("tap FBLogin\nwait 3");
+					Assert.NotNull(GameObject.Find("UpdateAppPopup"));
+					Assert.Equal("login", Engine.LoadedLevelName);
+					Assert.False(FB.IsLoggedIn);
+				}
+			}
+			finally
+			{
+				File.WriteAllText(config, shipped);
+			}
+		}
+	}
+}
