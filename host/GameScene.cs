@@ -162,9 +162,11 @@ namespace GameHost
 			GameObject minus = SpriteObj("MinusButtonScript", -1.6f, 0, 0, 64, 64, slider);
 			GameObject knob = SpriteObj("RiskButtonScript", -1.0f, 0, -0.1f, 64, 64, slider);
 			GameObject plus = SpriteObj("PlusButtonScript", 1.6f, 0, 0, 64, 64, slider);
+			// A bot's push (60 to 125) slides the knob a sixth to a third of the track and stops it within a second, so its
+			// stake is read before the bots' next 3-second tick; a tap on plus or minus moves it about a seventh.
 			var body = knob.AddComponent<Rigidbody>();
-			body.mass = 2;
-			body.drag = 3;
+			body.mass = 1;
+			body.drag = 6;
 			var risk = knob.AddComponent<RiskButtonScript>();
 			risk.selfRigidBody = body;
 			risk.MinusButton = minus.transform;

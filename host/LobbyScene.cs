@@ -20,10 +20,6 @@ namespace GameHost
 			Obj("MenuSoundScript", 0, 0).AddComponent<MenuSoundScript>();
 			GameObject tracker = Obj("AnalyticTracker", 0, 0);
 			tracker.AddComponent<AnalyticTracker>().analytic = tracker.AddComponent<GoogleAnalyticsV3>();
-			// The switches of the settings popup reach Sounds.sharedInstance when sound is off.
-			GameObject sounds = Obj("Sounds", 0, 0);
-			sounds.AddComponent<AudioSource>();
-			sounds.AddComponent<Sounds>();
 
 			GameObject background = SpriteObj("background", 0, 0, 10, 1024, 768);
 			var lobby = background.AddComponent<GameSelectionScript>();
@@ -98,14 +94,26 @@ namespace GameHost
 			profile.Gold = LobbyLabel("Gold", 1.5f, 1.2f, -0.1f, "", profilePopup);
 			profile.SilverCard = LobbyLabel("SilverCard", 1.5f, 0.6f, -0.1f, "", profilePopup);
 			profile.Progress = LobbyLabel("Progress", 3, 0.6f, -0.1f, "", profilePopup);
-			profile.GamesWon = LobbyLabel("GamesWon", -0.5f, -0.4f, -0.1f, "", profilePopup);
-			profile.GamesPlayed = LobbyLabel("GamesPlayed", -0.5f, -0.9f, -0.1f, "", profilePopup);
-			profile.LargestGamePoint = LobbyLabel("LargestGamePoint", -0.5f, -1.4f, -0.1f, "", profilePopup);
-			profile.LargestRisk = LobbyLabel("LargestRisk", -0.5f, -1.9f, -0.1f, "", profilePopup);
-			profile.Ratio = LobbyLabel("Ratio", 2, -0.4f, -0.1f, "", profilePopup);
-			SpriteObj("StatisticsButton", -3.5f, -2.8f, -0.1f, 160, 50, profilePopup).AddComponent<StatisticsScriptButton>();
-			SpriteObj("AchievementsButton", -1.5f, -2.8f, -0.1f, 160, 50, profilePopup).AddComponent<AchievementsScriptButton>();
-			SpriteObj("TrophiesButton", 0.5f, -2.8f, -0.1f, 160, 50, profilePopup).AddComponent<TrophiesScriptButton>();
+			// The profile's three tabs: each button shows its own panel and hides the other two.
+			GameObject statistics = SpriteObj("StatisticsPanel", 0, -1, -0.05f, 900, 250, profilePopup);
+			GameObject achievements = SpriteObj("AchievementsPanel", 0, -1, -0.05f, 900, 250, profilePopup);
+			GameObject trophies = SpriteObj("TrophiesPanel", 0, -1, -0.05f, 900, 250, profilePopup);
+			achievements.SetActive(false);
+			trophies.SetActive(false);
+			profile.GamesWon = LobbyLabel("GamesWon", -0.5f, 0.6f, -0.1f, "", statistics);
+			profile.GamesPlayed = LobbyLabel("GamesPlayed", -0.5f, 0.1f, -0.1f, "", statistics);
+			profile.LargestGamePoint = LobbyLabel("LargestGamePoint", -0.5f, -0.4f, -0.1f, "", statistics);
+			profile.LargestRisk = LobbyLabel("LargestRisk", -0.5f, -0.9f, -0.1f, "", statistics);
+			profile.Ratio = LobbyLabel("Ratio", 2, 0.6f, -0.1f, "", statistics);
+			foreach (MonoBehaviour tab in new MonoBehaviour[] {
+				SpriteObj("StatisticsButton", -3.5f, -2.8f, -0.1f, 160, 50, profilePopup).AddComponent<StatisticsScriptButton>(),
+				SpriteObj("AchievementsButton", -1.5f, -2.8f, -0.1f, 160, 50, profilePopup).AddComponent<AchievementsScriptButton>(),
+				SpriteObj("TrophiesButton", 0.5f, -2.8f, -0.1f, 160, 50, profilePopup).AddComponent<TrophiesScriptButton>() })
+			{
+				tab.GetType().GetField("Statistic_bg").SetValue(tab, statistics);
+				tab.GetType().GetField("Achievement_bg").SetValue(tab, achievements);
+				tab.GetType().GetField("Trophies_bg").SetValue(tab, trophies);
+			}
 			GameObject fbLogout = SpriteObj("FBLogout", 3, -2.8f, -0.1f, 180, 60, profilePopup);
 			fbLogout.AddComponent<FBLogout>();
 			profile.FbLogoutButton = fbLogout;

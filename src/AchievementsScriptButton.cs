@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Tracks press and release but does nothing else with them.
+/// Achievements tab button: a tap shows the achievements panel, hides the other two and turns the button red.
 /// </summary>
 public class AchievementsScriptButton : MonoBehaviour {
     public GameObject Statistic_bg;
@@ -33,6 +33,10 @@ public class AchievementsScriptButton : MonoBehaviour {
     void OnMouseUp()
     {
         if (mouseDown){
+            Achievement_bg.SetActive(true);
+            Statistic_bg.SetActive(false);
+            Trophies_bg.SetActive(false);
+            buttonSpriteRenderer.sprite = Achievement_Red_button;
         }
         mouseDown = false;
     }

@@ -24,7 +24,9 @@ public class SoundSwitch : MonoBehaviour {
 		}
 		
 		if (!Parameters.getSoundFlag ()) {
-			Sounds.sharedInstance.SoundEnabled = false;
+			if (Application.loadedLevelName!="GameSelection") {
+				Sounds.sharedInstance.SoundEnabled = false;
+			}
 			localSpriteRenderer.sprite = OffSprite;
 			Parameters.setSoundFlag(false);
 			if (ambient_loops != null) {

@@ -25,7 +25,7 @@ public class Sounds : MonoBehaviour {
 			}
 
 			this.musicEnabled = value;
-			Parameters.setSoundFlag (value);
+			Parameters.setMusicFlag (value);
 		}
 	}
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Statistics tab button; the sprites and panels given here are not used by the handlers.
+/// Statistics tab button: a tap shows the statistics panel, hides the other two and turns the button red.
 /// </summary>
 public class StatisticsScriptButton : MonoBehaviour {
 
@@ -20,7 +20,6 @@ public class StatisticsScriptButton : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// The renderer is read once at start and is not used after that.
 		buttonSpriteRenderer = GetComponent<SpriteRenderer> ();
 	}
 	
@@ -31,6 +30,10 @@ public class StatisticsScriptButton : MonoBehaviour {
 	void OnMouseUp()
 	{
 		if (mouseDown) {
+			Statistic_bg.SetActive(true);
+			Achievement_bg.SetActive(false);
+			Trophies_bg.SetActive(false);
+			buttonSpriteRenderer.sprite = Statistic_Red_button;
 		}
 		mouseDown = false;
 	}

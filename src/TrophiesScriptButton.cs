@@ -27,6 +27,10 @@ public class TrophiesScriptButton : MonoBehaviour {
 	void OnMouseUp()
 	{
 		if (mouseDown) {
+			Trophies_bg.SetActive(true);
+			Statistic_bg.SetActive(false);
+			Achievement_bg.SetActive(false);
+			buttonSpriteRenderer.sprite = Trophies_Red_button;
 		}
 		mouseDown = false;
 	}

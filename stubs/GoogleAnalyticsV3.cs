@@ -11,6 +11,6 @@ public class GoogleAnalyticsV3 : MonoBehaviour
 	{
 		string line = eventCategory + " / " + eventAction + " / " + eventLabel + " / " + value;
 		Events.Add(line);
-		Console.WriteLine("[analytics] " + line);
+		Stubs.Engine.Print("[analytics] " + line);
 	}
 }

@@ -15,6 +15,6 @@ public static class OneSignal
 		AppId = appId;
 		GoogleProjectNumber = googleProjectNumber;
 		Callback = inNotificationDelegate;
-		Console.WriteLine("[push] init " + appId);
+		Stubs.Engine.Print("[push] init " + appId);
 	}
 }

@@ -176,7 +176,7 @@ public static class FB
 			return;
 		}
 		List<object> recipients = (to ?? new string[0]).Where(id => !string.IsNullOrEmpty(id)).Cast<object>().ToList();
-		Console.WriteLine("[FB] AppRequest \"" + title + "\" to " + string.Join(", ", recipients) + ": " + message);
+		Stubs.Engine.Print("[FB] AppRequest \"" + title + "\" to " + string.Join(", ", recipients) + ": " + message);
 		Answer(callback, new Dictionary<string, object>
 		{
 			{ "request", NextId() },
@@ -187,7 +187,7 @@ public static class FB
 	/// Prints the shared link and answers with a post id.
 	public static void ShareLink(string contentURL, string contentTitle = "", string contentDescription = "", string photoURL = null, FacebookDelegate callback = null)
 	{
-		Console.WriteLine("[FB] ShareLink " + contentURL + " \"" + contentTitle + "\": " + contentDescription + " (picture " + photoURL + ")");
+		Stubs.Engine.Print("[FB] ShareLink " + contentURL + " \"" + contentTitle + "\": " + contentDescription + " (picture " + photoURL + ")");
 		Answer(callback, new Dictionary<string, object> { { "postId", (IsLoggedIn ? UserId : "0") + "_" + NextId() } });
 	}
 

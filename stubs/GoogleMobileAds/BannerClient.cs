@@ -18,32 +18,32 @@ namespace GoogleMobileAds.Common
 			AdUnitId = adUnitId;
 			Size = adSize;
 			Position = position;
-			Console.WriteLine("[ads] banner created: " + adUnitId + " " + adSize + " at " + position);
+			Stubs.Engine.Print("[ads] banner created: " + adUnitId + " " + adSize + " at " + position);
 		}
 
 		public void LoadAd(AdRequest request)
 		{
 			LoadCount++;
-			Console.WriteLine("[ads] banner ad requested");
+			Stubs.Engine.Print("[ads] banner ad requested");
 		}
 
 		public void ShowBannerView()
 		{
 			Shown = true;
-			Console.WriteLine("[ads] banner shown");
+			Stubs.Engine.Print("[ads] banner shown");
 		}
 
 		public void HideBannerView()
 		{
 			Shown = false;
-			Console.WriteLine("[ads] banner hidden");
+			Stubs.Engine.Print("[ads] banner hidden");
 		}
 
 		public void DestroyBannerView()
 		{
 			Shown = false;
 			Destroyed = true;
-			Console.WriteLine("[ads] banner destroyed");
+			Stubs.Engine.Print("[ads] banner destroyed");
 		}
 	}
 }

@@ -46,7 +46,11 @@ namespace Stubs
 		public static void Reset()
 		{
 			foreach (GameObject g in all.ToList())
+			{
 				g.destroyed = true;
+				foreach (Component c in g.components)
+					c.destroyed = true;
+			}
 			all.Clear(); destroyQueue.Clear(); timedDestroys.Clear(); invokes.Clear(); routines.Clear(); pendingOps.Clear(); Errors.Clear();
 			pendingLevel = null; LoadedLevelName = ""; LoadedLevel = -1; pressed = hovered = null;
 			LocalWeb.Route();
