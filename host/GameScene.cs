@@ -36,6 +36,14 @@ namespace GameHost
 			var game = background.AddComponent<playnowscript>();
 			game.background = background;
 
+			// Loaded on its own rather than from the lobby, the round makes the kept helpers its scripts call.
+			if (GameObject.Find("ThemeManager") == null)
+				Themes();
+			if (GameObject.Find("GoogleMobileAdsDemoScript") == null)
+				Obj("GoogleMobileAdsDemoScript", 0, 0).AddComponent<GoogleMobileAdsDemoScript>();
+			if (GameObject.Find("GameBGMusic") == null)
+				Obj("GameBGMusic", 0, 0).AddComponent<GameBGMusic>();
+
 			var sounds = Obj("Sounds", 0, 0).AddComponent<Sounds>();
 			sounds.gameObject.AddComponent<AudioSource>();
 			if (GameObject.Find("ParseCloudScript") == null)

@@ -303,11 +303,20 @@ public class GameServer : MonoBehaviour {
 		
 	}
 
+	private static System.Net.Sockets.TcpClient client;
+	private static System.Net.Sockets.NetworkStream stream;
+
 	public static void connectToServer()
 	{
+		client = new System.Net.Sockets.TcpClient(ipaddress, port);
+		stream = client.GetStream();
+		ResetEchoParameters();
+		serverStarted = true;
 	}
 	public static void sendData(string data)
 	{
+		byte[] bytes = System.Text.Encoding.UTF8.GetBytes(data);
+		stream.Write(bytes, 0, bytes.Length);
 	}
 	public static bool isConnected()
 	{
@@ -588,6 +597,18 @@ public class GameServer : MonoBehaviour {
 
 			try
 			{
+				// Whatever arrived restarts the keep-alive; a read of nothing means the server closed.
+				if(client.Client.Poll(0, System.Net.Sockets.SelectMode.SelectRead))
+				{
+					byte[] buffer = new byte[4096];
+					int read = stream.Read(buffer, 0, buffer.Length);
+					if(read == 0)
+					{
+						throw new ObjectDisposedException("game server connection");
+					}
+					ResetEchoParameters();
+					AddToQueue(System.Text.Encoding.UTF8.GetString(buffer, 0, read));
+				}
 			}
 			catch(ObjectDisposedException ex)
 			{

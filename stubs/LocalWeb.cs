@@ -1,4 +1,4 @@
-// Stand-in for the outside web: host names the code names are sent to this machine (Settings.Hosts), where a small responder answers every request.
+// Stand-in for the outside web: host names the code names are sent to this machine (Settings.Hosts), where a small responder answers every request (the game's web service through WebService).
 using System;
 using System.IO;
 using System.Linq;
@@ -52,16 +52,19 @@ namespace Stubs
 			using (NetworkStream stream = client.GetStream())
 			{
 				var reader = new StreamReader(stream, Encoding.ASCII);
-				string line;
+				string request = reader.ReadLine() ?? "", line;
 				while (!string.IsNullOrEmpty(line = reader.ReadLine())) { }
-				byte[] page = Encoding.ASCII.GetBytes("<html><body>ok</body></html>");
-				byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: text/html\r\nContent-Length: " + page.Length + "\r\nConnection: close\r\n\r\n");
+				string[] parts = request.Split(' ');
+				string path = parts.Length > 1 ? parts[1] : "/";
+				bool service = path.Contains(".asmx/");
+				byte[] page = Encoding.UTF8.GetBytes(service ? WebService.Answer(path) : "<html><body>ok</body></html>");
+				byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: " + (service ? "text/xml" : "text/html") + "\r\nContent-Length: " + page.Length + "\r\nConnection: close\r\n\r\n");
 				stream.Write(head, 0, head.Length);
 				stream.Write(page, 0, page.Length);
 			}
 		}
 
-		/// Starts a responder for each mapped host that points at this machine.
+		/// Starts a responder for each mapped host that points at this machine, and the game server's stand-in.
 		public static void ServeMapped()
 		{
 			foreach (string target in Settings.Hosts.Values.Distinct())
@@ -78,6 +81,14 @@ namespace Stubs
 						// Something on this machine answers there already.
 					}
 				}
+			}
+			try
+			{
+				LocalGameServer.Start(Settings.GameServerPort);
+			}
+			catch (SocketException)
+			{
+				// Something on this machine answers there already.
 			}
 		}
 	}

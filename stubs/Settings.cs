@@ -25,6 +25,8 @@ namespace Stubs
 		public static string DataFolder = Env("GAME_DATA", Path.Combine(Environment.CurrentDirectory, "data"));
 		/// GAME_HOSTS: "name=host:port,..." sends a WWW request for a host name the code names to this machine.
 		public static Dictionary<string, string> Hosts = ParseHosts(Env("GAME_HOSTS", ""));
+		/// GAME_SERVER_PORT: the port of the game server's stand-in on this machine, which the web service hands out.
+		public static int GameServerPort = int.Parse(Env("GAME_SERVER_PORT", "9339"));
 		/// GAME_FB_USER: the Facebook stand-in's one user, "id,first name,last name".
 		public static string FacebookUser = Env("GAME_FB_USER", "100001,Alex,Rivera");
 		/// GAME_FB_FRIENDS: that user's friends, "id:first last;id:first last".

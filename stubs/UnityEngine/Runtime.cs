@@ -214,7 +214,7 @@ namespace UnityEngine
 		public static void LogException(Exception e) { Engine.Print("Exception: " + e.GetType().Name + ": " + e.Message + Environment.NewLine + e.StackTrace); }
 	}
 
-	/// A real web request (http, or file:// read from disk); Stubs.LocalWeb sends a mapped host name to this machine.
+	/// A real web request (http, or file:// read from disk); a host name mapped in Stubs.Settings.Hosts is asked over http on this machine.
 	public class WWW : IDisposable
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
@@ -232,6 +232,9 @@ namespace UnityEngine
 			var uri = new Uri(url);
 			if (uri.IsFile)
 				return System.IO.File.Exists(uri.LocalPath) ? Task.FromResult(System.IO.File.ReadAllBytes(uri.LocalPath)) : Task.FromException<byte[]>(new FileNotFoundException(uri.LocalPath));
+			string target;
+			if (Settings.Hosts.TryGetValue(uri.Host, out target))
+				uri = new Uri("http://" + target + uri.PathAndQuery);
 			return client.GetByteArrayAsync(uri);
 		}
 
