@@ -1,0 +1,77 @@
+using System.Linq;
+using System.Net;
+using Stubs;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class SocialTests
+	{
+		static readonly int port = ((IPEndPoint)LocalWeb.Serve(0).LocalEndpoint).Port;
+
+		static Play InLobby(bool facebook)
+		{
+			var play = new Play();
+			Settings.Hosts["www.google.com"] = "127.0.0.1:" + port;
+			FB.LogOut();
+			play.Host.Start();
+			play.Run("wait 12\ntap " + (facebook ? "FBLogin\nwait 6" : "GuestLogin\nwait 5"));
+			return play;
+		}
+
+		[Fact]
+		public void A_granted_publish_permission_posts_the_vault_which_the_leaderboard_shows()
+		{
+			using (Play play = InLobby(true))
+			{
+				Assert.NotNull(GameObject.Find("PostScorePopup"));
+				play.Run("tap ConfirmPublishPermission\nwait 1");
+				Assert.Null(GameObject.Find("PostScorePopup"));
+				Assert.DoesNotContain(play.Lines, l => l.StartsWith("updateVault:"));
+
+				play.Host.Start();
+				play.Run("wait 12\ntap FBLogin\nwait 6");
+				Assert.Contains(play.Lines, l => l == "updateVault:{\"success\":true}");
+				Assert.Null(GameObject.Find("PostScorePopup"));
+				play.Run("tap LeaderboardButton\nwait 1");
+				Assert.Contains(GUI.LastFrame, c => c.kind == "window" && c.text == "Your friends who won the most!");
+				Assert.Contains(GUI.LastFrame, c => c.kind == "label" && c.text == "You");
+				Assert.Contains(GUI.LastFrame, c => c.kind == "label" && c.text == "$10K");
+				Assert.Contains(GUI.LastFrame, c => c.kind == "texture" && c.text.EndsWith("avatar.png"));
+			}
+		}
+
+		[Fact]
+		public void Invite_and_share_reach_Facebook_and_a_guest_is_asked_to_log_in()
+		{
+			using (Play play = InLobby(true))
+			{
+				play.Run("tap ConfirmPublishPermission\nwait 1\ntap InviteFriends\nwait 1\ntap ShareButton\nwait 1");
+				Assert.Contains(play.Lines, l => l.StartsWith("[FB] AppRequest") && l.Contains("to 100002, 100003"));
+				Assert.Contains(play.Lines, l => l.StartsWith("[FB] ShareLink https://apps.facebook.com/"));
+			}
+			using (Play play = InLobby(false))
+			{
+				play.Run("tap LeaderboardButton\nwait 1");
+				Assert.NotNull(GameObject.Find("FacebookLoginPopup"));
+				Assert.DoesNotContain(GUI.LastFrame, c => c.kind == "window");
+			}
+		}
+
+		[Fact]
+		public void A_tweet_opens_the_intent_link_with_its_language()
+		{
+			using (var play = new Play())
+			{
+				Tweet tweet = Play.Make<Tweet>("Tweet");
+				Tweet.wonAmount = 1500;
+				tweet.SendMessage("OnMouseDown");
+				tweet.SendMessage("OnMouseUp");
+				string link = play.Lines.Single(l => l.StartsWith("[open url] "));
+				Assert.StartsWith("[open url] http://twitter.com/intent/tweet?text=I%20won%20%241500", link);
+				Assert.EndsWith("&lang=en", link);
+			}
+		}
+	}
+}
