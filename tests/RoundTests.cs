@@ -1,0 +1,119 @@
+using System.IO;
+using System.Linq;
+using Stubs;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class RoundTests
+	{
+		/// A guest past the help, in a game started from the lobby with the given stake.
+		static Play InGame(int plusClicks = 5)
+		{
+			var play = new Play();
+			Directory.CreateDirectory(Settings.DataFolder);
+			File.WriteAllText(Settings.DataFile("playerprefs.json"), "{\"pasa_help\":1,\"pasa_domino_help\":1}");
+			PlayerPrefs.Reload();
+			play.Host.Start();
+			play.Run("wait 12\ntap GuestLogin\nwait 5\ntap PlayNow\nwait 1");
+			for (int i = 0; i < plusClicks; i++)
+				play.Run("click 845 384");
+			play.Run("tap PlayNowStart\nwait 2");
+			return play;
+		}
+
+		static DominoScript[] Tiles(int owner)
+		{
+			return Object.FindObjectsOfType<DominoScript>().Where(d => d.getUserIndex() == owner && !d.OnTable).ToArray();
+		}
+
+		/// Player 1's turn as a user plays it: a tile that fits goes onto its marker, else one is drawn from a quarry.
+		static void Move(Play play)
+		{
+			foreach (DominoScript tile in Tiles(1))
+			{
+				play.Host.Drag(tile.name, "sampleDomino(Clone)");
+				if (Parameters.currentTurnCounter != 0 || tile.OnTable)
+					return;
+			}
+			DominoScript pile = Tiles(-1).FirstOrDefault(d => d.gameObject.activeInHierarchy);
+			if (pile != null)
+				play.Host.Tap(pile.name);
+		}
+
+		static void WaitFor(Play play, System.Func<bool> done)
+		{
+			for (int i = 0; i < 200 && !done(); i++)
+				play.Run("wait 0.5");
+		}
+
+		static void PlayToTheEnd(Play play)
+		{
+			for (int i = 0; i < 400 && GameObject.Find("FinalSummary") == null; i++)
+			{
+				if (Parameters.currentGameState == 3 && Parameters.currentTurnCounter == 0)
+					Move(play);
+				play.Run("wait 1");
+			}
+		}
+
+		[Fact]
+		public void Two_rounds_against_three_bots_play_to_their_end_and_settle_into_the_vault()
+		{
+			using (Play play = InGame())
+			{
+				for (int round = 1; round <= 2; round++)
+				{
+					Assert.Equal("PlayNowGame", Engine.LoadedLevelName);
+					Player1Script me = GameObject.Find("player-bg1").GetComponent<Player1Script>();
+					WaitFor(play, () => Parameters.currentGameState == 1 && Parameters.currentTurnCounter == 0);
+					play.Run("tap PlusButtonScript\nwait 2");
+					string risk = GameObject.Find("RiskAmountText").GetComponent<TextMesh>().text;
+					Assert.Contains(" initial Risk $", risk);
+					play.Run("tap ConfirmButtonScript\nwait 1");
+					Assert.True(me.riskConfirmed);
+					Assert.True(me.PlayerRiskAmount > 0);
+
+					WaitFor(play, () => Parameters.currentGameState == 3);
+					Assert.All(Object.FindObjectsOfType<BotScript>(), bot => Assert.True(bot.riskConfirmed && bot.PlayerRiskAmount > 0));
+					Assert.Equal(5, Tiles(1).Length);
+					Assert.Equal(8, Tiles(-1).Length);
+					WaitFor(play, () => Parameters.currentTurnCounter == 0);
+					DominoScript kept = Tiles(1)[0];
+					play.Host.Drag(kept.name, "5,0");
+					Assert.False(kept.OnTable);
+					Assert.Equal(1, kept.getUserIndex());
+					Assert.Equal(0, Parameters.currentTurnCounter);
+
+					PlayToTheEnd(play);
+					Assert.NotNull(GameObject.Find("FinalSummary"));
+					int inGame = Parameters.getInGameVault();
+					int global = Parameters.GlobalVaultAmount;
+					play.Run("tap FinishRoundScript\nwait 2");
+					Assert.Equal("GameSelection", Engine.LoadedLevelName);
+					Assert.Equal(global + inGame, Parameters.currentParseObject.Get<int>("globalVault"));
+					Assert.Empty(Engine.Errors);
+
+					play.Run("tap PlayNow\nwait 1" + string.Concat(Enumerable.Repeat("\nclick 845 384", 10)) + "\ntap PlayNowStart\nwait 2");
+				}
+			}
+		}
+
+		[Fact]
+		public void A_player_who_waits_has_the_risk_confirmed_by_the_timer_and_pays_a_turn_penalty()
+		{
+			using (Play play = InGame())
+			{
+				Player1Script me = GameObject.Find("player-bg1").GetComponent<Player1Script>();
+				WaitFor(play, () => Parameters.currentGameState == 1 && Parameters.currentTurnCounter == 0);
+				play.Run("wait 41");
+				Assert.True(me.riskConfirmed);
+				WaitFor(play, () => Parameters.currentGameState == 3 && Parameters.currentTurnCounter == 0);
+				int before = me.turnPenalty;
+				play.Run("wait 41");
+				Assert.True(me.turnPenalty > before);
+			}
+		}
+	}
+}
