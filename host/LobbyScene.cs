@@ -20,6 +20,9 @@ namespace GameHost
 			Obj("MenuSoundScript", 0, 0).AddComponent<MenuSoundScript>();
 			GameObject tracker = Obj("AnalyticTracker", 0, 0);
 			tracker.AddComponent<AnalyticTracker>().analytic = tracker.AddComponent<GoogleAnalyticsV3>();
+			// Its Update marks the local progress synced once a cloud call of this scene succeeds.
+			if (GameObject.Find("ParseCloudScript") == null)
+				Obj("ParseCloudScript", 0, 0).AddComponent<ParseCloudScript>();
 
 			GameObject background = SpriteObj("background", 0, 0, 10, 1024, 768);
 			var lobby = background.AddComponent<GameSelectionScript>();
@@ -239,7 +242,7 @@ namespace GameHost
 			bonus.Pivot = pivot;
 			var wheel = SpriteObj("WheelOfFortune", 0, 0, -0.1f, 400, 400, pivot).AddComponent<WheelOfFortune>();
 			wheel.CloseButton = bonusClose.gameObject;
-			wheel.ArrowRenderer = SpriteObj("Arrow", 0, 1.95f, -0.3f, 20, 30, pivot).GetComponent<SpriteRenderer>();
+			wheel.ArrowRenderer = SpriteObj("Arrow", 0, 1.85f, -0.3f, 20, 30, pivot).GetComponent<SpriteRenderer>();
 			bonus.wheelOfFortune = wheel;
 			TextMesh rewards = LobbyLabel("RewardsText", 3, 1, -0.2f, "", pivot);
 			var highlight = SpriteObj("PrizeHighlight", 0, 0, -0.5f, 200, 200, pivot).AddComponent<PrizeHighlight>();
@@ -249,6 +252,7 @@ namespace GameHost
 
 			// A segment at angle a (counterclockwise from the top) is under the arrow when the wheel
 			// stops at -a: the spin's silver angles 45, 135, 225 land on the segments at 315, 225, 135.
+			// The arrow reaches into the top segment, not only touching its edge.
 			var segments = new GameObject[8];
 			string[] names = { "ChipPrize1", "ChipPrize2", "RespinPrize", "SilverPrize1", "ChipPrize3", "SilverPrize2", "ChipPrize4", "SilverPrize3" };
 			var prizes = new PrizeScript[8];

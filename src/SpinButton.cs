@@ -65,7 +65,7 @@ public class SpinButton : MonoBehaviour {
 								if (FB.IsLoggedIn)
 										ParseCloudScript.SharedInstance.SpinnerSpinned ();
 								else 
-										ParseCloudScript.SharedInstance.SpinnerSpinned_Guest (PlayerPrefs.GetString ("guid"));
+										ParseCloudScript.SharedInstance.SpinnerSpinned_Guest (PlayerPrefs.GetString ("pasa_guid"));
 				} 
 				
 					else if (!WheelOfFortune.spinnerButtonPushed){

@@ -9,7 +9,7 @@ namespace Tests
 	public class LobbyTests
 	{
 		/// A guest in the lobby; the stored record first gets the given values, as an earlier game left them.
-		static Play InLobby(int level = 1, int inGameVault = 0)
+		internal static Play InLobby(int level = 1, int inGameVault = 0)
 		{
 			var play = new Play();
 			play.Host.Start();
