@@ -180,6 +180,9 @@ namespace GameHost
 			risk.MinusButton = minus.transform;
 			risk.PlusButton = plus.transform;
 			risk.gameScript = game;
+			// The knob's faces for risking and for shadow bets, at the knob's size: its reset spot is measured from the face it shows.
+			risk.riskSprite = new Sprite("riskSprite", 64, 64);
+			risk.shadowBetSprite = new Sprite("shadowBetSprite", 64, 64);
 			game.riskButtonScript = risk;
 			GameObject riskText = TextObj("RiskAmountText", -3.2f, -1.0f, -5, "");
 			risk.RiskAmountText = riskText.GetComponent<TextMesh>();

@@ -270,7 +270,7 @@ public class ConfirmButtonScript : MonoBehaviour {
 				Parameters.saveFlag("pasa_help");
 				
 			}else 
-			if(Parameters.currentGameState == 3 && playerCounter == 0)
+			if(Parameters.currentGameState == 3 && playerCounter == 0 && !(player2CheckBox.isChecked || player3CheckBox.isChecked || player4CheckBox.isChecked))
 			{
 				
 				gameScript.popup_animation.OpenPopup("You need to select atleast one player.", false, 0);

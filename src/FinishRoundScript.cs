@@ -29,6 +29,7 @@ public class FinishRoundScript : MonoBehaviour {
 			// A tournament round below 2 continues to the next game; otherwise return to game
 			// selection.
 			if (Parameters.current_mode == (int)GameTypeKeys.TOURNAMENT && Parameters.getCurrentRoundNumber() < 2){
+					Parameters.incrementRoundCounts ();
 					Application.LoadLevel ("PlayNowGame");
 				}else{
 					Application.LoadLevel ("GameSelection");

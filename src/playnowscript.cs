@@ -2034,8 +2034,8 @@ public class playnowscript : MonoBehaviour {
 				GoldScript.GoldReward(2);
 			}
 
-			// The round scores are stored under the current round number before
-			// incrementRoundCounts moves it on.
+			// The round scores are stored under the current round number, which FinishRoundScript
+			// moves on when the next round loads.
 			Parameters.playerRoundScores1 [Parameters.getCurrentRoundNumber ()] = player1Script.playerPoints;
 			Parameters.playerRoundScores2 [Parameters.getCurrentRoundNumber ()] = player2Script.playerPoints;
 			Parameters.playerRoundScores3 [Parameters.getCurrentRoundNumber ()] = player3Script.playerPoints;
@@ -2047,10 +2047,9 @@ public class playnowscript : MonoBehaviour {
 				WinnerText.text = "Tournament rank of yours' is:" + WinnerPopupScript.NetRank1;
 			}
 		}
-		Parameters.incrementRoundCounts ();
 		FinishRoundButton.SetActive (true);
-		// The next-round sprite is shown only in mode 2 while the round number is still below 2
-		// after the increment. Every other case shows the main-menu sprite.
+		// The next-round sprite is shown only in mode 2 while the round number is still below 2.
+		// Every other case shows the main-menu sprite.
 		if (Parameters.current_mode == 2 && Parameters.getCurrentRoundNumber () < 2) {
 			FinishRoundRenderer.sprite = NextRoundButtonSprite;
 		} else {

@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using GameHost;
 using Stubs;
 using UnityEngine;
@@ -17,8 +20,18 @@ namespace Tests
 		public readonly Host Host;
 		readonly string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 
+		/// The game's own static values (numbers, flags, texts) as a fresh start has them, taken once: each Play
+		/// starts the game anew, so nothing an earlier test left (a pause, a mode) carries over.
+		static readonly List<KeyValuePair<FieldInfo, object>> freshStatics = typeof(Parameters).Assembly.GetTypes()
+			.Where(t => t.Namespace == null && !t.ContainsGenericParameters)
+			.SelectMany(t => { RuntimeHelpers.RunClassConstructor(t.TypeHandle); return t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic); })
+			.Where(f => !f.IsLiteral && !f.IsInitOnly && (f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof(string)))
+			.Select(f => new KeyValuePair<FieldInfo, object>(f, f.GetValue(null))).ToList();
+
 		public Play(string platform = "IPhonePlayer")
 		{
+			foreach (KeyValuePair<FieldInfo, object> f in freshStatics)
+				f.Key.SetValue(null, f.Value);
 			Settings.DataFolder = data;
 			Settings.Platform = platform;
 			Host = new Host(Log);

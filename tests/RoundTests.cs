@@ -9,11 +9,11 @@ namespace Tests
 	public class RoundTests
 	{
 		/// A guest past the help, in a game started from the lobby with the given stake.
-		static Play InGame(int plusClicks = 5)
+		internal static Play InGame(int plusClicks = 5, string prefs = "{\"pasa_help\":1,\"pasa_domino_help\":1}")
 		{
 			var play = new Play();
 			Directory.CreateDirectory(Settings.DataFolder);
-			File.WriteAllText(Settings.DataFile("playerprefs.json"), "{\"pasa_help\":1,\"pasa_domino_help\":1}");
+			File.WriteAllText(Settings.DataFile("playerprefs.json"), prefs);
 			PlayerPrefs.Reload();
 			play.Host.Start();
 			play.Run("wait 12\ntap GuestLogin\nwait 5\ntap PlayNow\nwait 1");
@@ -23,13 +23,13 @@ namespace Tests
 			return play;
 		}
 
-		static DominoScript[] Tiles(int owner)
+		internal static DominoScript[] Tiles(int owner)
 		{
 			return Object.FindObjectsOfType<DominoScript>().Where(d => d.getUserIndex() == owner && !d.OnTable).ToArray();
 		}
 
 		/// Player 1's turn as a user plays it: a tile that fits goes onto its marker, else one is drawn from a quarry.
-		static void Move(Play play)
+		internal static void Move(Play play)
 		{
 			foreach (DominoScript tile in Tiles(1))
 			{
@@ -42,13 +42,13 @@ namespace Tests
 				play.Host.Tap(pile.name);
 		}
 
-		static void WaitFor(Play play, System.Func<bool> done)
+		internal static void WaitFor(Play play, System.Func<bool> done)
 		{
 			for (int i = 0; i < 200 && !done(); i++)
 				play.Run("wait 0.5");
 		}
 
-		static void PlayToTheEnd(Play play)
+		internal static void PlayToTheEnd(Play play)
 		{
 			for (int i = 0; i < 400 && GameObject.Find("FinalSummary") == null; i++)
 			{
