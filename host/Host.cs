@@ -56,12 +56,9 @@ namespace GameHost
 		{
 			if (type == typeof(GameObject))
 				return Child(owner, name).gameObject;
-			if (type == typeof(Sprite))
-				return new Sprite(name, 128, 128);
-			if (type == typeof(Texture) || type == typeof(Texture2D))
-				return new Texture2D(128, 128) { name = name };
-			if (type == typeof(AudioClip))
-				return new AudioClip { name = name };
+			Object placeholder = Resources.Placeholder(type, name);
+			if (placeholder != null)
+				return placeholder;
 			if (type == typeof(GUIStyle))
 				return new GUIStyle { name = name };
 			if (type == typeof(Material) || type == typeof(GUISkin) || type == typeof(Font) || type == typeof(TextAsset))

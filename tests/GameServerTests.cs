@@ -38,10 +38,14 @@ namespace Tests
 				Assert.True(GameServer.isConnected());
 				play.Run("wait 16");
 				Assert.Contains(play.Lines, l => l == "echo message sent");
-				System.Threading.Thread.Sleep(200);
+				for (int i = 0; i < 100 && GameServer.somethingHasArrived == 0; i++)
+				{
+					System.Threading.Thread.Sleep(20);
+					play.Run("wait 0.1");
+				}
+				Assert.True(GameServer.somethingHasArrived > 0);
 				play.Run("wait 20");
 				Assert.True(GameServer.isConnected());
-				Assert.True(GameServer.somethingHasArrived > 0);
 
 				LocalGameServer.Stop();
 				System.Threading.Thread.Sleep(200);

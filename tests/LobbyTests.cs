@@ -40,6 +40,8 @@ namespace Tests
 			{
 				Assert.NotNull(GameObject.Find("HollywoodLock"));
 				Assert.Contains(play.Lines, l => l == "[ads] banner shown");
+				play.Run("tap HollywoodLounge\nwait 1");
+				Assert.Null(GameObject.Find("RoomFilterPopup"));
 			}
 			using (Play play = InLobby(10, 500))
 			{
@@ -48,6 +50,11 @@ namespace Tests
 				Assert.Equal(0, Parameters.getInGameVault());
 				Assert.Null(GameObject.Find("HollywoodLock"));
 				Assert.Null(GameObject.Find("BollywoodLock"));
+				play.Run("tap BollywoodLounge\nwait 1");
+				Assert.NotNull(GameObject.Find("RoomFilterPopup"));
+				Assert.Equal(3, ThemeManager.SharedInstance.currentTheme);
+				Assert.Equal(2, Parameters.current_mode);
+				play.Run("tap RoomFilterClose\nwait 1");
 				string tip = Text("TipText");
 				play.Run("wait 61");
 				Assert.NotEqual(tip, Text("TipText"));

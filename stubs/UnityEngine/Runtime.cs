@@ -194,7 +194,12 @@ namespace UnityEngine
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".txt");
 			if (System.IO.File.Exists(file) && type.IsAssignableFrom(typeof(TextAsset)))
 				return new TextAsset { name = Path.GetFileName(path), text = System.IO.File.ReadAllText(file) };
-			string name = Path.GetFileName(path);
+			return Placeholder(type, Path.GetFileName(path));
+		}
+
+		/// A blank sprite, texture or audio clip with the name, 128 pixels square; null for another type.
+		public static Object Placeholder(Type type, string name)
+		{
 			if (type == typeof(Sprite))
 				return new Sprite(name, 128, 128);
 			if (type == typeof(Texture) || type == typeof(Texture2D))
