@@ -39,15 +39,12 @@ namespace GameHost
 			// Loaded on its own rather than from the lobby, the round makes the kept helpers its scripts call.
 			if (GameObject.Find("ThemeManager") == null)
 				Themes();
-			if (GameObject.Find("GoogleMobileAdsDemoScript") == null)
-				Obj("GoogleMobileAdsDemoScript", 0, 0).AddComponent<GoogleMobileAdsDemoScript>();
-			if (GameObject.Find("GameBGMusic") == null)
-				Obj("GameBGMusic", 0, 0).AddComponent<GameBGMusic>();
+			Once<GoogleMobileAdsDemoScript>();
+			Once<GameBGMusic>();
 
 			var sounds = Obj("Sounds", 0, 0).AddComponent<Sounds>();
 			sounds.gameObject.AddComponent<AudioSource>();
-			if (GameObject.Find("ParseCloudScript") == null)
-				Obj("ParseCloudScript", 0, 0).AddComponent<ParseCloudScript>();
+			Once<ParseCloudScript>();
 			game.cloud = GameObject.Find("ParseCloudScript") != null ? GameObject.Find("ParseCloudScript").GetComponent<ParseCloudScript>() : null;
 			GameObject tracker = Obj("AnalyticTracker", 0, 0);
 			tracker.AddComponent<AnalyticTracker>().analytic = tracker.AddComponent<GoogleAnalyticsV3>();

@@ -21,8 +21,7 @@ namespace GameHost
 			GameObject tracker = Obj("AnalyticTracker", 0, 0);
 			tracker.AddComponent<AnalyticTracker>().analytic = tracker.AddComponent<GoogleAnalyticsV3>();
 			// Its Update marks the local progress synced once a cloud call of this scene succeeds.
-			if (GameObject.Find("ParseCloudScript") == null)
-				Obj("ParseCloudScript", 0, 0).AddComponent<ParseCloudScript>();
+			Once<ParseCloudScript>();
 
 			GameObject background = SpriteObj("background", 0, 0, 10, 1024, 768);
 			var lobby = background.AddComponent<GameSelectionScript>();

@@ -84,22 +84,15 @@ namespace GameHost
 
 			// Kept across loads (ParseCloudScript only on the web player): made once, as the scripts
 			// that keep themselves do not all check for a copy.
-			if (GameObject.Find("ParseCloudScript") == null)
-				Obj("ParseCloudScript", 0, 0).AddComponent<ParseCloudScript>();
-			if (GameObject.Find("GameServer") == null)
-				Obj("GameServer", 0, 0).AddComponent<GameServer>();
+			Once<ParseCloudScript>();
+			Once<GameServer>();
 			if (GameObject.Find("ThemeManager") == null)
 				Themes();
-			if (GameObject.Find("InvitableFriends") == null)
-				Obj("InvitableFriends", 0, 0).AddComponent<InvitableFriends>();
-			if (GameObject.Find("GoogleMobileAdsDemoScript") == null)
-				Obj("GoogleMobileAdsDemoScript", 0, 0).AddComponent<GoogleMobileAdsDemoScript>();
-			if (GameObject.Find("GameBGMusic") == null)
-				Obj("GameBGMusic", 0, 0).AddComponent<GameBGMusic>();
-			if (GameObject.Find("HtmlPlayerPref") == null)
-				Obj("HtmlPlayerPref", 0, 0).AddComponent<HtmlPlayerPref>();
-			if (GameObject.Find("LocalParseObject") == null)
-				Obj("LocalParseObject", 0, 0).AddComponent<LocalParseObject>();
+			Once<InvitableFriends>();
+			Once<GoogleMobileAdsDemoScript>();
+			Once<GameBGMusic>();
+			Once<HtmlPlayerPref>();
+			Once<LocalParseObject>();
 		}
 
 		/// The three themes' tile sprites (28 faces in getPasaSprite's order, then the back), seat

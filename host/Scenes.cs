@@ -46,6 +46,13 @@ namespace GameHost
 			return g;
 		}
 
+		/// An object named after the script and carrying it, unless one is there already (kept from an earlier scene).
+		public static void Once<T>() where T : MonoBehaviour
+		{
+			if (GameObject.Find(typeof(T).Name) == null)
+				Obj(typeof(T).Name, 0, 0).AddComponent<T>();
+		}
+
 		public static GameObject MainCamera()
 		{
 			GameObject cam = Obj("Main Camera", 0, 0, -10);

@@ -37,7 +37,8 @@ namespace Facebook.MiniJSON
 			}
 		}
 
-		static object ToObject(JsonElement element)
+		/// The plain object of a parsed JSON value (the Parse stand-in reads its store with it too).
+		internal static object ToObject(JsonElement element)
 		{
 			switch (element.ValueKind)
 			{

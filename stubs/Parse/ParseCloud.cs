@@ -226,7 +226,7 @@ namespace Parse
 			var user = new ParseObject(className);
 			user[idKey] = id;
 			foreach (JsonProperty f in Config().GetProperty("newUser").EnumerateObject())
-				user[f.Name] = ParseStore.Plain(f.Value);
+				user[f.Name] = Facebook.MiniJSON.Json.ToObject(f.Value);
 			Save(user);
 			return user;
 		}

@@ -93,28 +93,6 @@ namespace Parse
 			return (T)System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 		}
 
-		/// A JSON value as plain .NET: Dictionary<string, object>, List<object>, string, long, double, bool or null.
-		internal static object Plain(JsonElement e)
-		{
-			switch (e.ValueKind)
-			{
-				case JsonValueKind.Object:
-					return e.EnumerateObject().ToDictionary(p => p.Name, p => Plain(p.Value));
-				case JsonValueKind.Array:
-					return e.EnumerateArray().Select(Plain).ToList();
-				case JsonValueKind.String:
-					return e.GetString();
-				case JsonValueKind.Number:
-					return e.TryGetInt64(out long l) ? (object)l : e.GetDouble();
-				case JsonValueKind.True:
-					return true;
-				case JsonValueKind.False:
-					return false;
-				default:
-					return null;
-			}
-		}
-
 		static bool Same(object stored, object wanted)
 		{
 			if (IsNumber(stored) && IsNumber(wanted))
@@ -172,7 +150,7 @@ namespace Parse
 				{
 					var records = data[c.Name] = new Records();
 					foreach (JsonProperty r in c.Value.EnumerateObject())
-						records[r.Name] = (Dictionary<string, object>)Plain(r.Value);
+						records[r.Name] = (Dictionary<string, object>)Facebook.MiniJSON.Json.ToObject(r.Value);
 				}
 			}
 			return data;
