@@ -24,9 +24,6 @@ public class ChipStakeScript : MonoBehaviour {
 		// The first chip to wake becomes the shared template; it is never moved or destroyed.
 		if(sharedInstance == null)
 		sharedInstance = this;
-	}
-	
-	void Start () {
 		gamepot = GameObject.FindWithTag("gamepot");
 	}
 	

@@ -169,82 +169,20 @@ public class WinnerPopupScript : MonoBehaviour
 
             for (int i = 0; i < 4; i++)
             {
-                // Despite the names, NetRankN is set to the seat number (index+1) of the player at
-                // position N, not player N's rank. For example, if seat 2 has the top score,
-                // NetRank1 becomes 3.
+                // NetRankN is player N's rank: its position in the sorted list plus one.
                 switch (sortedPlayerList[i].index)
                 {
                     case 0:
-                        if (i == 0)
-                        {
-                            NetRank1 = 1;
-                        }
-                        else if (i == 1)
-                        {
-                            NetRank2 = 1;
-                        }
-                        else if (i == 2)
-                        {
-                            NetRank3 = 1;
-                        }
-                        else if (i == 3)
-                        {
-                            NetRank4 = 1;
-                        }
+                        NetRank1 = i + 1;
                         break;
                     case 1:
-                        if (i == 0)
-                        {
-                            NetRank1 = 2;
-                        }
-                        else if (i == 1)
-                        {
-                            NetRank2 = 2;
-                        }
-                        else if (i == 2)
-                        {
-                            NetRank3 = 2;
-                        }
-                        else if (i == 3)
-                        {
-                            NetRank4 = 2;
-                        }
+                        NetRank2 = i + 1;
                         break;
                     case 2:
-                        if (i == 0)
-                        {
-                            NetRank1 = 3;
-                        }
-                        else if (i == 1)
-                        {
-                            NetRank2 = 3;
-                        }
-                        else if (i == 2)
-                        {
-                            NetRank3 = 3;
-                        }
-                        else if (i == 3)
-                        {
-                            NetRank4 = 3;
-                        }
+                        NetRank3 = i + 1;
                         break;
                     case 3:
-                        if (i == 0)
-                        {
-                            NetRank1 = 4;
-                        }
-                        else if (i == 1)
-                        {
-                            NetRank2 = 4;
-                        }
-                        else if (i == 2)
-                        {
-                            NetRank3 = 4;
-                        }
-                        else if (i == 3)
-                        {
-                            NetRank4 = 4;
-                        }
+                        NetRank4 = i + 1;
                         break;
                 }
             }

@@ -867,9 +867,9 @@ public class playnowscript : MonoBehaviour {
 
 				#region script to select the domino.
 				if (Input.GetMouseButtonDown (0)) {
-					// A tile can be picked up only on player 1's turn and only when no tile is
-					// already in hand.
-					if (Parameters.currentTurnCounter == 0 && Parameters.pickedUpDomino == null) {
+					// A tile can be picked up only on player 1's turn, before a tile is laid in it,
+					// and only when no tile is already in hand.
+					if (Parameters.currentTurnCounter == 0 && Parameters.pickedUpDomino == null && !player1Script.turnPlayed) {
 						foreach (DominoScript dominoScript in player1Script.dominoList) {
 							if (!dominoScript.OnTable) {
 								Bounds TargetBound = dominoScript.transform.GetComponent<Renderer> ().bounds;
@@ -1262,23 +1262,8 @@ public class playnowscript : MonoBehaviour {
 								SilverScript.SilverReward(2);
 							}
 						} else {
-							// On equal scores, seat i and seat j each get the stake credited once.
+							// On equal scores, seat i gets its stake back; the pair's other visit pays seat j.
 							switch (i) {
-							case 0:
-								player1Script.Vault += (betValue);
-								player1Script.betVictoryMap [j + 1] = 3;
-								break;
-							case 1:
-								player2Script.vaultAmount += (betValue);
-								break;
-							case 2:
-								player3Script.vaultAmount += (betValue);
-								break;
-							case 3:
-								player4Script.vaultAmount += (betValue);
-								break;
-							}
-							switch (j) {
 							case 0:
 								player1Script.Vault += (betValue);
 								player1Script.betVictoryMap [j + 1] = 3;
@@ -1629,7 +1614,7 @@ public class playnowscript : MonoBehaviour {
 					int value = elseCaseHugePlayerRiskAmount - biggestRiskAmount;
 					if (value > 0) {
 						LoserUnusedAmount -= value;
-						switch (i) {
+						switch (losers [i]) {
 						case 0:
 							player1Script.Vault += value;
 							FinalResultPopup.Player1RiskResult += value;
@@ -1653,7 +1638,7 @@ public class playnowscript : MonoBehaviour {
 					int value1 = elseCaseHugePlayerRiskAmount - biggestRiskAmount;
 					if (value1 > 0) {
 						LoserUnusedAmount -= value1;
-						switch (i) {
+						switch (losers [i]) {
 						case 0:
 							player1Script.Vault += value1;
 							FinalResultPopup.Player1RiskResult += value1;
@@ -1677,7 +1662,7 @@ public class playnowscript : MonoBehaviour {
 					int value2 = elseCaseHugePlayerRiskAmount - biggestRiskAmount;
 					if (value2 > 0) {
 						LoserUnusedAmount -= value2;
-						switch (i) {
+						switch (losers [i]) {
 						case 0:
 							player1Script.Vault += value2;
 							FinalResultPopup.Player1RiskResult += value2;
@@ -1702,7 +1687,7 @@ public class playnowscript : MonoBehaviour {
 					int value3 = elseCaseHugePlayerRiskAmount - biggestRiskAmount;
 					if (value3 > 0) {
 						LoserUnusedAmount -= value3;
-						switch (i) {
+						switch (losers [i]) {
 						case 0:
 							player1Script.Vault += value3;
 							FinalResultPopup.Player1RiskResult += value3;
@@ -2034,12 +2019,12 @@ public class playnowscript : MonoBehaviour {
 				GoldScript.GoldReward(2);
 			}
 
-			// The round scores are stored under the current round number, which FinishRoundScript
-			// moves on when the next round loads.
-			Parameters.playerRoundScores1 [Parameters.getCurrentRoundNumber ()] = player1Script.playerPoints;
-			Parameters.playerRoundScores2 [Parameters.getCurrentRoundNumber ()] = player2Script.playerPoints;
-			Parameters.playerRoundScores3 [Parameters.getCurrentRoundNumber ()] = player3Script.playerPoints;
-			Parameters.playerRoundScores4 [Parameters.getCurrentRoundNumber ()] = player4Script.playerPoints;
+			// Each round's scores go in its own column; the round number counts from 1 and
+			// FinishRoundScript moves it on when the next round loads.
+			Parameters.playerRoundScores1 [Parameters.getCurrentRoundNumber () - 1] = player1Script.playerPoints;
+			Parameters.playerRoundScores2 [Parameters.getCurrentRoundNumber () - 1] = player2Script.playerPoints;
+			Parameters.playerRoundScores3 [Parameters.getCurrentRoundNumber () - 1] = player3Script.playerPoints;
+			Parameters.playerRoundScores4 [Parameters.getCurrentRoundNumber () - 1] = player4Script.playerPoints;
 
 			if (Tweet.wonAmount > 0) {
 				WinnerText.text = "You won $" + Parameters.WesternNumber (Tweet.wonAmount) + ".\nTournament rank of yours' is:" + WinnerPopupScript.NetRank1;

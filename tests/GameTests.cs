@@ -31,12 +31,23 @@ namespace Tests
 		/// Plays player 1's turns until a bot's shadow bet challenge shows.
 		static void UntilChallenged(Play play)
 		{
-			for (int i = 0; i < 400 && GameObject.Find("ShadowBetPopup") == null; i++)
+			PlayToTheEnd(play, () => GameObject.Find("ShadowBetPopup") != null);
+		}
+
+		/// Plays the round to its end, the seats holding these points through the set and slide (which scores too).
+		static void EndWithPoints(Play play, params int[] points)
+		{
+			PlayToTheEnd(play, () =>
 			{
-				if (Parameters.currentGameState == 3 && Parameters.currentTurnCounter == 0)
-					Move(play);
-				play.Run("wait 0.5");
-			}
+				if (Parameters.currentGameState == 4)
+				{
+					Me().playerPoints = points[0];
+					for (int seat = 2; seat <= 4; seat++)
+						Bot(seat).playerPoints = points[seat - 1];
+				}
+				return GameObject.Find("FinalSummary") != null;
+			});
+			play.Run("wait 2");
 		}
 
 		// ---------- shadow bets ----------
@@ -113,6 +124,36 @@ namespace Tests
 			}
 		}
 
+		// ---------- settlement ----------
+
+		[Fact]
+		public void A_turn_lays_one_tile_tied_winners_refund_the_loser_above_their_stakes_and_a_tied_bet_returns_once()
+		{
+			using (Play play = InGame())
+			{
+				Stake(play);
+				UntilChallenged(play);
+				play.Run("tap AcceptShadowBetScript\nwait 1");
+				int vault = Me().Vault;
+
+				// Once a tile is laid, no other is picked up before the turn moves on.
+				PlayToTheEnd(play, () => Me().turnPlayed && Parameters.currentTurnCounter == 0);
+				int laid = Object.FindObjectsOfType<DominoScript>().Count(d => d.OnTable);
+				foreach (DominoScript tile in Tiles(1))
+					play.Host.Drag(tile.name, "sampleDomino(Clone)");
+				Assert.Equal(laid, Object.FindObjectsOfType<DominoScript>().Count(d => d.OnTable));
+
+				// Stakes 675, Dev 900, Ana 350, Carla 550: player 1 and Carla win; Dev gets back 225, what he risked above 675,
+				// and the losers' other 1025 is shared 675:550. Player 1's $45 bet with Carla ties and comes back once.
+				EndWithPoints(play, 90, 60, 60, 90);
+				Assert.Equal(new[] { "$675", "$900", "$350", "$550" }, Enumerable.Range(1, 4).Select(i => Text("Value_PlayerTitle_scoreboard" + i + "_risk")));
+				Assert.Equal("YOUR RISK GAIN: $564", Text("FinalRisk"));
+				Assert.Equal("$675", Text("Value_PlayerTitle_scoreboard2_riskR"));
+				Assert.Equal(vault + 675 + 564 + 45, Me().Vault);
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
 		// ---------- help ----------
 
 		[Fact]
@@ -161,8 +202,9 @@ namespace Tests
 				string help = Resource("PasaHelp1");
 				Assert.StartsWith(Text("DominoHelpTextScript"), help);
 				Assert.NotEqual(help, Text("DominoHelpTextScript"));
-				play.Run("wait 5");
+				play.Run("wait 10");
 				Assert.Equal(help, Text("DominoHelpTextScript"));
+				Assert.NotNull(GameObject.Find("allTheDoublePasa"));
 				Assert.NotNull(GameObject.Find("seedOrder"));
 				play.Run("tap DominoPopupCloseButtonScript\nwait 0.5");
 				Assert.Null(GameObject.Find("PasaHelpPopup"));
@@ -208,22 +250,19 @@ namespace Tests
 				play.Run("tap LeaveGameReject\nwait 1");
 
 				ToMyTurnInPlay(play);
-				PlayToTheEnd(play);
-				int[] points = { Me().playerPoints, Bot(2).playerPoints, Bot(3).playerPoints, Bot(4).playerPoints };
+				EndWithPoints(play, 0, 90, 60, 45);
 				Assert.Equal("NextRoundButton", GameObject.Find("FinishRoundScript").GetComponent<SpriteRenderer>().sprite.name);
 				play.Run("tap FinishRoundScript\nwait 2");
 				Assert.Equal("PlayNowGame", Engine.LoadedLevelName);
 				Assert.Equal(2, Parameters.getCurrentRoundNumber());
 
-				// The next round shows the first one's scores (kept under the round number, so in the second column),
-				// the winners' bonus and player 1's rank by total.
+				// The next round shows the first one's scores in the first column, the winner's bonus and each player's rank by total.
 				play.Run("tap ScoreCardButton\nwait 1");
-				Assert.Equal(points[0].ToString(), Text("round2-player1"));
-				Assert.Equal(points[3].ToString(), Text("round2-player4"));
-				int[] totals = points.Select(p => p + (p == points.Max() ? 100 : 0)).ToArray();
-				Assert.Equal((totals[0] - points[0]).ToString(), Text("player1BonusPoint"));
-				Assert.Equal(totals[0].ToString(), Text("Player1TotalPointText"));
-				Assert.Equal((1 + totals.Count(t => t > totals[0])).ToString(), Text("player1NetRank"));
+				string[] seats = { "1", "2", "3", "4" };
+				Assert.Equal(new[] { "0", "90", "60", "45" }, seats.Select(p => Text("round1-player" + p)));
+				Assert.Equal(new[] { "0", "0", "0", "0" }, seats.Select(p => Text("round2-player" + p)));
+				Assert.Equal(new[] { "0", "190", "60", "45" }, seats.Select(p => Text("Player" + p + "TotalPointText")));
+				Assert.Equal(new[] { "4", "1", "2", "3" }, seats.Select(p => Text("player" + p + "NetRank")));
 				Assert.Empty(Engine.Errors);
 			}
 		}

@@ -48,14 +48,17 @@ namespace Tests
 				play.Run("wait 0.5");
 		}
 
-		internal static void PlayToTheEnd(Play play)
+		/// Plays player 1's turns until the round's summary has come down, or until the given state.
+		internal static void PlayToTheEnd(Play play, System.Func<bool> until = null)
 		{
-			for (int i = 0; i < 400 && GameObject.Find("FinalSummary") == null; i++)
+			for (int i = 0; i < 800 && !(until ?? (() => GameObject.Find("FinalSummary") != null))(); i++)
 			{
 				if (Parameters.currentGameState == 3 && Parameters.currentTurnCounter == 0)
 					Move(play);
-				play.Run("wait 1");
+				play.Run("wait 0.5");
 			}
+			if (until == null)
+				play.Run("wait 2");
 		}
 
 		[Fact]
