@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 namespace GameHost
@@ -199,24 +200,11 @@ namespace GameHost
 			game.declineButton = decline;
 
 			// The help hands and popups, all off (the board turns them on only while help is on).
-			GameObject plusHelper = TableHand("PlusButtonHelper", plus);
-			var plusHelp = plusHelper.AddComponent<PlusButtonHelperScript>();
-			plusHelp.time = 1;
-			plusHelp.msg_popup = popupScript;
-			GameObject minusHelper = TableHand("MinusButtonHelper", minus);
-			var minusHelp = minusHelper.AddComponent<MinusButtonHelperScript>();
-			minusHelp.time = 1;
-			minusHelp.msg_popup = popupScript;
-			GameObject knobHelper = TableHand("RiskButtonHelper", knob);
-			var knobHelp = knobHelper.AddComponent<RiskButtonHelper>();
-			knobHelp.time = 1;
-			knobHelp.msg_popup = popupScript;
-			GameObject confirmHelper = TableHand("ConfirmButtonHelper", confirm);
-			var confirmHelp = confirmHelper.AddComponent<ConfirmButtonHelperScript>();
-			confirmHelp.time = 1;
-			confirmHelp.msg_popup = popupScript;
-			GameObject declineHelper = TableHand("DeclineButtonHelper", decline);
-			declineHelper.AddComponent<DeclineButtonHelperScript>().time = 1;
+			GameObject plusHelper = TableHand<PlusButtonHelperScript>("PlusButtonHelper", plus, popupScript);
+			GameObject minusHelper = TableHand<MinusButtonHelperScript>("MinusButtonHelper", minus, popupScript);
+			GameObject knobHelper = TableHand<RiskButtonHelper>("RiskButtonHelper", knob, popupScript);
+			GameObject confirmHelper = TableHand<ConfirmButtonHelperScript>("ConfirmButtonHelper", confirm, popupScript);
+			GameObject declineHelper = TableHand<DeclineButtonHelperScript>("DeclineButtonHelper", decline, popupScript);
 
 			risk.RiskButtonHelper = knobHelper;
 			risk.ConfirmButtonHelper = confirmHelper;
@@ -641,11 +629,16 @@ namespace GameHost
 			return script;
 		}
 
-		/// A help hand under the button it points at, off.
-		static GameObject TableHand(string name, GameObject button)
+		/// A help hand under the button it points at, off, with its script: time 1 and, where the script has one, the help popup.
+		static GameObject TableHand<T>(string name, GameObject button, PopUpOpenAnimationScript popup) where T : HandAnimationScript
 		{
 			GameObject hand = SpriteObj(name, 0, 0.6f, -1, 48, 48, button);
 			hand.SetActive(false);
+			T help = hand.AddComponent<T>();
+			typeof(T).GetField("time").SetValue(help, 1f);
+			FieldInfo popupField = typeof(T).GetField("msg_popup");
+			if (popupField != null)
+				popupField.SetValue(help, popup);
 			return hand;
 		}
 

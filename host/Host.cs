@@ -61,7 +61,7 @@ namespace GameHost
 				return placeholder;
 			if (type == typeof(GUIStyle))
 				return new GUIStyle { name = name };
-			if (type == typeof(Material) || type == typeof(GUISkin) || type == typeof(Font) || type == typeof(TextAsset))
+			if (type == typeof(Material) || type == typeof(GUISkin) || type == typeof(TextAsset))
 			{
 				var o = (Object)Activator.CreateInstance(type);
 				o.name = name;

@@ -1,9 +1,8 @@
-// Stand-in for the outside web: host names the code names are sent to this machine (Settings.Hosts), where a small responder answers every request (the game's web service through WebService).
+// Stand-in for the outside web: host names the code names are sent to this machine (Settings.Hosts), where a small responder answers every request (the game's web service through WebService); any other host is offline.
 using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
@@ -12,22 +11,25 @@ namespace Stubs
 {
 	public static class LocalWeb
 	{
-		/// Routes every web request of the program (WWW, WebClient) for a mapped host name to its target on this machine.
+		/// Where a request for the host goes: its target on this machine if Settings.Hosts names it, else
+		/// port 0, where nothing answers, so a host not named there is offline.
+		public static Uri Address(string host)
+		{
+			string target;
+			return new Uri("http://" + (Settings.Hosts.TryGetValue(host, out target) ? target : "127.0.0.1:0"));
+		}
+
+		/// Sends every request of WebClient and WebRequest to its host's address (WWW asks Address itself).
 		sealed class HostMap : IWebProxy
 		{
 			public ICredentials Credentials { get; set; }
-			public Uri GetProxy(Uri uri)
-			{
-				string target;
-				return Settings.Hosts.TryGetValue(uri.Host, out target) ? new Uri("http://" + target) : uri;
-			}
-			public bool IsBypassed(Uri uri) { return !Settings.Hosts.ContainsKey(uri.Host); }
+			public Uri GetProxy(Uri uri) { return Address(uri.Host); }
+			public bool IsBypassed(Uri uri) { return false; }
 		}
 
 		public static void Route()
 		{
-			HttpClient.DefaultProxy = new HostMap();
-			WebRequest.DefaultWebProxy = HttpClient.DefaultProxy;
+			WebRequest.DefaultWebProxy = new HostMap();
 		}
 
 		/// Answers each request on the port with a short page, until the program ends.

@@ -23,7 +23,7 @@ namespace Stubs
 		public static int Seed = int.Parse(Env("GAME_SEED", "1"));
 		/// GAME_DATA: the folder of the PlayerPrefs file and the Parse store.
 		public static string DataFolder = Env("GAME_DATA", Path.Combine(Environment.CurrentDirectory, "data"));
-		/// GAME_HOSTS: "name=host:port,..." sends a WWW request for a host name the code names to this machine.
+		/// GAME_HOSTS: "name=host:port,..." sends a web request for a host name the code names to this machine; any other host is offline (LocalWeb).
 		public static Dictionary<string, string> Hosts = ParseHosts(Env("GAME_HOSTS", ""));
 		/// GAME_SERVER_PORT: the port of the game server's stand-in on this machine, which the web service hands out.
 		public static int GameServerPort = int.Parse(Env("GAME_SERVER_PORT", "9339"));

@@ -3,20 +3,12 @@ namespace GoogleMobileAds.Api
 {
 	public class AdSize
 	{
-		public static readonly AdSize SmartBanner = new AdSize(0, 0, "SmartBanner");
+		public static readonly AdSize SmartBanner = new AdSize("SmartBanner");
 
-		public int Width { get; private set; }
-		public int Height { get; private set; }
 		private string name;
 
-		public AdSize(int width, int height) : this(width, height, width + "x" + height)
+		private AdSize(string name)
 		{
-		}
-
-		private AdSize(int width, int height, string name)
-		{
-			Width = width;
-			Height = height;
 			this.name = name;
 		}
 

@@ -1,4 +1,4 @@
-// Stand-in for the mobile ads SDK's banner view: it hands each call on to a banner client that records and prints it.
+// Stand-in for the mobile ads SDK's banner view: it hands each call on to a banner client that prints it.
 using GoogleMobileAds.Common;
 
 namespace GoogleMobileAds.Api
@@ -26,11 +26,6 @@ namespace GoogleMobileAds.Api
 		public void Hide()
 		{
 			client.HideBannerView();
-		}
-
-		public void Destroy()
-		{
-			client.DestroyBannerView();
 		}
 	}
 }

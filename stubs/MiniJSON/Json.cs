@@ -69,8 +69,8 @@ namespace Facebook.MiniJSON
 			}
 		}
 
-		/// The JSON text of a dictionary, list, string, number, bool or null; any other value is
-		/// written as the string of its ToString().
+		/// The JSON text of a dictionary, list, string, int, long, float, bool or null (what the code
+		/// serializes); any other value is written as the string of its ToString().
 		public static string Serialize(object obj)
 		{
 			using (var stream = new MemoryStream())
@@ -111,29 +111,14 @@ namespace Facebook.MiniJSON
 						Write(writer, item);
 					writer.WriteEndArray();
 					break;
-				case char letter:
-					writer.WriteStringValue(letter.ToString());
-					break;
-				case sbyte or byte or short or ushort or int or uint or long:
+				case int or long:
 					writer.WriteNumberValue(Convert.ToInt64(value));
-					break;
-				case ulong big:
-					writer.WriteNumberValue(big);
 					break;
 				case float single:
 					if (float.IsFinite(single))
 						writer.WriteNumberValue(single);
 					else
 						writer.WriteStringValue(single.ToString(CultureInfo.InvariantCulture));
-					break;
-				case double number:
-					if (double.IsFinite(number))
-						writer.WriteNumberValue(number);
-					else
-						writer.WriteStringValue(number.ToString(CultureInfo.InvariantCulture));
-					break;
-				case decimal money:
-					writer.WriteNumberValue(money);
 					break;
 				default:
 					writer.WriteStringValue(value.ToString());

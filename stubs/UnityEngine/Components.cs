@@ -59,18 +59,12 @@ namespace UnityEngine
 		internal Material Copy() { return (Material)MemberwiseClone(); }
 	}
 
-	public class Font : Object { }
-
 	public class Renderer : Component
 	{
 		bool enabled_ = true;
 		internal Material material_;
 		public bool enabled { get { return enabled_; } set { enabled_ = value; } }
-		public int sortingOrder;
-		public string sortingLayerName = "Default";
 		public Material material { get { return material_ ?? (material_ = new Material { name = name }); } set { material_ = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
-		public bool isVisible { get { return enabled_ && gameObject.activeInHierarchy; } }
 
 		/// Size of the unscaled shape in world units: a sprite's, a text's, or a unit quad.
 		internal virtual Vector3 LocalSize()
@@ -109,7 +103,6 @@ namespace UnityEngine
 	{
 		public Sprite sprite;
 		public Color color = Color.white;
-		public bool flipX, flipY;
 
 		internal override Vector3 LocalSize() { return sprite == null ? Vector3.zero : sprite.bounds.size; }
 		internal override Vector3 LocalCenter()
@@ -121,7 +114,6 @@ namespace UnityEngine
 	}
 
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum TextAlignment { Left, Center, Right }
 	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
 	public class TextMesh : Component
@@ -130,10 +122,6 @@ namespace UnityEngine
 		public int fontSize;
 		public float characterSize = 1;
 		public Color color = Color.white;
-		public TextAnchor anchor = TextAnchor.MiddleCenter;
-		public TextAlignment alignment;
-		public FontStyle fontStyle;
-		public Font font;
 
 		/// A character is about half a line wide; a line is a tenth of a unit at size 1, font size 13.
 		internal Vector3 Size()
@@ -144,14 +132,11 @@ namespace UnityEngine
 		}
 	}
 
-	public enum CameraClearFlags { Skybox, SolidColor, Depth, Nothing }
-
 	/// An orthographic camera looking along +z.
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5;
 		public bool orthographic = true;
-		public float fieldOfView = 60;
 		public Color backgroundColor = Color.black;
 		public float depth;
 
@@ -184,17 +169,12 @@ namespace UnityEngine
 		public float length = 1;
 	}
 
-	public class AudioListener : Behaviour
-	{
-		public static float volume = 1;
-	}
-
 	/// Played clips are printed as lines the user can read.
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
 		public float volume = 1;
-		public bool loop, mute, playOnAwake;
+		public bool loop;
 		bool playing;
 		float endTime;
 
@@ -212,7 +192,6 @@ namespace UnityEngine
 			playing = false;
 		}
 		public void Pause() { Stop(); }
-		public void PlayOneShot(AudioClip c) { PlayClipAtPoint(c, transform.position); }
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
 		{
 			Engine.Print("[audio] " + (clip == null ? "(no clip)" : clip.name));
@@ -229,32 +208,17 @@ namespace UnityEngine
 		public void Stop() { endTime = float.MinValue; }
 	}
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-
 	/// Integrated once a frame with drag; a body slower than the sleep threshold comes to rest exactly.
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
 		public float mass = 1, drag;
-		public bool isKinematic, useGravity;
 		internal const float SleepSpeed = 0.005f;
 
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-			switch (mode)
-			{
-				case ForceMode.Force: velocity += force * (Time.fixedDeltaTime / mass); break;
-				case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-				case ForceMode.Impulse: velocity += force / mass; break;
-				default: velocity += force; break;
-			}
-		}
+		public void AddForce(Vector3 force) { velocity += force * (Time.fixedDeltaTime / mass); }
 
 		internal void Step(float dt)
 		{
-			if (isKinematic)
-				return;
 			transform.position += velocity * dt;
 			velocity *= Mathf.Clamp01(1 - drag * dt);
 			if (velocity.magnitude < SleepSpeed)
@@ -265,16 +229,13 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
-		public float angularVelocity, gravityScale = 1;
 		public bool isKinematic;
 	}
 
 	public class Collider : Component { }
-	public class BoxCollider : Collider { }
 	public class Collider2D : Component { }
 	public class BoxCollider2D : Collider2D { }
-	public class CircleCollider2D : Collider2D { }
-	public class HingeJoint2D : Component { public Rigidbody2D connectedBody; }
+	public class HingeJoint2D : Component { }
 
 	public class Collision2D
 	{

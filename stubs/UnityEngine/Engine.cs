@@ -36,7 +36,7 @@ namespace Stubs
 		sealed class Invocation { public MonoBehaviour owner; public string method; public float due, repeat; }
 		internal sealed class Routine
 		{
-			public MonoBehaviour owner; public string method; public Coroutine handle = new Coroutine();
+			public MonoBehaviour owner; public Coroutine handle = new Coroutine();
 			public Stack<IEnumerator> stack = new Stack<IEnumerator>(); public object wait; public float resumeAt; public int resumeFrame;
 		}
 
@@ -103,7 +103,7 @@ namespace Stubs
 				return false;
 			object result = Invoke(mb, name, args);
 			if (result is IEnumerator)
-				StartCoroutine(mb, (IEnumerator)result, name);
+				StartCoroutine(mb, (IEnumerator)result);
 			return true;
 		}
 
@@ -218,7 +218,6 @@ namespace Stubs
 			{
 				if (active && mb.enabled_)
 					Call(mb, "OnDisable");
-				Call(mb, "OnDestroy");
 				StopCoroutines(mb, r => true);
 				invokes.RemoveAll(i => i.owner == mb);
 			}
@@ -327,11 +326,9 @@ namespace Stubs
 			invokes.RemoveAll(i => i.owner == mb && (method == null || i.method == method));
 		}
 
-		internal static bool IsInvoking(MonoBehaviour mb, string method) { return invokes.Any(i => i.owner == mb && i.method == method); }
-
 		// ---------- coroutines ----------
 
-		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string method)
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
 		{
 			if (routine == null)
 				return null;
@@ -340,7 +337,7 @@ namespace Stubs
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			var r = new Routine { owner = mb, method = method };
+			var r = new Routine { owner = mb };
 			r.stack.Push(routine);
 			routines.Add(r);
 			Advance(r);
@@ -505,7 +502,6 @@ namespace Stubs
 					else
 						Advance(r);
 				}
-			Each("LateUpdate");
 			GUI.BeginFrame();
 			Each("OnGUI");
 			GUI.EndFrame();
@@ -563,7 +559,7 @@ namespace Stubs
 		static bool Clickable(GameObject g)
 		{
 			return g.GetComponent<Collider>() != null || g.GetComponent<Collider2D>() != null ||
-				g.components.OfType<MonoBehaviour>().Any(mb => Has(mb, "OnMouseDown") || Has(mb, "OnMouseUp") || Has(mb, "OnMouseUpAsButton") || Has(mb, "OnMouseDrag") || Has(mb, "OnMouseEnter") || Has(mb, "OnMouseOver") || Has(mb, "OnMouseExit"));
+				g.components.OfType<MonoBehaviour>().Any(mb => Has(mb, "OnMouseDown") || Has(mb, "OnMouseUp") || Has(mb, "OnMouseUpAsButton") || Has(mb, "OnMouseDrag") || Has(mb, "OnMouseOver") || Has(mb, "OnMouseExit"));
 		}
 
 		static void Send(GameObject g, string method)
@@ -578,7 +574,6 @@ namespace Stubs
 			if (hit != hovered)
 			{
 				Send(hovered, "OnMouseExit");
-				Send(hit, "OnMouseEnter");
 				hovered = hit;
 			}
 			else

@@ -17,7 +17,6 @@ namespace UnityEngine
 		public string name = "";
 		public int fontSize;
 		public float fixedWidth, fixedHeight;
-		public bool wordWrap;
 		public TextAnchor alignment;
 		public FontStyle fontStyle;
 		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState();
@@ -87,7 +86,6 @@ namespace UnityEngine
 		public static bool Button(Rect r, Texture image, GUIStyle style) { return Hit(Draw("button", r, image == null ? style.name : image.name)); }
 		public static void Label(Rect r, string text) { Draw("label", r, text); }
 		public static void Label(Rect r, string text, GUIStyle style) { Draw("label", r, text); }
-		public static void Box(Rect r, string text) { Draw("box", r, text); }
 		public static void DrawTexture(Rect r, Texture image) { Draw("texture", r, image == null ? "" : image.name); }
 		public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend, float aspect) { DrawTexture(r, image); }
 

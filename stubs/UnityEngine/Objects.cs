@@ -8,15 +8,9 @@ using Stubs;
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum HideFlags { None }
 
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string text) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string text) { } }
 
 	public class Object
 	{
@@ -24,9 +18,6 @@ namespace UnityEngine
 		readonly int id = nextId++;
 		internal bool destroyed;
 		public virtual string name { get; set; }
-		public HideFlags hideFlags;
-
-		public int GetInstanceID() { return id; }
 
 		/// A destroyed object equals null, as in the engine.
 		public static bool operator ==(Object a, Object b)
@@ -44,7 +35,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { Engine.Destroy(obj, 0); }
 		public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object obj) { Engine.KeepOnLoad(obj); }
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original); }
@@ -105,13 +95,10 @@ namespace UnityEngine
 				Engine.ActiveChanged(this, value);
 		}
 
-		public bool CompareTag(string t) { return tag == t; }
-
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
 		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
 		public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
-		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>(false).FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
@@ -185,12 +172,10 @@ namespace UnityEngine
 		public override string name { get { return gameObject_.name; } set { gameObject_.name = value; } }
 		public string tag { get { return gameObject_.tag; } set { gameObject_.tag = value; } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public bool CompareTag(string t) { return gameObject_.tag == t; }
 		public T GetComponent<T>() { return gameObject_.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return gameObject_.GetComponent(type); }
 		public Component GetComponent(string type) { return gameObject_.GetComponent(type); }
 		public T[] GetComponents<T>() { return gameObject_.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return gameObject_.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return gameObject_.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject_.GetComponentsInChildren<T>(includeInactive); }
 		public void SendMessage(string method) { gameObject_.SendMessage(method); }
@@ -222,32 +207,22 @@ namespace UnityEngine
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, started;
-		public bool useGUILayout = true;
-
-		public static void print(object message) { Debug.Log(message); }
 
 		public void Invoke(string method, float time) { Engine.AddInvoke(this, method, time, -1); }
-		public void InvokeRepeating(string method, float time, float repeatRate) { Engine.AddInvoke(this, method, time, repeatRate); }
 		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
 		public void CancelInvoke(string method) { Engine.CancelInvoke(this, method); }
-		public bool IsInvoking(string method) { return Engine.IsInvoking(this, method); }
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }
 		public Coroutine StartCoroutine(string method, object value)
 		{
 			var routine = (IEnumerator)Engine.Invoke(this, method, value == null ? new object[0] : new[] { value });
-			return Engine.StartCoroutine(this, routine, method);
+			return Engine.StartCoroutine(this, routine);
 		}
-		public void StopCoroutine(string method) { Engine.StopCoroutines(this, c => c.method == method); }
-		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c.stack.Contains(routine)); }
-		public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, c => c.handle == routine); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, c => true); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -260,8 +235,6 @@ namespace UnityEngine
 
 		public Transform parent { get { return parent_; } set { SetParent(value); } }
 		public Transform root { get { return parent_ == null ? this : parent_.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
 		public void SetParent(Transform p) { SetParent(p, true); }
@@ -298,7 +271,6 @@ namespace UnityEngine
 			set { localRotation = parent_ == null ? value : Quaternion.Inverse(parent_.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return parent_ == null ? localScale : Vector3.Scale(parent_.lossyScale, localScale); } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
@@ -308,8 +280,6 @@ namespace UnityEngine
 			return new Vector3(Div(q.x, s.x), Div(q.y, s.y), Div(q.z, s.z));
 		}
 
-		public void Translate(Vector3 v) { localPosition += localRotation * v; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 
@@ -325,7 +295,5 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string path) { return Find(path); }
-		public bool IsChildOf(Transform p) { return this == p || (parent_ != null && parent_.IsChildOf(p)); }
 	}
 }

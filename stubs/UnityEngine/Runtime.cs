@@ -31,7 +31,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
 		public float deltaTime;
@@ -97,7 +96,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static RuntimePlatform platform { get { return (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), Settings.Platform); } }
-		public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor; } }
 		public static int loadedLevel { get { return Engine.LoadedLevel; } }
 		public static string loadedLevelName { get { return Engine.LoadedLevelName; } }
 		/// The scene loads at the end of the frame.
@@ -109,7 +107,6 @@ namespace UnityEngine
 			Engine.Print("[page call] " + function + "(" + string.Join(", ", args.Select(a => a is string ? "\"" + a + "\"" : Convert.ToString(a))) + ")");
 		}
 		public static void ExternalEval(string script) { Engine.Print("[page eval] " + script); }
-		public static void Quit() { Engine.Print("[quit]"); }
 	}
 
 	public class UnityException : Exception
@@ -149,7 +146,6 @@ namespace UnityEngine
 			System.IO.File.WriteAllText(File, JsonSerializer.Serialize(values));
 		}
 
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int fallback)
 		{
@@ -171,16 +167,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { Set(key, value); }
 		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
-		public static void DeleteKey(string key)
-		{
-			if (Values.Remove(key))
-				System.IO.File.WriteAllText(File, JsonSerializer.Serialize(values));
-		}
-		public static void DeleteAll()
-		{
-			Values.Clear();
-			System.IO.File.WriteAllText(File, "{}");
-		}
 		public static void Save() { }
 	}
 
@@ -213,16 +199,15 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Print(Convert.ToString(message)); }
-		public static void LogWarning(object message) { Engine.Print("Warning: " + message); }
 		public static void LogError(object message) { Engine.Print("Error: " + message); }
 		public static void LogException(Exception e, Object context) { LogException(e); }
 		public static void LogException(Exception e) { Engine.Print("Exception: " + e.GetType().Name + ": " + e.Message + Environment.NewLine + e.StackTrace); }
 	}
 
-	/// A real web request (http, or file:// read from disk); a host name mapped in Stubs.Settings.Hosts is asked over http on this machine.
+	/// A real web request (http, or file:// read from disk): a host name mapped in Stubs.Settings.Hosts is asked over http on this machine, any other is offline (Stubs.LocalWeb).
 	public class WWW : IDisposable
 	{
-		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+		static readonly HttpClient client = new HttpClient(new HttpClientHandler { UseProxy = false }) { Timeout = TimeSpan.FromSeconds(10) };
 		readonly Task<byte[]> request;
 		public string url;
 
@@ -237,10 +222,7 @@ namespace UnityEngine
 			var uri = new Uri(url);
 			if (uri.IsFile)
 				return System.IO.File.Exists(uri.LocalPath) ? Task.FromResult(System.IO.File.ReadAllBytes(uri.LocalPath)) : Task.FromException<byte[]>(new FileNotFoundException(uri.LocalPath));
-			string target;
-			if (Settings.Hosts.TryGetValue(uri.Host, out target))
-				uri = new Uri("http://" + target + uri.PathAndQuery);
-			return client.GetByteArrayAsync(uri);
+			return client.GetByteArrayAsync(new Uri(LocalWeb.Address(uri.Host), uri.PathAndQuery));
 		}
 
 		public bool isDone { get { return request.IsCompleted; } }
@@ -273,7 +255,6 @@ namespace UnityEngine
 				return t;
 			}
 		}
-		public void LoadImageIntoTexture(Texture2D tex) { tex.LoadImage(bytes); }
 		public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? ""); }
 		public void Dispose() { }
 	}
