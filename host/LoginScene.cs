@@ -112,7 +112,6 @@ namespace GameHost
 			t.ordinaryStars = new[] { "Ana", "Ben", "Carla", "Dev", "Eli", "Fay", "Gus", "Hana" };
 			t.HollywoodStars = new[] { "Screen Star 1", "Screen Star 2", "Screen Star 3", "Screen Star 4", "Screen Star 5", "Screen Star 6" };
 			t.BollywoodStars = new[] { "Film Star 1", "Film Star 2", "Film Star 3", "Film Star 4", "Film Star 5", "Film Star 6" };
-			t.LoadTheme(ThemeManager.DEFAULT_THEME);
 		}
 
 		static Color[] Colors(params Color[] seats) { return seats; }

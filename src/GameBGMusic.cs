@@ -25,10 +25,7 @@ public class GameBGMusic : MonoBehaviour
 		{
 			localAudioSource = gameObject.AddComponent<AudioSource>();
 		}
-		if (music != null)
-		{
-			localAudioSource.clip = music;
-		}
+		localAudioSource.clip = music;
 		localAudioSource.loop = true;
 	}
 

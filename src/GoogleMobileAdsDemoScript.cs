@@ -9,7 +9,6 @@ using GoogleMobileAds.Api;
 public class GoogleMobileAdsDemoScript : MonoBehaviour
 {
 	public static GoogleMobileAdsDemoScript SharedInstance;
-	public string adUnitId = "unused";
 	public bool Visible;
 	private BannerView bannerView;
 
@@ -27,7 +26,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 
 	void RequestBanner()
 	{
-		bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
+		bannerView = new BannerView("unused", AdSize.SmartBanner, AdPosition.Bottom);
 		bannerView.LoadAd(new AdRequest.Builder().Build());
 		bannerView.Hide();
 		Visible = false;
@@ -35,20 +34,13 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 
 	public void makeVisible()
 	{
-		if (bannerView == null)
-		{
-			RequestBanner();
-		}
 		bannerView.Show();
 		Visible = true;
 	}
 
 	public void makeDisable()
 	{
-		if (bannerView != null)
-		{
-			bannerView.Hide();
-		}
+		bannerView.Hide();
 		Visible = false;
 	}
 }

@@ -28,46 +28,27 @@ public class MultiCurrency
 
 	static readonly string[] scales = { "", "Thousand", "Million", "Billion" };
 
-	private Criteria criteria;
-
 	public MultiCurrency(Criteria criteria)
 	{
-		this.criteria = criteria;
 	}
 
 	/// <summary>
-	/// Digits in, words out, for example "1250" gives "One Thousand Two Hundread Fifty". A leading
-	/// minus gives "Minus" first; text that is not a number gives an empty string.
+	/// The digits of an int that is not negative in, words out, for example "1250" gives "One
+	/// Thousand Two Hundread Fifty".
 	/// </summary>
 	public string ConvertToWord(string digits)
 	{
-		long number;
-		if (!long.TryParse(digits == null ? "" : digits.Trim(), out number))
-		{
-			return string.Empty;
-		}
+		int number = int.Parse(digits);
 		if (number == 0)
 		{
 			return "Zero";
 		}
 
-		List<string> words = new List<string>();
-		if (number < 0)
-		{
-			words.Add("Minus");
-			number = -number;
-		}
-
 		List<string> groups = new List<string>();
-		for (int scale = 0; number > 0 && scale < scales.Length; scale++)
+		for (int scale = 0; number > 0; scale++)
 		{
-			int group = (int)(number % 1000);
+			int group = number % 1000;
 			number /= 1000;
-			if (scale == scales.Length - 1)
-			{
-				group += (int)number * 1000;
-				number = 0;
-			}
 			if (group > 0)
 			{
 				string text = GroupToWords(group);
@@ -78,12 +59,11 @@ public class MultiCurrency
 				groups.Insert(0, text);
 			}
 		}
-		words.AddRange(groups);
-		return string.Join(" ", words);
+		return string.Join(" ", groups);
 	}
 
 	/// <summary>
-	/// Words for 1 to 999 (more only in the top group).
+	/// Words for 1 to 999.
 	/// </summary>
 	static string GroupToWords(int group)
 	{
