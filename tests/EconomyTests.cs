@@ -4,6 +4,7 @@ using Parse;
 using Stubs;
 using UnityEngine;
 using Xunit;
+using static Tests.RoundTests;
 
 namespace Tests
 {
@@ -13,21 +14,14 @@ namespace Tests
 		/// last spin two days ago), as earlier sessions left it.
 		static Play InLobby(bool spinDue = false, int gold = 0, int silver = 0)
 		{
-			var play = new Play();
-			Login(play);
+			Play play = new Play().Login();
 			Parameters.currentParseObject["Gold"] = gold;
 			Parameters.currentParseObject["Silver"] = silver;
 			if (spinDue)
 				Parameters.currentParseObject["lastTimeSpinned"] = DateTime.UtcNow.AddDays(-2).ToString("o");
 			Parameters.currentParseObject.SaveAsync();
-			Login(play);
+			play.Login();
 			return play;
-		}
-
-		static void Login(Play play)
-		{
-			play.Host.Start();
-			play.Run("wait 12\ntap GuestLogin\nwait 5");
 		}
 
 		static ParseObject Stored() { return ParseObject.GetQuery("GuestUsers").GetAsync(Parameters.currentParseObject.ObjectId).Result; }
@@ -69,7 +63,7 @@ namespace Tests
 				play.Run("tap BonusPopupClose\nwait 3");
 				Assert.Null(GameObject.Find("BonusPopup"));
 
-				Login(play);
+				play.Login();
 				Assert.False(Shaking());
 				Assert.False(WheelOfFortune.allowedToSpin);
 				Assert.Empty(Engine.Errors);
@@ -93,7 +87,7 @@ namespace Tests
 				Assert.Equal("1    for new spin", Text("SpinButtonText"));
 
 				play.Run("tap BonusPopupClose\nwait 3");
-				Login(play);
+				play.Login();
 				Assert.Equal("You have (25/100) Silver Cards.", Text("SilverCardsText"));
 			}
 		}
@@ -133,16 +127,19 @@ namespace Tests
 					Click(play, "PlusButtonStyle");
 				play.Run("tap PlayNowStart\nwait 3");
 				Assert.Equal("PlayNowGame", Engine.LoadedLevelName);
-				UnityEngine.Object.FindObjectOfType<SilverScript>().SilverReward(SilverScript.ON_SHADOWBETWIN);
-				play.Run("wait 2");
+				// Player 1 takes Carla's challenge and ends the round above her.
+				Stake(play);
+				UntilChallenged(play);
+				play.Run("tap AcceptShadowBetScript\nwait 1");
+				EndWithPoints(play, 60, 90, 0, 30);
 				Assert.Equal(0, GameObject.Find("LevelCompleteLabel").transform.position.x, 2);
 				Assert.Equal("15 Silver.", GameObject.Find("SilverDelivery(Clone)").transform.Find("SilverDeliveryText").GetComponent<TextMesh>().text);
 				play.Run("wait 8");
 				Assert.Equal("Level 2:(5/150)", Text("SilverText"));
 				Assert.Equal(":1", Text("GoldText"));
 
-				play.Run("tap HomeButton\nwait 2\ntap LeaveGameAccept\nwait 5");
-				Login(play);
+				play.Run("tap FinishRoundScript\nwait 5");
+				play.Login();
 				Assert.Equal("Level 2", Text("LevelText"));
 				Assert.Equal("You have (5/150) Silver Cards.", Text("SilverCardsText"));
 				Assert.Equal(1, Stored().Get<int>("Gold"));

@@ -21,9 +21,7 @@ namespace Tests
 			Settings.Hosts.Clear();
 			Settings.Hosts["www.ixbevik.example"] = "127.0.0.1:" + web;
 			GameServer.disconnectFromServer();
-			play.Host.Start();
-			play.Run("wait 12");
-			return play;
+			return play.Start();
 		}
 
 		static string Waiting() { return GameObject.Find("login_process_text").GetComponent<TextMesh>().text; }

@@ -15,39 +15,10 @@ namespace Tests
 		static Player1Script Me() { return GameObject.Find("player-bg1").GetComponent<Player1Script>(); }
 		static BotScript Bot(int seat) { return GameObject.Find("player-bg" + seat).GetComponent<BotScript>(); }
 
-		/// Player 1's risk staked with one tap on plus.
-		static void Stake(Play play)
-		{
-			WaitFor(play, () => Parameters.currentGameState == 1 && Parameters.currentTurnCounter == 0);
-			play.Run("tap PlusButtonScript\nwait 2\ntap ConfirmButtonScript\nwait 1");
-		}
-
 		static void ToMyTurnInPlay(Play play)
 		{
 			Stake(play);
 			WaitFor(play, () => Parameters.currentGameState == 3 && Parameters.currentTurnCounter == 0);
-		}
-
-		/// Plays player 1's turns until a bot's shadow bet challenge shows.
-		static void UntilChallenged(Play play)
-		{
-			PlayToTheEnd(play, () => GameObject.Find("ShadowBetPopup") != null);
-		}
-
-		/// Plays the round to its end, the seats holding these points through the set and slide (which scores too).
-		static void EndWithPoints(Play play, params int[] points)
-		{
-			PlayToTheEnd(play, () =>
-			{
-				if (Parameters.currentGameState == 4)
-				{
-					Me().playerPoints = points[0];
-					for (int seat = 2; seat <= 4; seat++)
-						Bot(seat).playerPoints = points[seat - 1];
-				}
-				return GameObject.Find("FinalSummary") != null;
-			});
-			play.Run("wait 2");
 		}
 
 		// ---------- shadow bets ----------
@@ -150,6 +121,12 @@ namespace Tests
 				Assert.Equal("YOUR RISK GAIN: $564", Text("FinalRisk"));
 				Assert.Equal("$675", Text("Value_PlayerTitle_scoreboard2_riskR"));
 				Assert.Equal(vault + 675 + 564 + 45, Me().Vault);
+
+				// A won round can be told on Twitter, in the player's language.
+				play.Run("tap Tweet\nwait 1");
+				string link = play.Lines.Single(l => l.StartsWith("[open url] "));
+				Assert.StartsWith("[open url] http://twitter.com/intent/tweet?text=I%20won%20%24564%20", link);
+				Assert.EndsWith("&lang=en", link);
 				Assert.Empty(Engine.Errors);
 			}
 		}
@@ -277,12 +254,10 @@ namespace Tests
 				Assert.Null(GameObject.Find("ScoreCardButton"));
 				ToMyTurnInPlay(play);
 				string[] clips = play.Lines.Where(l => l.StartsWith("[audio] ") || l == "[vibrate]").ToArray();
-				// The stake is spoken word by word, then the dollars, among the other clips.
-				string said = new MultiCurrency(MultiCurrency.Criteria.Foreign).ConvertToWord(Me().PlayerRiskAmount.ToString()).ToLower().Replace("fourty", "forty").Replace("hundread", "hundred");
+				// The stake of $675 is spoken word by word, then the dollars, among the other clips.
 				int at = 0;
-				foreach (string word in said.Split(' ').Concat(new[] { "dollar_plural" }))
-					at = System.Array.IndexOf(clips, "[audio] " + word, at) + 1;
-				Assert.True(at > 0, said);
+				foreach (string word in new[] { "six", "hundred", "seventy", "five", "dollar_plural" })
+					Assert.True((at = System.Array.IndexOf(clips, "[audio] " + word, at) + 1) > 0, word);
 				Assert.Contains("[audio] popup", clips);
 				Assert.Contains("[audio] turn", clips);
 				Assert.Equal("[vibrate]", clips[System.Array.IndexOf(clips, "[audio] turn") + 1]);
@@ -297,6 +272,7 @@ namespace Tests
 				play.Run("tap VibrateSwitch\ntap MusicSwitch\nwait 1");
 				Assert.Equal("OffSprite", GameObject.Find("VibrateSwitch").GetComponent<SpriteRenderer>().sprite.name);
 				Assert.False(Parameters.getVibrateFlag());
+				Assert.True(Parameters.getSoundFlag());
 				Assert.Contains("[audio] GameBGMusic stops", play.Lines);
 				play.Run("tap SettingScriptClose\nwait 1");
 				Assert.Null(GameObject.Find("SettingPopup"));

@@ -11,17 +11,14 @@ namespace Tests
 		/// A guest in the lobby; the stored record first gets the given values, as an earlier game left them.
 		internal static Play InLobby(int level = 1, int inGameVault = 0)
 		{
-			var play = new Play();
-			play.Host.Start();
-			play.Run("wait 12\ntap GuestLogin\nwait 5");
+			Play play = new Play().Login();
 			if (level != 1 || inGameVault != 0)
 			{
 				Parameters.currentParseObject["userLevel"] = level;
 				Parameters.currentParseObject["inGameVault"] = inGameVault;
 				Parameters.currentParseObject.SaveAsync();
 				Parameters.setInGameVault(inGameVault);
-				play.Host.Start();
-				play.Run("wait 12\ntap GuestLogin\nwait 5");
+				play.Login();
 			}
 			return play;
 		}
@@ -74,8 +71,7 @@ namespace Tests
 				play.Run("tap SettingClose\nwait 1");
 				Assert.Null(GameObject.Find("SettingPopup"));
 
-				play.Host.Start();
-				play.Run("wait 12\ntap GuestLogin\nwait 5\ntap SettingButton\nwait 1");
+				play.Login().Run("tap SettingButton\nwait 1");
 				Assert.Equal("SoundOff", Sprite("SoundSwitch"));
 				Assert.Equal("MusicOff", Sprite("MusicSwitch"));
 				Assert.False(Parameters.getSoundFlag());

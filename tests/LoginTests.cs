@@ -21,9 +21,7 @@ namespace Tests
 			if (online)
 				Settings.Hosts["www.google.com"] = "127.0.0.1:" + port;
 			FB.LogOut();
-			play.Host.Start();
-			play.Run("wait 12");
-			return play;
+			return play.Start();
 		}
 
 		static string Text(string name) { return GameObject.Find(name).GetComponent<TextMesh>().text; }
@@ -42,9 +40,15 @@ namespace Tests
 				id = Parameters.currentParseObject.ObjectId;
 				Assert.Equal(PlayerPrefs.GetString("pasa_guid"), Parameters.currentParseObject.Get<string>("guid"));
 
-				play.Host.Start();
-				play.Run("wait 12\ntap GuestLogin\nwait 5");
+				// Progress kept on the device but not yet sent goes to the same record at the next login.
+				Parameters.currentParseObject["Silver"] = 40;
+				Parameters.saveProgressLocal();
+				play.Login();
 				Assert.Equal(id, Parameters.currentParseObject.ObjectId);
+				ParseObject stored = ParseObject.GetQuery("GuestUsers").GetAsync(id).Result;
+				Assert.Equal(40, stored.Get<int>("Silver"));
+				Assert.Equal(PlayerPrefs.GetString("pasa_guid"), stored.Get<string>("guid"));
+				Assert.False(stored.ContainsKey("userId"));
 				Assert.Contains(play.Lines, l => l == "Existing object found");
 				Assert.Empty(Engine.Errors);
 			}

@@ -47,6 +47,19 @@ namespace Tests
 			return this;
 		}
 
+		/// Starts the program and waits for the login screen.
+		public Play Start()
+		{
+			Host.Start();
+			return Run("wait 12");
+		}
+
+		/// Starts the program and logs in with the given button (GuestLogin or FBLogin) into the lobby.
+		public Play Login(string button = "GuestLogin")
+		{
+			return Start().Run("tap " + button + "\nwait 6");
+		}
+
 		/// A made object with a script, its engine-type fields filled as a scene's would be.
 		public static T Make<T>(string name) where T : MonoBehaviour
 		{

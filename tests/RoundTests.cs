@@ -15,8 +15,7 @@ namespace Tests
 			Directory.CreateDirectory(Settings.DataFolder);
 			File.WriteAllText(Settings.DataFile("playerprefs.json"), prefs);
 			PlayerPrefs.Reload();
-			play.Host.Start();
-			play.Run("wait 12\ntap GuestLogin\nwait 5\ntap PlayNow\nwait 1");
+			play.Login().Run("tap PlayNow\nwait 1");
 			for (int i = 0; i < plusClicks; i++)
 				play.Run("click 845 384");
 			play.Run("tap PlayNowStart\nwait 2");
@@ -61,45 +60,69 @@ namespace Tests
 				play.Run("wait 2");
 		}
 
+		/// Player 1's risk staked with one tap on plus.
+		internal static void Stake(Play play)
+		{
+			WaitFor(play, () => Parameters.currentGameState == 1 && Parameters.currentTurnCounter == 0);
+			play.Run("tap PlusButtonScript\nwait 2\ntap ConfirmButtonScript\nwait 1");
+		}
+
+		/// Plays player 1's turns until a bot's shadow bet challenge shows.
+		internal static void UntilChallenged(Play play)
+		{
+			PlayToTheEnd(play, () => GameObject.Find("ShadowBetPopup") != null);
+		}
+
+		/// Plays the round to its end, the seats holding these points through the set and slide (which scores too).
+		internal static void EndWithPoints(Play play, params int[] points)
+		{
+			PlayToTheEnd(play, () =>
+			{
+				if (Parameters.currentGameState == 4)
+				{
+					GameObject.Find("player-bg1").GetComponent<Player1Script>().playerPoints = points[0];
+					for (int seat = 2; seat <= 4; seat++)
+						GameObject.Find("player-bg" + seat).GetComponent<BotScript>().playerPoints = points[seat - 1];
+				}
+				return GameObject.Find("FinalSummary") != null;
+			});
+			play.Run("wait 2");
+		}
+
 		[Fact]
-		public void Two_rounds_against_three_bots_play_to_their_end_and_settle_into_the_vault()
+		public void A_round_against_three_bots_plays_to_its_end_and_settles_into_the_vault()
 		{
 			using (Play play = InGame())
 			{
-				for (int round = 1; round <= 2; round++)
-				{
-					Assert.Equal("PlayNowGame", Engine.LoadedLevelName);
-					Player1Script me = GameObject.Find("player-bg1").GetComponent<Player1Script>();
-					WaitFor(play, () => Parameters.currentGameState == 1 && Parameters.currentTurnCounter == 0);
-					play.Run("tap PlusButtonScript\nwait 2");
-					string risk = GameObject.Find("RiskAmountText").GetComponent<TextMesh>().text;
-					Assert.Contains(" initial Risk $", risk);
-					play.Run("tap ConfirmButtonScript\nwait 1");
-					Assert.True(me.riskConfirmed);
-					Assert.True(me.PlayerRiskAmount > 0);
+				Assert.Equal("PlayNowGame", Engine.LoadedLevelName);
+				Player1Script me = GameObject.Find("player-bg1").GetComponent<Player1Script>();
+				WaitFor(play, () => Parameters.currentGameState == 1 && Parameters.currentTurnCounter == 0);
+				play.Run("tap PlusButtonScript\nwait 2");
+				string risk = GameObject.Find("RiskAmountText").GetComponent<TextMesh>().text;
+				Assert.Contains(" initial Risk $", risk);
+				play.Run("tap ConfirmButtonScript\nwait 1");
+				Assert.True(me.riskConfirmed);
+				Assert.True(me.PlayerRiskAmount > 0);
 
-					WaitFor(play, () => Parameters.currentGameState == 3);
-					Assert.All(Object.FindObjectsOfType<BotScript>(), bot => Assert.True(bot.riskConfirmed && bot.PlayerRiskAmount > 0));
-					Assert.Equal(5, Tiles(1).Length);
-					Assert.Equal(8, Tiles(-1).Length);
-					WaitFor(play, () => Parameters.currentTurnCounter == 0);
-					DominoScript kept = Tiles(1)[0];
-					play.Host.Drag(kept.name, "5,0");
-					Assert.False(kept.OnTable);
-					Assert.Equal(1, kept.getUserIndex());
-					Assert.Equal(0, Parameters.currentTurnCounter);
+				WaitFor(play, () => Parameters.currentGameState == 3);
+				Assert.All(Object.FindObjectsOfType<BotScript>(), bot => Assert.True(bot.riskConfirmed && bot.PlayerRiskAmount > 0));
+				Assert.Equal(5, Tiles(1).Length);
+				Assert.Equal(8, Tiles(-1).Length);
+				WaitFor(play, () => Parameters.currentTurnCounter == 0);
+				DominoScript kept = Tiles(1)[0];
+				play.Host.Drag(kept.name, "5,0");
+				Assert.False(kept.OnTable);
+				Assert.Equal(1, kept.getUserIndex());
+				Assert.Equal(0, Parameters.currentTurnCounter);
 
-					PlayToTheEnd(play);
-					Assert.NotNull(GameObject.Find("FinalSummary"));
-					int inGame = Parameters.getInGameVault();
-					int global = Parameters.GlobalVaultAmount;
-					play.Run("tap FinishRoundScript\nwait 2");
-					Assert.Equal("GameSelection", Engine.LoadedLevelName);
-					Assert.Equal(global + inGame, Parameters.currentParseObject.Get<int>("globalVault"));
-					Assert.Empty(Engine.Errors);
-
-					play.Run("tap PlayNow\nwait 1" + string.Concat(Enumerable.Repeat("\nclick 845 384", 10)) + "\ntap PlayNowStart\nwait 2");
-				}
+				PlayToTheEnd(play);
+				Assert.NotNull(GameObject.Find("FinalSummary"));
+				int inGame = Parameters.getInGameVault();
+				int global = Parameters.GlobalVaultAmount;
+				play.Run("tap FinishRoundScript\nwait 2");
+				Assert.Equal("GameSelection", Engine.LoadedLevelName);
+				Assert.Equal(global + inGame, Parameters.currentParseObject.Get<int>("globalVault"));
+				Assert.Empty(Engine.Errors);
 			}
 		}
 

@@ -15,9 +15,7 @@ namespace Tests
 			var play = new Play();
 			Settings.Hosts["www.google.com"] = "127.0.0.1:" + port;
 			FB.LogOut();
-			play.Host.Start();
-			play.Run("wait 12\ntap " + (facebook ? "FBLogin\nwait 6" : "GuestLogin\nwait 5"));
-			return play;
+			return play.Login(facebook ? "FBLogin" : "GuestLogin");
 		}
 
 		[Fact]
@@ -30,8 +28,7 @@ namespace Tests
 				Assert.Null(GameObject.Find("PostScorePopup"));
 				Assert.DoesNotContain(play.Lines, l => l.StartsWith("updateVault:"));
 
-				play.Host.Start();
-				play.Run("wait 12\ntap FBLogin\nwait 6");
+				play.Login("FBLogin");
 				Assert.Contains(play.Lines, l => l == "updateVault:{\"success\":true}");
 				Assert.Null(GameObject.Find("PostScorePopup"));
 				play.Run("tap LeaderboardButton\nwait 1");
@@ -56,21 +53,6 @@ namespace Tests
 				play.Run("tap LeaderboardButton\nwait 1");
 				Assert.NotNull(GameObject.Find("FacebookLoginPopup"));
 				Assert.DoesNotContain(GUI.LastFrame, c => c.kind == "window");
-			}
-		}
-
-		[Fact]
-		public void A_tweet_opens_the_intent_link_with_its_language()
-		{
-			using (var play = new Play())
-			{
-				Tweet tweet = Play.Make<Tweet>("Tweet");
-				Tweet.wonAmount = 1500;
-				tweet.SendMessage("OnMouseDown");
-				tweet.SendMessage("OnMouseUp");
-				string link = play.Lines.Single(l => l.StartsWith("[open url] "));
-				Assert.StartsWith("[open url] http://twitter.com/intent/tweet?text=I%20won%20%241500", link);
-				Assert.EndsWith("&lang=en", link);
 			}
 		}
 	}

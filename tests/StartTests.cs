@@ -31,8 +31,7 @@ namespace Tests
 		{
 			using (var play = new Play())
 			{
-				play.Host.Start();
-				play.Run("wait 12\ntap RegisterButton\nwait 1");
+				play.Start().Run("tap RegisterButton\nwait 1");
 				Assert.Contains(play.Lines, l => l.Contains("Level 'Registration' (-1) couldn't be loaded"));
 				Assert.Equal("login", Engine.LoadedLevelName);
 				Assert.NotNull(GameObject.Find("GuestLogin"));
