@@ -20,11 +20,7 @@ public class GameBGMusic : MonoBehaviour
 		}
 		ShareInstance = this;
 		DontDestroyOnLoad(this.gameObject);
-		localAudioSource = GetComponent<AudioSource>();
-		if (localAudioSource == null)
-		{
-			localAudioSource = gameObject.AddComponent<AudioSource>();
-		}
+		localAudioSource = gameObject.AddComponent<AudioSource>();
 		localAudioSource.clip = music;
 		localAudioSource.loop = true;
 	}
