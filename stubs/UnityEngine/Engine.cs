@@ -455,7 +455,7 @@ namespace Stubs
 
 		// ---------- the frame ----------
 
-		/// One frame of game time dt: Start, physics, mouse messages, Update, Invoke, coroutines, LateUpdate, OnGUI, then Destroy and scene loads.
+		/// One frame of game time dt: Start, physics, mouse messages, Update, Invoke, coroutines, OnGUI, then Destroy and scene loads.
 		public static void Step(float dt)
 		{
 			var frame = new Task(() => Frame(dt));
