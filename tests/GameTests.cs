@@ -12,8 +12,6 @@ namespace Tests
 		static string Text(string name) { return GameObject.Find(name).GetComponent<TextMesh>().text; }
 		static string Popup() { return Text("msg_popup_text").Replace("\n", " "); }
 		static string Resource(string name) { return Resources.Load<TextAsset>(name).text; }
-		static Player1Script Me() { return GameObject.Find("player-bg1").GetComponent<Player1Script>(); }
-		static BotScript Bot(int seat) { return GameObject.Find("player-bg" + seat).GetComponent<BotScript>(); }
 
 		static void ToMyTurnInPlay(Play play)
 		{

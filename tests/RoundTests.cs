@@ -47,16 +47,22 @@ namespace Tests
 				play.Run("wait 0.5");
 		}
 
-		/// Plays player 1's turns until the round's summary has come down, or until the given state.
+		internal static Player1Script Me() { return GameObject.Find("player-bg1").GetComponent<Player1Script>(); }
+		internal static BotScript Bot(int seat) { return GameObject.Find("player-bg" + seat).GetComponent<BotScript>(); }
+		static bool SummaryShown() { return GameObject.Find("FinalSummary") != null; }
+
+		/// Plays player 1's turns until the round's summary shows, or until the given state; a summary is
+		/// given the 2 s it takes to come down.
 		internal static void PlayToTheEnd(Play play, System.Func<bool> until = null)
 		{
-			for (int i = 0; i < 800 && !(until ?? (() => GameObject.Find("FinalSummary") != null))(); i++)
+			until = until ?? SummaryShown;
+			for (int i = 0; i < 800 && !until(); i++)
 			{
 				if (Parameters.currentGameState == 3 && Parameters.currentTurnCounter == 0)
 					Move(play);
 				play.Run("wait 0.5");
 			}
-			if (until == null)
+			if (SummaryShown())
 				play.Run("wait 2");
 		}
 
@@ -80,13 +86,12 @@ namespace Tests
 			{
 				if (Parameters.currentGameState == 4)
 				{
-					GameObject.Find("player-bg1").GetComponent<Player1Script>().playerPoints = points[0];
+					Me().playerPoints = points[0];
 					for (int seat = 2; seat <= 4; seat++)
-						GameObject.Find("player-bg" + seat).GetComponent<BotScript>().playerPoints = points[seat - 1];
+						Bot(seat).playerPoints = points[seat - 1];
 				}
-				return GameObject.Find("FinalSummary") != null;
+				return SummaryShown();
 			});
-			play.Run("wait 2");
 		}
 
 		[Fact]
@@ -95,7 +100,7 @@ namespace Tests
 			using (Play play = InGame())
 			{
 				Assert.Equal("PlayNowGame", Engine.LoadedLevelName);
-				Player1Script me = GameObject.Find("player-bg1").GetComponent<Player1Script>();
+				Player1Script me = Me();
 				WaitFor(play, () => Parameters.currentGameState == 1 && Parameters.currentTurnCounter == 0);
 				play.Run("tap PlusButtonScript\nwait 2");
 				string risk = GameObject.Find("RiskAmountText").GetComponent<TextMesh>().text;
@@ -131,7 +136,7 @@ namespace Tests
 		{
 			using (Play play = InGame())
 			{
-				Player1Script me = GameObject.Find("player-bg1").GetComponent<Player1Script>();
+				Player1Script me = Me();
 				WaitFor(play, () => Parameters.currentGameState == 1 && Parameters.currentTurnCounter == 0);
 				play.Run("wait 41");
 				Assert.True(me.riskConfirmed);
