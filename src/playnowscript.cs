@@ -1508,7 +1508,6 @@ public class playnowscript : MonoBehaviour {
 			int biggestRiskAmount = 0;
 			int TotalWinnerRisk = 0;
 			List<int> losers = new List<int> ();
-			int elseCaseHugePlayerRiskAmount = 0;
 			int elseCaseTotalLoserRiskAmount = 0;
 			for (int playerIndex = 0; playerIndex < 4; playerIndex++) {
 				switch (playerIndex) {
@@ -1520,12 +1519,8 @@ public class playnowscript : MonoBehaviour {
 						}
 						TotalWinnerRisk += player1Script.PlayerRiskAmount;
 					} else {
-						// The <= comparison keeps the largest loser stake seen so far. A seat is
-						// added to losers only when its stake reaches that running maximum.
-						if (elseCaseHugePlayerRiskAmount <= player1Script.PlayerRiskAmount) {
-							elseCaseHugePlayerRiskAmount = player1Script.PlayerRiskAmount;
-							losers.Add (playerIndex);
-						}
+						// Every losing seat is added to losers.
+						losers.Add (playerIndex);
 						elseCaseTotalLoserRiskAmount += player1Script.PlayerRiskAmount;
 					}
 					break;
@@ -1537,10 +1532,7 @@ public class playnowscript : MonoBehaviour {
 						}
 						TotalWinnerRisk += player2Script.PlayerRiskAmount;
 					} else {
-						if (elseCaseHugePlayerRiskAmount <= player2Script.PlayerRiskAmount) {
-							elseCaseHugePlayerRiskAmount = player2Script.PlayerRiskAmount;
-							losers.Add (playerIndex);
-						}
+						losers.Add (playerIndex);
 						elseCaseTotalLoserRiskAmount += player2Script.PlayerRiskAmount;
 
 					}
@@ -1553,10 +1545,7 @@ public class playnowscript : MonoBehaviour {
 						}
 						TotalWinnerRisk += player3Script.PlayerRiskAmount;
 					} else {
-						if (elseCaseHugePlayerRiskAmount <= player3Script.PlayerRiskAmount) {
-							elseCaseHugePlayerRiskAmount = player3Script.PlayerRiskAmount;
-							losers.Add (playerIndex);
-						}
+						losers.Add (playerIndex);
 						elseCaseTotalLoserRiskAmount += player3Script.PlayerRiskAmount;
 
 					}
@@ -1569,10 +1558,7 @@ public class playnowscript : MonoBehaviour {
 						}
 						TotalWinnerRisk += player4Script.PlayerRiskAmount;
 					} else {
-						if (elseCaseHugePlayerRiskAmount <= player4Script.PlayerRiskAmount) {
-							elseCaseHugePlayerRiskAmount = player4Script.PlayerRiskAmount;
-							losers.Add (playerIndex);
-						}
+						losers.Add (playerIndex);
 						elseCaseTotalLoserRiskAmount += player4Script.PlayerRiskAmount;
 
 					}
@@ -1609,9 +1595,9 @@ public class playnowscript : MonoBehaviour {
 			for (int i = 0; i < losers.Count; i++) {
 				switch (losers [i]) {
 				case 0:
-					// A refund is the largest loser stake minus the biggest winner stake, and it
+					// A refund is the loser's own stake minus the biggest winner stake, and it
 					// is paid only when positive.
-					int value = elseCaseHugePlayerRiskAmount - biggestRiskAmount;
+					int value = player1Script.PlayerRiskAmount - biggestRiskAmount;
 					if (value > 0) {
 						LoserUnusedAmount -= value;
 						switch (losers [i]) {
@@ -1635,7 +1621,7 @@ public class playnowscript : MonoBehaviour {
 					}					
 					break;
 				case 1:
-					int value1 = elseCaseHugePlayerRiskAmount - biggestRiskAmount;
+					int value1 = player2Script.PlayerRiskAmount - biggestRiskAmount;
 					if (value1 > 0) {
 						LoserUnusedAmount -= value1;
 						switch (losers [i]) {
@@ -1659,7 +1645,7 @@ public class playnowscript : MonoBehaviour {
 					}					
 					break;
 				case 2:
-					int value2 = elseCaseHugePlayerRiskAmount - biggestRiskAmount;
+					int value2 = player3Script.PlayerRiskAmount - biggestRiskAmount;
 					if (value2 > 0) {
 						LoserUnusedAmount -= value2;
 						switch (losers [i]) {
@@ -1684,7 +1670,7 @@ public class playnowscript : MonoBehaviour {
 					}
 					break;
 				case 3:
-					int value3 = elseCaseHugePlayerRiskAmount - biggestRiskAmount;
+					int value3 = player4Script.PlayerRiskAmount - biggestRiskAmount;
 					if (value3 > 0) {
 						LoserUnusedAmount -= value3;
 						switch (losers [i]) {

@@ -129,6 +129,18 @@ namespace Tests
 			}
 		}
 
+		[Fact]
+		public void Tied_winners_refund_each_loser_what_it_risked_above_the_bigger_winners_stake()
+		{
+			using (Play play = InGame())
+			{
+				// Stakes 675, Dev 900, Ana 350, Carla 550: Ana and Carla win; player 1 gets back 125, what it risked above 550.
+				Stake(play);
+				EndWithPoints(play, 60, 60, 90, 90);
+				Assert.Equal("YOUR RISK LOSS: $550", Text("FinalRisk"));
+			}
+		}
+
 		// ---------- help ----------
 
 		[Fact]
