@@ -163,10 +163,10 @@ private ArrayList privateBlackList;
 		// 45-pixel row becomes 90.
 		scaleY = Screen.height / 768.00f;
 		
-		// rowSize is static and scaled in place, so every Start of any instance multiplies it
-		// again; a second instance on a 1536-high screen makes the row 180 pixels.
-		rowSize.x *= scaleY;
-		rowSize.y *= scaleY;
+		// rowSize is static, so it is scaled from the 45-pixel reference, not from what an earlier
+		// Start left in it; every instance on a 1536-high screen has 90-pixel rows.
+		rowSize.x = 45 * scaleY;
+		rowSize.y = 45 * scaleY;
 		PlayerNameStyle.fontSize = (int)(25 * scaleY);
 	}
 	

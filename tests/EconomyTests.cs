@@ -114,6 +114,43 @@ namespace Tests
 			}
 		}
 
+		/// The shop's rows as drawn, after opening it from the vault.
+		static Rect[] ShopRows(Play play)
+		{
+			play.Run("tap TheVault\nwait 1");
+			Rect[] rows = GUI.LastFrame.Where(c => c.text == "FriendStrip").Select(c => c.rect).ToArray();
+			play.Run("tap TheVaultClose\nwait 1");
+			return rows;
+		}
+
+		[Fact]
+		public void On_a_tall_screen_the_shops_rows_keep_their_size_when_the_lobby_loads_again()
+		{
+			int height = Settings.ScreenHeight;
+			Settings.ScreenHeight = 1536;
+			try
+			{
+				using (Play play = InLobby())
+				{
+					PlayerPrefs.SetInt("pasa_help", 1);
+					PlayerPrefs.SetInt("pasa_domino_help", 1);
+					Rect[] rows = ShopRows(play);
+					Assert.Equal(90, rows[0].height);
+					// Back in the lobby from a game, the shop is drawn by the new scene's own copy.
+					play.Run("tap PlayNow\nwait 1");
+					for (int i = 0; i < 5; i++)
+						Click(play, "PlusButtonStyle");
+					play.Run("tap PlayNowStart\nwait 3\ntap HomeButton\nwait 1\ntap LeaveGameAccept\nwait 2");
+					Assert.Equal("GameSelection", Engine.LoadedLevelName);
+					Assert.Equal(rows, ShopRows(play));
+				}
+			}
+			finally
+			{
+				Settings.ScreenHeight = height;
+			}
+		}
+
 		[Fact]
 		public void A_won_shadow_bet_past_the_levels_silver_raises_the_level_with_one_gold_shown_in_the_lobby_after_a_restart()
 		{
