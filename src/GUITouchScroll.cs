@@ -98,10 +98,11 @@ public class GUITouchScroll : MonoBehaviour
         float cameraHeight = Camera.main.orthographicSize*2;
         float cameraWidth = (cameraHeight/Screen.height)*Screen.width;
         // Layout is authored for a 768-pixel-high screen; at 1536 pixels scaleY is 2 and a 45-unit
-        // row becomes 90.
+        // row becomes 90. rowSize is static, so it is scaled from the 45 units, not from what an
+        // earlier Start left in it.
         scaleY = (Screen.height/ 768f);
-        rowSize.x = rowSize.x*scaleY;
-        rowSize.y = rowSize.y*scaleY;
+        rowSize.x = 45*scaleY;
+        rowSize.y = 45*scaleY;
         PlayerNameStyle.fontSize = (int)(PlayerNameStyle.fontSize*scaleY);
     }
 

@@ -39,6 +39,39 @@ namespace Tests
 			}
 		}
 
+		/// The leaderboard's rows as drawn, after opening it.
+		static Rect[] LeaderboardRows(Play play)
+		{
+			play.Run("tap LeaderboardButton\nwait 1");
+			Rect[] rows = GUI.LastFrame.Where(c => c.text == "FriendStrip").Select(c => c.rect).ToArray();
+			Rect close = GUI.LastFrame.First(c => c.text == "closeButtonStyle").rect;
+			play.Run("click " + (close.x + close.width / 2) + " " + (close.y + close.height / 2));
+			return rows;
+		}
+
+		[Fact]
+		public void On_a_tall_screen_the_leaderboards_rows_keep_their_size_after_logging_out_and_in()
+		{
+			int height = Settings.ScreenHeight;
+			Settings.ScreenHeight = 1536;
+			try
+			{
+				using (Play play = InLobby(true))
+				{
+					play.Run("tap ConfirmPublishPermission\nwait 1");
+					play.Login("FBLogin");
+					Rect[] rows = LeaderboardRows(play);
+					Assert.Equal(90, rows[0].height);
+					play.Run("tap ProfileButton\nwait 1\ntap FBLogout\nwait 3\ntap FBLogin\nwait 6");
+					Assert.Equal(rows, LeaderboardRows(play));
+				}
+			}
+			finally
+			{
+				Settings.ScreenHeight = height;
+			}
+		}
+
 		[Fact]
 		public void Invite_and_share_reach_Facebook_and_a_guest_is_asked_to_log_in()
 		{
