@@ -323,14 +323,14 @@ private ArrayList privateBlackList;
 			
 
 			// Each package takes three row heights, plus one spare block of three at the end so
-			// the last row can scroll fully into view.
-			Rect contentRect = new Rect(0, 0, rowSize.x *scaleY, ChipPackages.Count * ((rowSize.y*3 ) *scaleY) + (rowSize.y*3*scaleY));
+			// the last row can scroll fully into view. rowSize is already scaled in Start.
+			Rect contentRect = new Rect(0, 0, rowSize.x, ChipPackages.Count * (rowSize.y*3 ) + rowSize.y*3);
 			
 			if(ChipPackages != null)
 				
 			{
 				scrollPosition = GUI.BeginScrollView(scrollRect, scrollPosition, contentRect,false,false);
-				Rect rowImgRect = new Rect(listSize.x - rowSize.x*0.25f, rowSize.y, rowSize.x*scaleY, rowSize.y*scaleY);
+				Rect rowImgRect = new Rect(listSize.x - rowSize.x*0.25f, rowSize.y, rowSize.x, rowSize.y);
 				
 				
 				
@@ -349,12 +349,12 @@ private ArrayList privateBlackList;
 						GUI.DrawTexture(new Rect(0, rowImgRect.y, ChipTexture.width*scaleY,ChipTexture.height*scaleY),ChipTexture,ScaleMode.StretchToFill, true, (float)ChipTexture.width/ChipTexture.height);
 
 						
-							GUI.Label(new Rect(ChipTexture.width*scaleY,rowImgRect.y + rowSize.y*0.5f*scaleY - PlayerNameStyle.fontSize*scaleY*0.5f,PlayerNameStyle.fontSize*scaleY,PlayerNameStyle.fontSize),"Buy "+ChipPackages[rowIndex].getValue()+" chips for "+ChipPackages[rowIndex].CommodityQuantity+" "+ChipPackages[rowIndex].getCommodityName(true)+".",PlayerNameStyle);
+							GUI.Label(new Rect(ChipTexture.width*scaleY,rowImgRect.y + rowSize.y*0.5f - PlayerNameStyle.fontSize*scaleY*0.5f,PlayerNameStyle.fontSize*scaleY,PlayerNameStyle.fontSize),"Buy "+ChipPackages[rowIndex].getValue()+" chips for "+ChipPackages[rowIndex].CommodityQuantity+" "+ChipPackages[rowIndex].getCommodityName(true)+".",PlayerNameStyle);
 						
 						
 						float TextureScale = 0.65f;
 						
-						Rect playButtonRect = new Rect(listSize.x - dealButton.width*TextureScale*scaleY*1.5f, rowImgRect.y + rowImgRect.height*0.5f*scaleY - dealButton.height*0.25f*scaleY, dealButton.width*TextureScale, dealButton.height*TextureScale);
+						Rect playButtonRect = new Rect(listSize.x - dealButton.width*TextureScale*scaleY*1.5f, rowImgRect.y + rowImgRect.height*0.5f - dealButton.height*0.25f*scaleY, dealButton.width*TextureScale, dealButton.height*TextureScale);
 						
 						bool buy = GUI.Button(playButtonRect,string.Empty, SearchButtonStyle);
 						
@@ -391,7 +391,7 @@ private ArrayList privateBlackList;
 					
 					
 					// Rows are spaced three scaled row heights apart, matching the content height.
-					rowImgRect.y += rowSize.y*3*scaleY;
+					rowImgRect.y += rowSize.y*3;
 					
 				}
 			

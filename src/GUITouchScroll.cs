@@ -221,12 +221,13 @@ public class GUITouchScroll : MonoBehaviour
 	    {
 		Rect area = new Rect((float)windowRect.width *0.1f,(float)( windowRect.height * .5f -  listSize.y*0.5f ),listSize.x, listSize.y);
 
-		// Content height allows one 1.5-row step per friend plus one spare step at the end.
-		Rect cListArea = new Rect(0,0,rowSize.x * scaleY,(FriendLeaderboardList.Count * ((rowSize.y *1.5f)*scaleY) + (rowSize.y*1.5f)*scaleY));
+		// Content height allows one 1.5-row step per friend plus one spare step at the end;
+		// rowSize is already scaled in Start.
+		Rect cListArea = new Rect(0,0,rowSize.x,(FriendLeaderboardList.Count * (rowSize.y *1.5f) + rowSize.y*1.5f));
 		if(FriendLeaderboardList != null)
 		{
 		scrollPosition = GUI.BeginScrollView(area, scrollPosition, cListArea,false,false);
-		Rect row = new Rect(listSize.x - rowSize.x*0.25f, rowSize.y,rowSize.x*scaleY,rowSize.y*scaleY);
+		Rect row = new Rect(listSize.x - rowSize.x*0.25f, rowSize.y,rowSize.x,rowSize.y);
 		for(int i = 0 ; i <FriendLeaderboardList.Count ; i++)
 		{
 			// Rows outside the visible scroll range are skipped, but row.y still advances below.
@@ -236,13 +237,13 @@ public class GUITouchScroll : MonoBehaviour
 				string _status = string.Empty;
                 GUI.DrawTexture(new Rect(0, row.y, listSize.x, rowSize.y), FriendStrip, ScaleMode.ScaleToFit, true, ((float)listSize.x/(float)rowSize.y));
 
-                GUI.DrawTexture(new Rect(0.1f,(row.y+(rowSize.y*0.5f)*scaleY)-((32*scaleY)*0.5f),32*scaleY,32*scaleY),FriendLeaderboardList[i].ProfilePic, ScaleMode.ScaleToFit, true, 1.0f);
-                GUI.Label(new Rect(45*scaleY,(row.y+(row.height*0.5f)*scaleY)-(((float)PlayerNameStyle.fontSize)*.5f),((float)PlayerNameStyle.fontSize)*scaleY , (float)PlayerNameStyle.fontSize),FriendLeaderboardList[i].Name,PlayerNameStyle);
+                GUI.DrawTexture(new Rect(0.1f,(row.y+rowSize.y*0.5f)-((32*scaleY)*0.5f),32*scaleY,32*scaleY),FriendLeaderboardList[i].ProfilePic, ScaleMode.ScaleToFit, true, 1.0f);
+                GUI.Label(new Rect(45*scaleY,(row.y+row.height*0.5f)-(((float)PlayerNameStyle.fontSize)*.5f),((float)PlayerNameStyle.fontSize)*scaleY , (float)PlayerNameStyle.fontSize),FriendLeaderboardList[i].Name,PlayerNameStyle);
                // Score is stored as text; Convert.ToInt32 throws if it is not a whole number.
-               GUI.Label(new Rect(listSize.x - listSize.x*0.25f,(row.y+(row.height*0.5f)*scaleY)-(((float)PlayerNameStyle.fontSize)*.5f),((float)PlayerNameStyle.fontSize)*scaleY , (float)PlayerNameStyle.fontSize),"$" + Parameters.WesternNumber(System.Convert.ToInt32(FriendLeaderboardList[i].Score)),PlayerNameStyle);
+               GUI.Label(new Rect(listSize.x - listSize.x*0.25f,(row.y+row.height*0.5f)-(((float)PlayerNameStyle.fontSize)*.5f),((float)PlayerNameStyle.fontSize)*scaleY , (float)PlayerNameStyle.fontSize),"$" + Parameters.WesternNumber(System.Convert.ToInt32(FriendLeaderboardList[i].Score)),PlayerNameStyle);
 			}
 		
-			row.y+=(rowSize.y*1.5f)*scaleY;
+			row.y+=rowSize.y*1.5f;
 		}
 		GUI.EndScrollView();
 		}
