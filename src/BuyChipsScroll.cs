@@ -228,9 +228,9 @@ private ArrayList privateBlackList;
 			{
 				// slow down over time
 				float t = (Time.time - timeTouchPhaseEnded) / inertiaDuration;
-				// At either end of the scroll range the velocity flips sign, so a fling bounces
-				// back instead of running past the content.
-				if(scrollPosition.y <= 0  || scrollPosition.y >= numRows * rowSize.y-listSize.y)
+				// At either end of the scroll range a velocity heading out flips sign, so a fling
+				// bounces back instead of running past the content.
+				if((scrollPosition.y <= 0 && scrollVelocity < 0) || (scrollPosition.y >= numRows * rowSize.y-listSize.y && scrollVelocity > 0))
 					scrollVelocity = -scrollVelocity;
 				
 				// interpolate over time

@@ -144,9 +144,9 @@ public class GUITouchScroll : MonoBehaviour
                 // t goes from 0 to 1 across inertiaDuration, so the velocity falls linearly to
                 // zero, e.g. after 0.375 s of 0.75 s half of it is left.
                 float t = (Time.time - timeTouchPhaseEnded) / inertiaDuration;
-                // At either end of the scroll range the velocity flips so the list bounces back
-                // instead of running off.
-                if(scrollPosition.y <= 0 || scrollPosition.y >= (numRows*rowSize.y - listSize.y))
+                // At either end of the scroll range a velocity heading out flips so the list
+                // bounces back instead of running off.
+                if((scrollPosition.y <= 0 && scrollVelocity < 0) || (scrollPosition.y >= (numRows*rowSize.y - listSize.y) && scrollVelocity > 0))
                     scrollVelocity = -scrollVelocity;
                 float frameVelocity = Mathf.Lerp(scrollVelocity, 0, t);
                 scrollPosition.y += frameVelocity * Time.deltaTime;
