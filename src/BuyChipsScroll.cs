@@ -456,10 +456,10 @@ private ArrayList privateBlackList;
 		// calculate position in content space
 		float pos = Screen.height - touchPos.y;
 		pos += scrollPosition.y;
-		pos -= windowMargin.y;
-		pos -= listMargin.y;
-		// calculate an index by dividing with row height
-		int index = (int) (pos / rowSize.y);
+		pos -= windowRect.y;
+		pos -= windowRect.height*0.5f - listSize.y*0.5f + rowSize.y;
+		// calculate an index by dividing with the drawn row pitch of three row heights
+		int index = (int) (pos / (rowSize.y*3));
 		// clamp to [0 rows]
 		index = Mathf.Min(index, numRows );
 		return index;
@@ -469,9 +469,9 @@ private ArrayList privateBlackList;
 	{
 		// invert  y axis to match gui space
 		Vector2 p = new Vector2(touchPos.x, Screen.height - touchPos.y);
-		// The margins here are added as raw fractions rather than scaled by the window size.
-		return new Rect(listMargin.x + windowRect.x,
-		                listMargin.y + windowRect.y,
+		// The scroll view's rectangle as OnGUI places it in the window.
+		return new Rect(windowRect.width *0.1f + windowRect.x,
+		                windowRect.height*0.5f - listSize.y*0.5f + windowRect.y,
 		                listSize.x,
 		                listSize.y).Contains(p);
 	}

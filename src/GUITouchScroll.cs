@@ -258,10 +258,11 @@ public class GUITouchScroll : MonoBehaviour
 		// offsets are subtracted.
 		localPosY = Screen.height - touchPos.y;
 		localPosY += scrollPosition.y;
-		localPosY -= windowMargin.y;
-		localPosY -= listMargin.y;
+		localPosY -= windowRect.y;
+		localPosY -= windowRect.height*0.5f - listSize.y*0.5f + rowSize.y;
 		
-		int row = (int)(localPosY / rowSize.y);
+		// Rows are drawn 1.5 row heights apart, the first one row height below the list's top.
+		int row = (int)(localPosY / (rowSize.y*1.5f));
 		// Clamped to numRows, so the result can be one past the last index.
 		row = Mathf.Min(row, numRows);
 		return row;
@@ -270,7 +271,7 @@ public class GUITouchScroll : MonoBehaviour
 	private bool IsTouchInsideList(Vector2 touchPos)
 	{
 		Vector2 localTouchPos = new Vector2(touchPos.x, Screen.height - touchPos.y);
-        Rect rt = new Rect(listMargin.x + windowRect.x,listMargin.y + windowRect.y,listSize.x, listSize.y);
+        Rect rt = new Rect(windowRect.width*0.1f + windowRect.x,windowRect.height*0.5f - listSize.y*0.5f + windowRect.y,listSize.x, listSize.y);
         return rt.Contains(localTouchPos);
 	}
 
