@@ -9,6 +9,8 @@ public class FriendsScorePackage : MonoBehaviour {
 	private string score;
 	private string id;
 	private string name;
+	// Failed picture loads asked for again; after three the picture is left empty.
+	private int pictureRetries;
 
 	public FriendsScorePackage()
 	{
@@ -60,14 +62,15 @@ public class FriendsScorePackage : MonoBehaviour {
 		WWW www = new WWW (url);
 			yield return www;
 
-		// Every failure path asks for the URL again, with no retry limit, so a broken picture can
-		// keep looping.
+		// Every failure path asks for the URL again, at most three times, so a broken picture does
+		// not keep looping.
 		try{
 			Texture2D texture = www.texture;
 			if(texture == null)
 			{
 				string pictureURL = ID + "/picture?g&width=64&height=64&redirect=false";
-				LoadPicture();
+				if(pictureRetries++ < 3)
+					LoadPicture();
 			}
 			else
 			{
@@ -75,7 +78,8 @@ public class FriendsScorePackage : MonoBehaviour {
 				if(ProfilePic == null)
 				{
 					string pictureURL = ID + "/picture?g&width=64&height=64&redirect=false";
-					LoadPicture();
+					if(pictureRetries++ < 3)
+						LoadPicture();
 				}
 			}
 		}
@@ -83,7 +87,12 @@ public class FriendsScorePackage : MonoBehaviour {
 		{
 			Debug.LogException(ex);
 			string pictureURL = ID + "/picture?g&width=64&height=64&redirect=false";
-			LoadPicture();
+			if(pictureRetries++ < 3)
+				LoadPicture();
+		}
+		finally
+		{
+			www.Dispose();
 		}
 	}
 
@@ -115,7 +124,8 @@ public class FriendsScorePackage : MonoBehaviour {
 	{
 		if(texture == null)
 		{
-			LoadPicture();
+			if(pictureRetries++ < 3)
+				LoadPicture();
 			return;
 		}
 		ProfilePic = texture;
