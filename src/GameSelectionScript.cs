@@ -83,11 +83,15 @@ public class GameSelectionScript : MonoBehaviour {
 			FB.API("/me/permissions/publish_actions", 
 				Facebook.HttpMethod.GET,
 				delegate(FBResult response) {
+					// A failed call (an expired token, no network) has no permission list to read.
+					if(response.Error != null){
+						Util.LogError(response.Error);
+						return;
+					}
 					var resultDict = new List<object>();
 					Dictionary<string, object> responseObject =
 						Json.Deserialize(response.Text) as Dictionary<string, object>;
-					// The response is cast without checks, so a failed call or a body without
-					// "data" throws inside the callback.
+					// A successful response is cast without further checks.
 					resultDict = (List<object>)responseObject["data"];
 					if(resultDict.Count > 0){
 						for(int i=0;i<resultDict.Count;i++){
