@@ -72,7 +72,7 @@ public class PasaTournamentButton : MonoBehaviour {
 			mouseDown = true;
 			
 			if(!scaled){
-				scaled = false;
+				scaled = true;
 				transform.localScale = new Vector3(
 					scaledX,
 					scaledY,
