@@ -35,7 +35,6 @@ public class PlayNowStartScript : MonoBehaviour {
 				// then 1 again; z is left alone.
 				transform.localScale = new Vector3 (transform.localScale.x / scaleFactor, transform.localScale.y / scaleFactor, transform.localScale.z);
 			}
-			MenuSoundScript.SharedInstance.play_ButtonClick();
 			// The float slider value is cut down to an int, so 1499.9 becomes 1499.
 			Parameters.initialPayInAmount = (int)gameSelectionScript.SliderValue;
 
