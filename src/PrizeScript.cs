@@ -86,10 +86,10 @@ public void GivePrize()
 						GameObject pBar=GameObject.FindGameObjectWithTag("ProgressBar");
 						LevelProgress progress = pBar.GetComponent<LevelProgress>();
 						progress.updateProgress();		
-						// Saved to Parse asynchronously; the result is only logged.
+						// Saved to Parse asynchronously; the result is only logged, a failure with its error.
 						Parameters.currentParseObject.SaveAsync().ContinueWith(task => {
 							
-							Debug.Log("sync task Result:"+task.IsCompleted);
+							Debug.Log("sync task Result:"+(task.IsFaulted ? task.Exception.InnerException.Message : task.IsCanceled ? "canceled" : "saved"));
 						});		
 						
 					}
