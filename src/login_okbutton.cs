@@ -204,6 +204,11 @@ public class login_okbutton : MonoBehaviour {
 		yield return www;
 		try {
 			string response = responseString(www.text);
+			www.Dispose();
+			if(loginStatus == -1)
+			{
+				yield break;
+			}
 			GameServer.ipaddress = response;
 			Debug.Log("ipAddress:"+GameServer.ipaddress);
 			loginStatus = 2;
@@ -248,6 +253,7 @@ public class login_okbutton : MonoBehaviour {
 		yield return www;
 		try {
 			string response = responseString(www.text);
+			www.Dispose();
 			GameServer.port = int.Parse(response);
 			Debug.Log("port"+response);
 			loginStatus = -1;
@@ -284,12 +290,19 @@ public class login_okbutton : MonoBehaviour {
 	
 	public IEnumerator loginWebService()
 	{
-		string url = "https://www.ixbevik.example/webservices/ixbevik.asmx/LoginCredential?AuthUserName=AUTH_USER_NAME&AuthPassword=AUTH_PASSWORD&UserName="+WWW.EscapeURL(GameServer.username)+"&Password="+WWW.EscapeURL(loginScript.password)+"&UDID=";
+		string url = "https://www.ixbevik.example/webservices/ixbevik.asmx/LoginCredential";
+		WWWForm form = new WWWForm();
+		form.AddField("AuthUserName", "AUTH_USER_NAME");
+		form.AddField("AuthPassword", "AUTH_PASSWORD");
+		form.AddField("UserName", GameServer.username);
+		form.AddField("Password", loginScript.password);
+		form.AddField("UDID", "");
 		
-		WWW www = new WWW(url);
+		WWW www = new WWW(url, form);
 		yield return www;
 		try{
 			string respose = responseString(www.text);
+			www.Dispose();
 			if(respose =="Login Successfully")
 			{
 				loginScript.login_result = 1;
@@ -307,6 +320,10 @@ public class login_okbutton : MonoBehaviour {
 			else if(respose =="dublicate")
 			{
 				loginScript.login_result = 3;
+				loginScript.hideWaitingLogin();
+			}
+			else
+			{
 				loginScript.hideWaitingLogin();
 			}
 		}

@@ -32,7 +32,7 @@ namespace Stubs
 			WebRequest.DefaultWebProxy = new HostMap();
 		}
 
-		/// Answers each request on the port with a short page, until the program ends.
+		/// Answers each request on the port with a short page (a service path with its posted form), until the program ends.
 		public static TcpListener Serve(int port)
 		{
 			var listener = new TcpListener(IPAddress.Loopback, port);
@@ -55,11 +55,16 @@ namespace Stubs
 			{
 				var reader = new StreamReader(stream, Encoding.ASCII);
 				string request = reader.ReadLine() ?? "", line;
-				while (!string.IsNullOrEmpty(line = reader.ReadLine())) { }
+				int length = 0;
+				while (!string.IsNullOrEmpty(line = reader.ReadLine()))
+					if (line.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase))
+						length = int.Parse(line.Substring(15).Trim());
+				var body = new char[length];
+				for (int got = 0, n; got < length && (n = reader.Read(body, got, length - got)) > 0; got += n) { }
 				string[] parts = request.Split(' ');
 				string path = parts.Length > 1 ? parts[1] : "/";
 				bool service = path.Contains(".asmx/");
-				byte[] page = Encoding.UTF8.GetBytes(service ? WebService.Answer(path) : "<html><body>ok</body></html>");
+				byte[] page = Encoding.UTF8.GetBytes(service ? WebService.Answer(path, new string(body)) : "<html><body>ok</body></html>");
 				byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: " + (service ? "text/xml" : "text/html") + "\r\nContent-Length: " + page.Length + "\r\nConnection: close\r\n\r\n");
 				stream.Write(head, 0, head.Length);
 				stream.Write(page, 0, page.Length);

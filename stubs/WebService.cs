@@ -9,14 +9,13 @@ namespace Stubs
 {
 	public static class WebService
 	{
-		/// The XML answer of a service path: LoginCredential, SetIPAddress or SetPort.
-		public static string Answer(string path)
+		/// The XML answer of a service path: LoginCredential (its credentials read from the posted form), SetIPAddress or SetPort.
+		public static string Answer(string path, string form)
 		{
 			string method = path.Split('?')[0].Split('/').Last();
-			string query = path.Contains("?") ? path.Substring(path.IndexOf('?') + 1) : "";
 			string text;
 			if (method == "LoginCredential")
-				text = Login(Param(query, "UserName"), Param(query, "Password"));
+				text = Login(Param(form, "UserName"), Param(form, "Password"));
 			else if (method == "SetIPAddress")
 				text = "127.0.0.1";
 			else if (method == "SetPort")
@@ -26,9 +25,9 @@ namespace Stubs
 			return "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<string xmlns=\"http://tempuri.org/\">" + text + "</string>";
 		}
 
-		static string Param(string query, string name)
+		static string Param(string form, string name)
 		{
-			foreach (string pair in query.Split('&'))
+			foreach (string pair in form.Split('&'))
 			{
 				string[] kv = pair.Split('=', 2);
 				if (kv[0] == name)

@@ -54,6 +54,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void The_web_service_gone_after_the_login_ends_the_join_without_an_address()
+		{
+			using (Play play = AtLogin())
+			{
+				Login login = Object.FindObjectOfType<Login>();
+				play.Run("send login_okbutton LoginExplicit PLAYER1 secret1");
+				for (int i = 0; i < 10 && login.login_result != 1; i++)
+					play.Host.Step(1);
+				Assert.Equal(1, login.login_result);
+				Settings.Hosts.Clear();
+				play.Run("wait 2");
+				Assert.DoesNotContain(play.Lines, l => l.StartsWith("ipAddress:"));
+				Assert.True(GameServer.show_network_lost_flag);
+				Assert.False(GameServer.isConnected());
+				LocalGameServer.Stop();
+			}
+		}
+
+		[Fact]
 		public void A_wrong_password_ends_the_wait_and_an_empty_name_is_refused()
 		{
 			using (Play play = AtLogin())

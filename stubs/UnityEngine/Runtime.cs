@@ -217,6 +217,23 @@ namespace UnityEngine
 			request = Fetch(url);
 		}
 
+		/// Posts the form's fields (x-www-form-urlencoded) to the url's host.
+		public WWW(string url, WWWForm form)
+		{
+			this.url = url;
+			var uri = new Uri(url);
+			request = Post(new Uri(LocalWeb.Address(uri.Host), uri.PathAndQuery), form);
+		}
+
+		static async Task<byte[]> Post(Uri uri, WWWForm form)
+		{
+			using (HttpResponseMessage response = await client.PostAsync(uri, new FormUrlEncodedContent(form.fields)).ConfigureAwait(false))
+			{
+				response.EnsureSuccessStatusCode();
+				return await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
+			}
+		}
+
 		static Task<byte[]> Fetch(string url)
 		{
 			var uri = new Uri(url);
@@ -257,5 +274,12 @@ namespace UnityEngine
 		}
 		public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? ""); }
 		public void Dispose() { }
+	}
+
+	/// The fields of a form that a WWW posts.
+	public class WWWForm
+	{
+		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
 	}
 }
