@@ -249,7 +249,7 @@ public class GameServer : MonoBehaviour {
 			{
 				Debug.Log("lastRotation Value:"+ lastRotatotion);
 				// Radius is always sent as the literal text "0.0f".
-				string data="{\"msgtype\":\"spinner_speed\",\"sender\":\""+username+"\"," +"\"tableid\":\""+tableid+"\",\"speed\":\""+dR+"\",\"radius\":\"0.0f\",\"spin_player_index\":\""+player_index+"\",\"last_rotation\":\""+lastRotatotion+"\"}";
+				string data="{\"msgtype\":\"spinner_speed\",\"sender\":\""+username+"\"," +"\"tableid\":\""+tableid+"\",\"speed\":\""+dR.ToString(System.Globalization.CultureInfo.InvariantCulture)+"\",\"radius\":\"0.0f\",\"spin_player_index\":\""+player_index+"\",\"last_rotation\":\""+lastRotatotion.ToString(System.Globalization.CultureInfo.InvariantCulture)+"\"}";
 				
 				sendData(data);
 			}
@@ -530,8 +530,8 @@ public class GameServer : MonoBehaviour {
 	public static Sprite profileSprite;
 	bool appWasPaused;
 	/// <summary>
-	/// On resume, one echo is sent and the timer restarts. appWasPaused then makes Update drop the
-	/// connection after 15 s of silence, with no retry.
+	/// On resume, one echo is sent and the timer restarts. Until something arrives, appWasPaused
+	/// makes Update drop the connection after 15 s of silence, with no retry.
 	/// </summary>
 	void OnApplicationPause(bool pauseStatus)
 	{
@@ -563,6 +563,7 @@ public class GameServer : MonoBehaviour {
 					serverStarted=false;
 					pingReTries=0;
 					lastMessageArriveTimeDuration=0.0f;
+					appWasPaused = false;
 				}
 			} else {
 				// Each 15 s without a reset counts as one missed reply. The first miss sends an
@@ -607,6 +608,7 @@ public class GameServer : MonoBehaviour {
 						throw new ObjectDisposedException("game server connection");
 					}
 					ResetEchoParameters();
+					appWasPaused = false;
 					AddToQueue(System.Text.Encoding.UTF8.GetString(buffer, 0, read));
 				}
 			}

@@ -26,6 +26,17 @@ namespace Tests
 
 		static string Waiting() { return GameObject.Find("login_process_text").GetComponent<TextMesh>().text; }
 
+		/// Plays on until the server's answers have come, up to about two seconds.
+		static void Answered(Play play, int count)
+		{
+			for (int i = 0; i < 100 && GameServer.somethingHasArrived < count; i++)
+			{
+				System.Threading.Thread.Sleep(20);
+				play.Run("wait 0.1");
+			}
+			Assert.True(GameServer.somethingHasArrived >= count);
+		}
+
 		[Fact]
 		public void Good_credentials_join_the_game_server_which_answers_the_keep_alive_until_it_stops()
 		{
@@ -36,12 +47,7 @@ namespace Tests
 				Assert.True(GameServer.isConnected());
 				play.Run("wait 16");
 				Assert.Contains(play.Lines, l => l == "echo message sent");
-				for (int i = 0; i < 100 && GameServer.somethingHasArrived == 0; i++)
-				{
-					System.Threading.Thread.Sleep(20);
-					play.Run("wait 0.1");
-				}
-				Assert.True(GameServer.somethingHasArrived > 0);
+				Answered(play, 1);
 				play.Run("wait 20");
 				Assert.True(GameServer.isConnected());
 
@@ -50,6 +56,21 @@ namespace Tests
 				play.Run("wait 1");
 				Assert.False(GameServer.isConnected());
 				Assert.True(GameServer.show_network_lost_flag);
+			}
+		}
+
+		[Fact]
+		public void After_a_resume_the_server_answered_the_keep_alive_goes_on_as_before()
+		{
+			using (Play play = AtLogin())
+			{
+				play.Run("send login_okbutton LoginExplicit PLAYER1 secret1\nwait 2");
+				GameObject.Find("GameServer").SendMessage("OnApplicationPause", false);
+				Answered(play, 1);
+				play.Run("wait 16");
+				Assert.Contains(play.Lines, l => l == "echo message sent");
+				Assert.True(GameServer.isConnected());
+				LocalGameServer.Stop();
 			}
 		}
 
