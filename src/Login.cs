@@ -269,7 +269,13 @@ public class Login : MonoBehaviour
 		ParseCloud.CallFunctionAsync<string> ("checkBuildNumber",parameters).ContinueWith( task =>
 		       	{
 			// This runs as a task continuation. It only stores the build number and raises
-			// checkBuildVersion; Update then calls setVersionDecision.
+			// checkBuildVersion, or buildNumberFailed when the call fails; Update then calls
+			// setVersionDecision or shows the connection popup.
+			if(task.IsFaulted || task.IsCanceled)
+			{
+				this.buildNumberFailed = true;
+				return;
+			}
 			Dictionary<string,object> dict 													= Json.Deserialize(task.Result) as Dictionary<string,object>;
 			this.currentBuildVersion = Convert.ToInt32(dict["build"].ToString());
 			Debug.Log("current build version:"+currentBuildVersion);
@@ -279,6 +285,7 @@ public class Login : MonoBehaviour
 	}
 
 	bool checkBuildVersion;
+	bool buildNumberFailed;
 	int currentBuildVersion;
 
 	void setVersionDecision()
@@ -485,6 +492,11 @@ public class Login : MonoBehaviour
 		query.FindAsync().ContinueWith(t =>
 			            	{
 			Debug.Log("results init");
+			if(t.IsFaulted || t.IsCanceled)
+			{
+				GameServer.needRefreshPage = true;
+				return;
+			}
 			IEnumerable<ParseObject> results = t.Result;
 			IEnumerator<ParseObject> poEnum = results.GetEnumerator();
 			Debug.Log("enum poEnum init");
@@ -533,14 +545,13 @@ public class Login : MonoBehaviour
 			// Check for errors
 			if (loginTask.IsFaulted || loginTask.IsCanceled)
 			{
-				foreach (var e in loginTask.Exception.InnerExceptions)
+				// This flag is picked up in Update, which shows the refresh message.
+				GameServer.needRefreshPage = true;
+				foreach (var e in loginTask.IsFaulted ? loginTask.Exception.InnerExceptions : new List<Exception>().AsReadOnly())
 				{
-					ParseException error = (ParseException) e;
-					Debug.Log("ParseLogin: error message "+error.Message);
-					Debug.Log("ParseLogin: error code: "+error.Code);   
-				   
-					// This flag is picked up in Update, which shows the refresh message.
-					GameServer.needRefreshPage = true;
+					ParseException error = e as ParseException;
+					Debug.Log("ParseLogin: error message "+e.Message);
+					Debug.Log("ParseLogin: error code: "+(error != null ? error.Code.ToString() : "none"));   
 				}
 			}
 			else
@@ -554,6 +565,11 @@ public class Login : MonoBehaviour
 					query.FindAsync().ContinueWith(t =>
 					                               {
 						Debug.Log("results init");
+						if(t.IsFaulted || t.IsCanceled)
+						{
+							GameServer.needRefreshPage = true;
+							return;
+						}
 						IEnumerable<ParseObject> results = t.Result;
 						IEnumerator<ParseObject> poEnum = results.GetEnumerator();
 						Debug.Log("enum poEnum init");
@@ -836,11 +852,12 @@ public class Login : MonoBehaviour
 	{
 		FB.API(url, Facebook.HttpMethod.GET, result =>
 	       {
-			// On an error the callback returns without a retry, and profilePicLoaded stays false.
+			// On an error the picture is requested again, as on the other failed picture paths.
 			if (result.Error != null)
 			{
 				Util.LogError(result.Error);
 				Debug.Log("Load Picture Result:"+result.Error);
+				LoadPicture(url, callback);
 				return;
 			}
 
@@ -912,6 +929,13 @@ public class Login : MonoBehaviour
 		{
 			checkBuildVersion = false;
 			setVersionDecision();
+		}
+
+		if(buildNumberFailed)
+		{
+			buildNumberFailed = false;
+			hideWaitingLogin();
+			ConnectionPopup.SetActive(true);
 		}
 
 		if( GameServer.needRefreshPage == true)

@@ -106,14 +106,28 @@ namespace Tests
 			}
 		}
 
+		static readonly string config = Path.Combine(AppContext.BaseDirectory, "stubs-data", "cloud.json");
+		static readonly string shipped = File.ReadAllText(config);
+
+		/// Runs the play with the server's configuration changed, then puts it back.
+		static void WithServer(string from, string to, Action play)
+		{
+			try
+			{
+				File.WriteAllText(config, shipped.Replace(from, to));
+				play();
+			}
+			finally
+			{
+				File.WriteAllText(config, shipped);
+			}
+		}
+
 		[Fact]
 		public void A_newer_build_on_the_server_stops_login_at_the_update_popup()
 		{
-			string config = Path.Combine(AppContext.BaseDirectory, "stubs-data", "cloud.json");
-			string shipped = File.ReadAllText(config);
-			try
+			WithServer("\"build\": 2", "\"build\": 3", () =>
 			{
-				File.WriteAllText(config, shipped.Replace("\"build\": 2", "\"build\": 3"));
 				using (Play play = AtLogin())
 				{
 					play.Run("tap FBLogin\nwait 3");
@@ -121,10 +135,21 @@ namespace Tests
 					Assert.Equal("login", Engine.LoadedLevelName);
 					Assert.False(FB.IsLoggedIn);
 				}
-			}
-			finally
+			});
+		}
+
+		[Fact]
+		public void A_failed_version_check_shows_the_connection_popup_and_try_again_goes_on()
+		{
+			using (Play play = AtLogin())
 			{
-				File.WriteAllText(config, shipped);
+				WithServer("\"build\":", "\"version\":", () => play.Run("tap FBLogin\nwait 2"));
+				Assert.NotNull(GameObject.Find("ConnectionPopup"));
+				Assert.Null(GameObject.Find("curtain"));
+				Assert.Empty(Engine.Errors);
+
+				play.Run("tap TryAgainConnection\nwait 6");
+				Assert.Equal("GameSelection", Engine.LoadedLevelName);
 			}
 		}
 	}
