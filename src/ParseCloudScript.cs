@@ -39,6 +39,13 @@ public class ParseCloudScript : MonoBehaviour {
 
 	private bool setSyncStatus				= false;
 
+	private bool retryCreateUser			= false;
+
+	/// <summary>
+	/// Seconds before a failed call is made again.
+	/// </summary>
+	private const float RETRY_DELAY			= 5f;
+
 		// Use this for initialization
 	public void Awake(	){
 
@@ -63,7 +70,18 @@ public class ParseCloudScript : MonoBehaviour {
 			setSyncStatus = false;
 			Parameters.ProgressSyncComplete();
 		}
+		if (retryCreateUser == true){
+			retryCreateUser = false;
+			Invoke("allowCreateUser", RETRY_DELAY);
+		}
 	} //Update() ...
+
+	/// <summary>
+	/// Lets the login ask for the user's creation again.
+	/// </summary>
+	void allowCreateUser(){
+		flag_cloud_createUser = false;
+	}
 
 	public void call_hello(){
 		hello ();
@@ -210,6 +228,11 @@ public class ParseCloudScript : MonoBehaviour {
 							query.GetAsync(
 								(string)id
 								).ContinueWith(task1 => {
+								if (task1.IsFaulted == true || task1.IsCanceled == true){
+									Debug.Log ("Something went wrong." + task1.Exception);
+									retryCreateUser = true;
+									return;
+								}
 								Parameters.currentParseObject = task1.Result;
 								allowToSetLocalParameters = true;
 								Debug.Log ("UpdatedAt:" + Parameters.currentParseObject.UpdatedAt);
@@ -217,8 +240,7 @@ public class ParseCloudScript : MonoBehaviour {
 						}else{
 							Debug.Log ("Something went wrong." + task.Exception);
 							Login.profileInfoUpdated = false;
-							flag_cloud_createUser= false;
-							cloud_createGuestUser(guid);
+							retryCreateUser = true;
 						}
 					}
 				}
@@ -254,6 +276,11 @@ public class ParseCloudScript : MonoBehaviour {
 							query.GetAsync(
 								(string)id
 								).ContinueWith(task1 => {
+								if (task1.IsFaulted == true || task1.IsCanceled == true){
+									Debug.Log ("Something went wrong." + task1.Exception);
+									retryCreateUser = true;
+									return;
+								}
 								Parameters.currentParseObject = task1.Result;
 								allowToSetLocalParameters = true;
 								Debug.Log ("UpdatedAt:" + Parameters.currentParseObject.UpdatedAt);
@@ -261,8 +288,7 @@ public class ParseCloudScript : MonoBehaviour {
 						}else{
 							Debug.Log ("Something went wrong." + task.Exception);
 							Login.profileInfoUpdated = false;
-							flag_cloud_createUser= false;
-							cloud_createUser();
+							retryCreateUser = true;
 						}
 					}
 				}
@@ -352,7 +378,7 @@ public class ParseCloudScript : MonoBehaviour {
 	{
 		Dictionary<string, object> parameters = new Dictionary<string, object>();
 		
-		parameters.Add("fbid", FB.UserId);
+		parameters.Add("fbid", fbid);
 		parameters.Add("guid", guid);
 
 		ParseCloud.CallFunctionAsync<string>("mergeGuestWithFB", parameters).ContinueWith(task => {
@@ -360,7 +386,7 @@ public class ParseCloudScript : MonoBehaviour {
 				if (task.IsFaulted == false && task.IsCanceled == false){
 					Login.nowCallParseLogin = true;
 				}else{
-					
+					GameServer.needRefreshPage = true;
 				}
 			}
 		});
@@ -442,7 +468,7 @@ public class ParseCloudScript : MonoBehaviour {
 					string tResult = task.Result;
 					Debug.Log (tResult);
 				}else{
-					SpinnerSpinned_Guest(guid);
+					Task.Delay(TimeSpan.FromSeconds(RETRY_DELAY)).ContinueWith(retry => SpinnerSpinned_Guest(guid));
 				}
 			}
 		});
@@ -464,7 +490,7 @@ public class ParseCloudScript : MonoBehaviour {
 									string tResult = task.Result;
 									Debug.Log (tResult);
 							} else {
-									SpinnerSpinned ();
+									Task.Delay (TimeSpan.FromSeconds (RETRY_DELAY)).ContinueWith (retry => SpinnerSpinned ());
 							}
 					}
 			});

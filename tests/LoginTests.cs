@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading.Tasks;
 using Parse;
 using Stubs;
 using UnityEngine;
@@ -149,6 +151,26 @@ namespace Tests
 				Assert.Empty(Engine.Errors);
 
 				play.Run("tap TryAgainConnection\nwait 6");
+				Assert.Equal("GameSelection", Engine.LoadedLevelName);
+			}
+		}
+
+		[Fact]
+		public void A_guest_record_the_server_cannot_make_is_asked_for_every_five_seconds_until_it_can()
+		{
+			using (Play play = AtLogin(false))
+			{
+				Func<int> asked = () => play.Lines.Count(l => l.StartsWith("Something went wrong."));
+				WithServer("\"newUser\":", "\"newGuest\":", () =>
+				{
+					// Asked again at once, the call never lets the frame end.
+					Assert.True(Task.Run(() => play.Run("tap GuestLogin\nwait 2")).Wait(TimeSpan.FromSeconds(30)));
+					Assert.Equal(1, asked());
+					play.Run("wait 5");
+					Assert.Equal(2, asked());
+				});
+				play.Run("wait 6");
+				Assert.Equal(2, asked());
 				Assert.Equal("GameSelection", Engine.LoadedLevelName);
 			}
 		}
