@@ -26,10 +26,10 @@ public class Login_network_okbutton : MonoBehaviour {
 	
 	void OnMouseUp()
 	{
-		mouseDown = false;
-		if (GameServer.network_lost_showing)
+		if (mouseDown && GameServer.network_lost_showing)
 		{
 			Application.LoadLevel("Login");
 		}
+		mouseDown = false;
 	}
 }

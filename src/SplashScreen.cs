@@ -111,9 +111,8 @@ public class SplashScreen : MonoBehaviour {
         if (logoStayTimer <= 0) {
 
 
-            // Counts down by the fixed step rather than frame time, so the fade length follows
-            // frame count and not real seconds.
-            logoChangeTimer -= Time.fixedDeltaTime;
+            // Counts down by frame time, so the fade lasts five seconds at any frame rate.
+            logoChangeTimer -= Time.deltaTime;
             if (logoChangeTimer > 0) {
                 Color logoColor = oblerixRenderer.color;
 

@@ -15,7 +15,7 @@ public class TryAgainConnection : MonoBehaviour {
 		
 		if(gameObject.activeSelf)
 		{
-			if(Input.GetMouseButtonDown(0))
+			if(Input.GetMouseButtonDown(0) && transform.GetComponent<Renderer>().bounds.Contains(Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,-Camera.main.transform.position.z + transform.position.z))))
 			{
 				OnMouseDown();
 			}	
