@@ -6,6 +6,7 @@ using System;
 using UnityEngine.UI;
 using System.IO;
 using System.Net;
+using System.Threading.Tasks;
 using Parse;
 
 public class Login : MonoBehaviour 
@@ -306,11 +307,11 @@ public class Login : MonoBehaviour
 	{
 		ParseCloud.CallFunctionAsync<string>("getProgressParameters", new Dictionary<string, object>()).ContinueWith( task =>
            {
-               // A faulted call starts another request straight away with no delay or limit. The
-               // completed branch below is skipped in that case.
+               // A faulted call starts another request five seconds later. The completed branch
+               // below is skipped in that case.
                if(task.IsFaulted)
                {
-                    getProgressParameters();    
+                    Task.Delay(TimeSpan.FromSeconds(5)).ContinueWith(retry => getProgressParameters());    
                }
                
                if(task.IsCompleted && (!task.IsFaulted))
@@ -435,7 +436,7 @@ public class Login : MonoBehaviour
 				} 
 				else if(task.IsFaulted)
 				{
-					getChipPackageList ();
+					Task.Delay(TimeSpan.FromSeconds(5)).ContinueWith(retry => getChipPackageList ());
 				}
 			}
 		});

@@ -112,7 +112,7 @@ namespace Tests
 		static readonly string shipped = File.ReadAllText(config);
 
 		/// Runs the play with the server's configuration changed, then puts it back.
-		static void WithServer(string from, string to, Action play)
+		internal static void WithServer(string from, string to, Action play)
 		{
 			try
 			{

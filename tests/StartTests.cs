@@ -27,6 +27,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void A_server_without_its_progress_tables_still_lets_the_login_screen_come()
+		{
+			using (var play = new Play())
+			{
+				// Asked again at once, the call never lets the frame end.
+				LoginTests.WithServer("\"progressParameters\":", "\"progressTables\":", () =>
+					Assert.True(System.Threading.Tasks.Task.Run(() => play.Start()).Wait(System.TimeSpan.FromSeconds(30))));
+				Assert.Equal("login", Engine.LoadedLevelName);
+				Assert.DoesNotContain(play.Lines, l => l.StartsWith("Progressparameters Result:"));
+			}
+		}
+
+		[Fact]
 		public void An_unknown_scene_is_reported_and_changes_nothing()
 		{
 			using (var play = new Play())
