@@ -26,9 +26,9 @@ public class FinishRoundScript : MonoBehaviour {
     {
         if (mouseDown) {
 				  	
-			// A tournament round below 2 continues to the next game; otherwise return to game
-			// selection.
-			if (Parameters.current_mode == (int)GameTypeKeys.TOURNAMENT && Parameters.getCurrentRoundNumber() < 2){
+			// A tournament round below 5, the last, continues to the next game; otherwise return to
+			// game selection.
+			if (Parameters.current_mode == (int)GameTypeKeys.TOURNAMENT && Parameters.getCurrentRoundNumber() < 5){
 					Parameters.incrementRoundCounts ();
 					Application.LoadLevel ("PlayNowGame");
 				}else{

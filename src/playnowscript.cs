@@ -2019,9 +2019,9 @@ public class playnowscript : MonoBehaviour {
 			}
 		}
 		FinishRoundButton.SetActive (true);
-		// The next-round sprite is shown only in mode 2 while the round number is still below 2.
-		// Every other case shows the main-menu sprite.
-		if (Parameters.current_mode == 2 && Parameters.getCurrentRoundNumber () < 2) {
+		// The next-round sprite is shown only in mode 2 while the round number is still below 5,
+		// the tournament's last round. Every other case shows the main-menu sprite.
+		if (Parameters.current_mode == 2 && Parameters.getCurrentRoundNumber () < 5) {
 			FinishRoundRenderer.sprite = NextRoundButtonSprite;
 		} else {
 			FinishRoundRenderer.sprite = MainMenuButtonSprite;

@@ -250,6 +250,15 @@ namespace Tests
 				Assert.Equal(new[] { "0", "0", "0", "0" }, seats.Select(p => Text("round2-player" + p)));
 				Assert.Equal(new[] { "0", "190", "60", "45" }, seats.Select(p => Text("Player" + p + "TotalPointText")));
 				Assert.Equal(new[] { "4", "1", "2", "3" }, seats.Select(p => Text("player" + p + "NetRank")));
+
+				// The tournament has five rounds: the second round's end goes on to the third too.
+				play.Run("tap WinnerPopupCloseButton\nwait 1");
+				Stake(play);
+				PlayToTheEnd(play);
+				Assert.Equal("NextRoundButton", GameObject.Find("FinishRoundScript").GetComponent<SpriteRenderer>().sprite.name);
+				play.Run("tap FinishRoundScript\nwait 2");
+				Assert.Equal("PlayNowGame", Engine.LoadedLevelName);
+				Assert.Equal(3, Parameters.getCurrentRoundNumber());
 				Assert.Empty(Engine.Errors);
 			}
 		}
