@@ -35,6 +35,7 @@ public class LeaveGamePopupScript : MonoBehaviour {
 			gameScript.player4Script.FireWorks.isPlaying == false){
 				
 			// Notice text comes from the LeaveGameNoticeText resource.
+			LeaveGameText.gameObject.SetActive(true);
 			LeaveGameText.text = Resources.Load("LeaveGameNoticeText", typeof(TextAsset)).ToString();				
 			// Modes other than normal or tournament leave the title unchanged.
 			if (Parameters.current_mode == (int)GameTypeKeys.NORMAL){
