@@ -281,14 +281,13 @@ public class DominoScript : MonoBehaviour
 				// 2 units below the centre.
 				Vector3 solutionTransform = new Vector3(this.transform.position.x, this.transform.position.y-(this.GetComponent<Renderer> ().bounds.size.y*0.5f)-(sampleSolutionDomino.transform.GetComponent<Renderer> ().bounds.size.y*0.5f), this.transform.position.z);
 				GameObject tempGameObject = null;
-				// Both checks compare against UpperHalf. For a double, UpperHalf and LowerHalf
-				// carry the same rank, so either half would match.
-				if (Parameters.pickedUpDomino.LowerHalf.rankPortaion == this.UpperHalf.rankPortaion) {
+				// The lower side is matched against LowerHalf, as the upper side is against UpperHalf.
+				if (Parameters.pickedUpDomino.LowerHalf.rankPortaion == this.LowerHalf.rankPortaion) {
 					tempGameObject=(GameObject)Instantiate (sampleSolutionDomino, solutionTransform, DominoScript.DOWN_ROATION);
 					SolutionDomino tempScript = tempGameObject.GetComponent<SolutionDomino> ();
 					tempScript.parentDomino_link = LOWER_MATCHED;
 					tempScript.newDomino_link = LOWER_MATCHED;
-				} else if (Parameters.pickedUpDomino.UpperHalf.rankPortaion == this.UpperHalf.rankPortaion) {
+				} else if (Parameters.pickedUpDomino.UpperHalf.rankPortaion == this.LowerHalf.rankPortaion) {
 					tempGameObject=(GameObject)Instantiate (sampleSolutionDomino, solutionTransform, DominoScript.UP_ROATION);
 					SolutionDomino tempScript = tempGameObject.GetComponent<SolutionDomino> ();
 					tempScript.parentDomino_link = LOWER_MATCHED;
@@ -333,13 +332,13 @@ public class DominoScript : MonoBehaviour
 				// sample's height, because the sample is laid crosswise (LEFT or RIGHT rotation).
 				Vector3 solutionTransform = new Vector3(this.transform.position.x-(this.transform.GetComponent<Renderer> ().bounds.size.x*0.5f)-(sampleSolutionDomino.transform.GetComponent<Renderer> ().bounds.size.y*0.5f), this.transform.position.y, this.transform.position.z);
 				GameObject tempGameObject = null;
-				if (Parameters.pickedUpDomino.LowerHalf.rankPortaion == this.UpperHalf.rankPortaion) {
+				if (Parameters.pickedUpDomino.LowerHalf.rankPortaion == this.LowerHalf.rankPortaion) {
 					tempGameObject=(GameObject)Instantiate (sampleSolutionDomino, solutionTransform, DominoScript.LEFT_ROATION);
 
 					SolutionDomino tempScript = tempGameObject.GetComponent<SolutionDomino> ();
 					tempScript.parentDomino_link = LOWER_MATCHED;
 					tempScript.newDomino_link = LOWER_MATCHED;
-				} else if (Parameters.pickedUpDomino.UpperHalf.rankPortaion == this.UpperHalf.rankPortaion) {
+				} else if (Parameters.pickedUpDomino.UpperHalf.rankPortaion == this.LowerHalf.rankPortaion) {
 					tempGameObject=(GameObject)Instantiate (sampleSolutionDomino, solutionTransform, DominoScript.RIGHT_ROATION);
 					
 					SolutionDomino tempScript = tempGameObject.GetComponent<SolutionDomino> ();
@@ -596,8 +595,8 @@ public class DominoScript : MonoBehaviour
 					}
 					SolutionDomino tempScript = tempGameObject.GetComponent<SolutionDomino> ();
 					// This tile's rotation is DOWN, so its upper half points down. The offset is
-					// taken downward, though linkedrank is set from LowerHalf.
-					tempScript.linkedrank = this.LowerHalf.rankPortaion;
+					// taken downward, and linkedrank is set from UpperHalf.
+					tempScript.linkedrank = this.UpperHalf.rankPortaion;
 					tempScript.parentDomino_link = UPPER_MATCHED;
 					if (isPickedUpDominoUpperOrLower == 2) {
 						tempScript.newDomino_link = LOWER_MATCHED;
@@ -878,10 +877,11 @@ public class DominoScript : MonoBehaviour
 	/// <returns>The score value for common domino.</returns>
 	public int getScoreValueForCommonDomino() {
 		int score = 0;
-		// Only one open half scores. When both halves are open, the upper half wins.
+		// Each open half scores, so a lone tile counts both its halves.
 		if(upperLinkedDominoListLength()==0){
 			score += UpperHalf.scoreValue;
-		}else if(LowerlinkedDominoListLength()==0){
+		}
+		if(LowerlinkedDominoListLength()==0){
 			score += LowerHalf.scoreValue;
 		}
 		return score;
@@ -979,8 +979,7 @@ public class DominoScript : MonoBehaviour
 			}
 			if (someAni == false) {
 				// The offset is computed from the last pointer position, then the reference is
-				// moved up. The first frame measures from the tile's centre, set in OnMouseDown,
-				// so the first step can jump.
+				// moved up. The first frame measures from the pointer's press, set in OnMouseDown.
 				Vector3 differnceVal = this.getMousePosition (false) - this.mousedownPosition;
 				differnceVal.z = 0;
 				this.mousedownPosition = this.getMousePosition (false);
@@ -994,7 +993,7 @@ public class DominoScript : MonoBehaviour
 	}
 	void OnMouseDown(){
 		this.mouseDownFlagForDrag = true;
-		this.mousedownPosition = this.gameObject.transform.position;
+		this.mousedownPosition = this.getMousePosition (false);
 		if ( Parameters.pickedUpDomino == null && Parameters.currentTurnCounter==0 && this.userIndex==-1) {
 			this.mouseDown=true;
 		}
