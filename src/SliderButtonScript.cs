@@ -71,9 +71,8 @@ public class SliderButtonScript : MonoBehaviour {
 			}else{
 				direction = -1;
 			}
-			// The full 3D distance is used as the x offset, so any vertical gap also adds to the
-			// move.
-			charMove = Vector3.Distance(getMousePosition(), this.transform.position);
+			// Only the horizontal gap to the pointer is the move, so the handle lands under it.
+			charMove = Mathf.Abs(getMousePosition().x - this.transform.position.x);
 			float movedPosition = charMove*direction;
 			float lastPosition = this.transform.position.x +movedPosition;
 			// A position out of range is clamped to the end on the side of the move.
