@@ -190,8 +190,7 @@ public class ConfirmButtonScript : MonoBehaviour {
 			   if(RiskButtonScript.betAmount>0)
 			   {
 			   gameScript.player2Script.recieveBetChallenge(RiskButtonScript.betAmount, Parameters.currentTurnCounter);
-			   // The first name has no leading comma, while later names do, so if player 2 is
-			   // unticked the list starts with ", ".
+			   // Each name after the first in the list is led by ", ".
 			   list_players_who_accepted_shadowbet+= gameScript.player2Script.playername.text;
 			   playerCounter++;
 					
@@ -208,7 +207,7 @@ public class ConfirmButtonScript : MonoBehaviour {
 			   if(RiskButtonScript.betAmount>0)
 			   {
 			      gameScript.player3Script.recieveBetChallenge(RiskButtonScript.betAmount, Parameters.currentTurnCounter);
-			   	  list_players_who_accepted_shadowbet+= (", "+gameScript.player3Script.playername.text);
+			   	  list_players_who_accepted_shadowbet+= ((playerCounter>0?", ":"")+gameScript.player3Script.playername.text);
 				  playerCounter++;
 			   }
 				else
@@ -223,7 +222,7 @@ public class ConfirmButtonScript : MonoBehaviour {
 			   if(RiskButtonScript.betAmount>0)
 			   {
 			      gameScript.player4Script.recieveBetChallenge(RiskButtonScript.betAmount, Parameters.currentTurnCounter);
-				  list_players_who_accepted_shadowbet += (", "+gameScript.player4Script.playername.text);
+				  list_players_who_accepted_shadowbet += ((playerCounter>0?", ":"")+gameScript.player4Script.playername.text);
 				  playerCounter++;
 			   }
 				else

@@ -207,15 +207,11 @@ public class RiskButtonScript : MonoBehaviour {
 
 	bool mouseDown=false;
 	/// <summary>
-	/// Touching the knob while side betting hides the rival panel; it reopens on release if the bet
-	/// is above zero.
+	/// A press the knob takes while side betting hides the rival panel; it reopens on release if the
+	/// bet is above zero.
 	/// </summary>
 	void OnMouseDown()
 	{
-		if(Parameters.currentGameState==3)
-		{
-			gameScript.playerSlider.closeSlider();
-		}
 		if(Parameters.currentTurnCounter==0)
 		{
 			if(determineAllowToMove() && !(Parameters.currentGameState==3 && checkBetValidity()))
@@ -228,6 +224,10 @@ public class RiskButtonScript : MonoBehaviour {
 					{
 						return;
 					}
+				}
+				if(Parameters.currentGameState==3)
+				{
+					gameScript.playerSlider.closeSlider();
 				}
 				mouseDown=true;
 			}

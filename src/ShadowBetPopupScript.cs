@@ -8,7 +8,7 @@ public class ShadowBetPopupScript : MonoBehaviour {
 	bool initialized=false;
 	// Use this for initialization
 	void Start () {	
-		timer=10;
+		timer=popupTimeDuration;
 		
 	}
 

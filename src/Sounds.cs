@@ -217,7 +217,7 @@ public class Sounds : MonoBehaviour {
     public void play_theWinnerTakes()
     {
         if (soundEnabled) {
-			AudioSource.PlayClipAtPoint (popup, this.transform.position);
+			AudioSource.PlayClipAtPoint (theWinnerTakes, this.transform.position);
 		}
     }
 

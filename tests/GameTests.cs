@@ -80,7 +80,7 @@ namespace Tests
 
 				int ana = Bot(3).vaultAmount;
 				play.Run("tap ConfirmButtonScript\nwait 1");
-				Assert.Equal("Guest gave shadowbet of $" + bet + " to , Ana.", Popup());
+				Assert.Equal("Guest gave shadowbet of $" + bet + " to Ana.", Popup());
 				Assert.Equal(vault - bet, Me().Vault);
 				Assert.Equal(ana - bet, Bot(3).vaultAmount);
 				Assert.Null(GameObject.Find("ConfirmButtonScript"));
