@@ -516,7 +516,11 @@ public class playnowscript : MonoBehaviour {
 		} else {
 			Parameters.currentTurnCounter = 4;
 		}
-		Parameters.currentTurnCounter = Random.Range (0, 4);
+		// Without help the seat is drawn once more; with help the tutorial's seat 4 stays, so
+		// player 1 opens.
+		if (!Parameters.helpIsEnabled) {
+			Parameters.currentTurnCounter = Random.Range (0, 4);
+		}
 
 		// Later rounds begin with the seat stored as the last set slider, instead of advancing the
 		// turn.

@@ -154,6 +154,8 @@ namespace Tests
 				Assert.All(Object.FindObjectsOfType<BotScript>(), bot => Assert.False(bot.riskConfirmed));
 				play.Run("tap WelcomeHelperCloseButton\nwait 1");
 				Assert.Null(GameObject.Find("WelcomeHelper"));
+				// The tutorial starts with player 1's own turn.
+				Assert.Equal(0, Parameters.currentTurnCounter);
 				WaitFor(play, () => GameObject.Find("PlusButtonHelper") != null);
 				Assert.Equal(Resource("PlusButtonHelperText"), Popup());
 				Assert.True(Parameters.gameIsPaused);
