@@ -516,7 +516,11 @@ public class playnowscript : MonoBehaviour {
 		} else {
 			Parameters.currentTurnCounter = 4;
 		}
-		Parameters.currentTurnCounter = Random.Range (0, 4);
+		// Without help the seat is drawn once more; with help the tutorial's seat 4 stays, so
+		// player 1 opens.
+		if (!Parameters.helpIsEnabled) {
+			Parameters.currentTurnCounter = Random.Range (0, 4);
+		}
 
 		// Later rounds begin with the seat stored as the last set slider, instead of advancing the
 		// turn.
@@ -2019,9 +2023,9 @@ public class playnowscript : MonoBehaviour {
 			}
 		}
 		FinishRoundButton.SetActive (true);
-		// The next-round sprite is shown only in mode 2 while the round number is still below 2.
-		// Every other case shows the main-menu sprite.
-		if (Parameters.current_mode == 2 && Parameters.getCurrentRoundNumber () < 2) {
+		// The next-round sprite is shown only in mode 2 while the round number is still below 5,
+		// the tournament's last round. Every other case shows the main-menu sprite.
+		if (Parameters.current_mode == 2 && Parameters.getCurrentRoundNumber () < 5) {
 			FinishRoundRenderer.sprite = NextRoundButtonSprite;
 		} else {
 			FinishRoundRenderer.sprite = MainMenuButtonSprite;

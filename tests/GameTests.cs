@@ -80,7 +80,7 @@ namespace Tests
 
 				int ana = Bot(3).vaultAmount;
 				play.Run("tap ConfirmButtonScript\nwait 1");
-				Assert.Equal("Guest gave shadowbet of $" + bet + " to , Ana.", Popup());
+				Assert.Equal("Guest gave shadowbet of $" + bet + " to Ana.", Popup());
 				Assert.Equal(vault - bet, Me().Vault);
 				Assert.Equal(ana - bet, Bot(3).vaultAmount);
 				Assert.Null(GameObject.Find("ConfirmButtonScript"));
@@ -154,6 +154,8 @@ namespace Tests
 				Assert.All(Object.FindObjectsOfType<BotScript>(), bot => Assert.False(bot.riskConfirmed));
 				play.Run("tap WelcomeHelperCloseButton\nwait 1");
 				Assert.Null(GameObject.Find("WelcomeHelper"));
+				// The tutorial starts with player 1's own turn.
+				Assert.Equal(0, Parameters.currentTurnCounter);
 				WaitFor(play, () => GameObject.Find("PlusButtonHelper") != null);
 				Assert.Equal(Resource("PlusButtonHelperText"), Popup());
 				Assert.True(Parameters.gameIsPaused);
@@ -250,6 +252,15 @@ namespace Tests
 				Assert.Equal(new[] { "0", "0", "0", "0" }, seats.Select(p => Text("round2-player" + p)));
 				Assert.Equal(new[] { "0", "190", "60", "45" }, seats.Select(p => Text("Player" + p + "TotalPointText")));
 				Assert.Equal(new[] { "4", "1", "2", "3" }, seats.Select(p => Text("player" + p + "NetRank")));
+
+				// The tournament has five rounds: the second round's end goes on to the third too.
+				play.Run("tap WinnerPopupCloseButton\nwait 1");
+				Stake(play);
+				PlayToTheEnd(play);
+				Assert.Equal("NextRoundButton", GameObject.Find("FinishRoundScript").GetComponent<SpriteRenderer>().sprite.name);
+				play.Run("tap FinishRoundScript\nwait 2");
+				Assert.Equal("PlayNowGame", Engine.LoadedLevelName);
+				Assert.Equal(3, Parameters.getCurrentRoundNumber());
 				Assert.Empty(Engine.Errors);
 			}
 		}
