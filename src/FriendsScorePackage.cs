@@ -9,8 +9,8 @@ public class FriendsScorePackage : MonoBehaviour {
 	private string score;
 	private string id;
 	private string name;
-	// Failed picture loads asked for again; after three the picture is left empty.
-	private int pictureRetries;
+	// Picture loads made: the first and at most three more after failures; then the picture is left empty.
+	private int pictureLoads;
 
 	public FriendsScorePackage()
 	{
@@ -69,8 +69,7 @@ public class FriendsScorePackage : MonoBehaviour {
 			if(texture == null)
 			{
 				string pictureURL = ID + "/picture?g&width=64&height=64&redirect=false";
-				if(pictureRetries++ < 3)
-					LoadPicture();
+				LoadPicture();
 			}
 			else
 			{
@@ -78,8 +77,7 @@ public class FriendsScorePackage : MonoBehaviour {
 				if(ProfilePic == null)
 				{
 					string pictureURL = ID + "/picture?g&width=64&height=64&redirect=false";
-					if(pictureRetries++ < 3)
-						LoadPicture();
+					LoadPicture();
 				}
 			}
 		}
@@ -87,8 +85,7 @@ public class FriendsScorePackage : MonoBehaviour {
 		{
 			Debug.LogException(ex);
 			string pictureURL = ID + "/picture?g&width=64&height=64&redirect=false";
-			if(pictureRetries++ < 3)
-				LoadPicture();
+			LoadPicture();
 		}
 		finally
 		{
@@ -98,6 +95,8 @@ public class FriendsScorePackage : MonoBehaviour {
 
 	public void LoadPicture()
 	{
+		if(pictureLoads++ > 3)
+			return;
 		Debug.Log ("LoadPicture called");
 		string query = ID + "/picture?g&width=64&height=64&redirect=false";
 		// redirect=false makes the API return JSON holding the image URL instead of the image.
@@ -124,8 +123,7 @@ public class FriendsScorePackage : MonoBehaviour {
 	{
 		if(texture == null)
 		{
-			if(pictureRetries++ < 3)
-				LoadPicture();
+			LoadPicture();
 			return;
 		}
 		ProfilePic = texture;

@@ -548,12 +548,13 @@ public class Login : MonoBehaviour
 			{
 				// This flag is picked up in Update, which shows the refresh message.
 				GameServer.needRefreshPage = true;
-				foreach (var e in loginTask.IsFaulted ? loginTask.Exception.InnerExceptions : new List<Exception>().AsReadOnly())
-				{
-					ParseException error = e as ParseException;
-					Debug.Log("ParseLogin: error message "+e.Message);
-					Debug.Log("ParseLogin: error code: "+(error != null ? error.Code.ToString() : "none"));   
-				}
+				if (loginTask.IsFaulted)
+					foreach (var e in loginTask.Exception.InnerExceptions)
+					{
+						ParseException error = e as ParseException;
+						Debug.Log("ParseLogin: error message "+e.Message);
+						Debug.Log("ParseLogin: error code: "+(error != null ? error.Code.ToString() : "none"));   
+					}
 			}
 			else
 			{
