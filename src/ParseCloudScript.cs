@@ -227,13 +227,13 @@ public class ParseCloudScript : MonoBehaviour {
 							ParseQuery<ParseObject> query = ParseObject.GetQuery("GuestUsers");
 							query.GetAsync(
 								(string)id
-								).ContinueWith(task1 => {
-								if (task1.IsFaulted == true || task1.IsCanceled == true){
-									Debug.Log ("Something went wrong." + task1.Exception);
+								).ContinueWith(fetchTask => {
+								if (fetchTask.IsFaulted == true || fetchTask.IsCanceled == true){
+									Debug.Log ("Something went wrong." + fetchTask.Exception);
 									retryCreateUser = true;
 									return;
 								}
-								Parameters.currentParseObject = task1.Result;
+								Parameters.currentParseObject = fetchTask.Result;
 								allowToSetLocalParameters = true;
 								Debug.Log ("UpdatedAt:" + Parameters.currentParseObject.UpdatedAt);
 							});
@@ -275,13 +275,13 @@ public class ParseCloudScript : MonoBehaviour {
 							ParseQuery<ParseObject> query = ParseObject.GetQuery("PasaUserVault");
 							query.GetAsync(
 								(string)id
-								).ContinueWith(task1 => {
-								if (task1.IsFaulted == true || task1.IsCanceled == true){
-									Debug.Log ("Something went wrong." + task1.Exception);
+								).ContinueWith(fetchTask => {
+								if (fetchTask.IsFaulted == true || fetchTask.IsCanceled == true){
+									Debug.Log ("Something went wrong." + fetchTask.Exception);
 									retryCreateUser = true;
 									return;
 								}
-								Parameters.currentParseObject = task1.Result;
+								Parameters.currentParseObject = fetchTask.Result;
 								allowToSetLocalParameters = true;
 								Debug.Log ("UpdatedAt:" + Parameters.currentParseObject.UpdatedAt);
 							});
