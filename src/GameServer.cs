@@ -367,26 +367,26 @@ public class GameServer : MonoBehaviour {
 	private void AddToQueue(string data)
 	{
 		string msg = data;
-		string s="";
+		string message="";
 		int cnt =0;
-		bool b=false;
+		bool insideMessage=false;
 		for(int i=0;i<msg.Length;i++)
 		{
-			if(!b && msg[i]=='{')
+			if(!insideMessage && msg[i]=='{')
 			{
-				b=true;
+				insideMessage=true;
 			}
-			if(b)
+			if(insideMessage)
 			{
-				s+=msg[i];
+				message+=msg[i];
 				cnt++;
 			}
-			if(b && msg[i]=='}')
+			if(insideMessage && msg[i]=='}')
 			{
-				msgQueue.Add(s);
-				s="";
+				msgQueue.Add(message);
+				message="";
 				cnt =0;
-				b=false;
+				insideMessage=false;
 				GameServer.somethingHasArrived++;
 			}
 		}
