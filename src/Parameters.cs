@@ -410,10 +410,10 @@ public class Parameters : MonoBehaviour {
 
 	public static void incrementContinousWin()
 	{
-		int num = PlayerPrefs.GetInt (CONTINOUS_WIN, 0);
-		num++;
+		int wins = PlayerPrefs.GetInt (CONTINOUS_WIN, 0);
+		wins++;
 
-		PlayerPrefs.SetInt (CONTINOUS_WIN, num);
+		PlayerPrefs.SetInt (CONTINOUS_WIN, wins);
 	}
 
 	public static int getCountinousWin()
