@@ -102,29 +102,29 @@ public class PopUpOpenAnimationScript : MonoBehaviour {
     /// </summary>
     private string ResolveTextSize(string input, int lineLength, ref int linecounts) {
 
-        string[] split = input.Split(" "[0]);
-        string s = string.Empty;
+        string[] words = input.Split(" "[0]);
+        string wrappedText = string.Empty;
         string line = string.Empty;
 
-        foreach (string ss in split) {
+        foreach (string word in words) {
             // Every line, the first included, starts with a space, so the first character of the
             // whole result is a stray space.
-            string newLine = line + " " + ss;
+            string newLine = line + " " + word;
 
             if (newLine.Length > lineLength) {
-                s += line + "\n";
+                wrappedText += line + "\n";
                 linecounts++;
                 // A word longer than lineLength still stays on its own line; it is never split.
-                line = ss;
+                line = word;
             } else {
                 line = newLine;
             }
         }
 
-        s += line;
+        wrappedText += line;
         // Drops the leading space from the first joined word. For example "hi there" with limit 25
         // builds " hi there" and returns "hi there".
-        return s.Substring(1, s.Length - 1);
+        return wrappedText.Substring(1, wrappedText.Length - 1);
     }
 
     //Public interface
