@@ -172,7 +172,7 @@ public class login_okbutton : MonoBehaviour {
 	
 	string responseString(string xml)
 	{
-		string mystring = string.Empty;
+		string responseText = string.Empty;
 		try{
 			XmlDocument xmldoc = new XmlDocument();
 			xmldoc.LoadXml(xml);
@@ -180,7 +180,7 @@ public class login_okbutton : MonoBehaviour {
 			for(int i =0;i<answer.Count;i++)
 			{
 				Debug.Log("response"+ answer[i].InnerXml);
-				mystring = answer[i].InnerXml;
+				responseText = answer[i].InnerXml;
 				break;
 			}
 		}
@@ -193,7 +193,7 @@ public class login_okbutton : MonoBehaviour {
 			login_inProcess = false;
 			
 		}
-		return mystring;
+		return responseText;
 	}
 	
 	
