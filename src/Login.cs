@@ -110,21 +110,21 @@ public class Login : MonoBehaviour
 
 
 		MeshRenderer mr = background.GetComponent<MeshRenderer>(); 
-		float backgroundWidth = (float)1024;
-		float backgroundHeight = (float)768;
+		float curtainWidth = (float)1024;
+		float curtainHeight = (float)768;
 		// The world view height is twice the orthographic size. Size 5 on 1920x1080 gives a height
 		// of 10 and a width of about 17.78, and the background quad is scaled to fill that.
 		float worldScreenHeight = Camera.main.orthographicSize * 2;
 		float worldScreenWidth = worldScreenHeight / Screen.height * Screen.width;
-		float backgroundHeight2 = Camera.main.orthographicSize * 2;
-		float backrgoundWidth2 = backgroundHeight2 * ((float)Screen.width/(float)Screen.height);
-		background.transform.localScale = new Vector3(backrgoundWidth2,backgroundHeight2,background.transform.localScale.z);
+		float backgroundHeight = Camera.main.orthographicSize * 2;
+		float backgroundWidth = backgroundHeight * ((float)Screen.width/(float)Screen.height);
+		background.transform.localScale = new Vector3(backgroundWidth,backgroundHeight,background.transform.localScale.z);
 
-		backgroundWidth = curtain.transform.GetComponent<Renderer>().bounds.size.x;
-		backgroundHeight = curtain.transform.GetComponent<Renderer>().bounds.size.y;
+		curtainWidth = curtain.transform.GetComponent<Renderer>().bounds.size.x;
+		curtainHeight = curtain.transform.GetComponent<Renderer>().bounds.size.y;
 		// The curtain is scaled by the ratio of the view size to its current bounds, so it covers
 		// the whole screen whatever its mesh size.
-		curtain.transform.localScale = new Vector3(worldScreenWidth/backgroundWidth,worldScreenHeight/backgroundHeight,curtain.transform.localScale.z);
+		curtain.transform.localScale = new Vector3(worldScreenWidth/curtainWidth,worldScreenHeight/curtainHeight,curtain.transform.localScale.z);
 
 
 		login_process_text.transform.position = new Vector3(loop.transform.position.x, loop.transform.GetComponent<Renderer>().bounds.size.y*0.75f, login_process_text.transform.position.z); 
