@@ -394,9 +394,9 @@ public class Login : MonoBehaviour
                     Debug.Log("GoldLevelPoint:"+gl);
                 }
                 
-                foreach(var key in Player1Script.GoldReardsOnVictories)
+                foreach(var entry in Player1Script.GoldReardsOnVictories)
                 {
-                    Debug.Log("{"+key.Key+":"+key.Value+"}");
+                    Debug.Log("{"+entry.Key+":"+entry.Value+"}");
                 }
                    
                 ProgressParametersRecieved = true;
