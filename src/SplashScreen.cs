@@ -69,8 +69,8 @@ public class SplashScreen : MonoBehaviour {
 
         whiteBackground.transform.localScale = new Vector3(worldScreenWidth / width, worldScreenHeight / height, whiteBackground.transform.localScale.z);
 
-        float scaleDown = 2f;
-        jdLogo.transform.localScale = new Vector3(scaleX * scaleDown, scaleX * scaleDown, jdLogo.transform.localScale.z);
+        float logoScale = 2f;
+        jdLogo.transform.localScale = new Vector3(scaleX * logoScale, scaleX * logoScale, jdLogo.transform.localScale.z);
         jdLogo.GetComponent<Renderer>().enabled = false;
 
 
