@@ -12,7 +12,7 @@ public class AnimateGlow : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if ( ((!Parameters.gameIsPaused) && (Parameters.currentGameState == 3)) || (Parameters.currentGameState == 1 )){
+		if ( ((!Parameters.gameIsPaused) && (Parameters.currentGameState == Parameters.GAMEPLAY)) || (Parameters.currentGameState == Parameters.INITIAL_RISKING )){
 			Color localColour = localSpriteRenderer.color;
 			localColour.a+=AlphaOffset;
 

@@ -955,7 +955,7 @@ public class Login : MonoBehaviour
 					ChestShake.needToCheck = true;
 					// Status 2 loads local progress and pushes it with syncAll before the server
 					// record's vault, level, statistics and achievements are applied.
-					if(Parameters.getSyncStatus() == 2)//Client favoured step
+					if(Parameters.getSyncStatus() == Parameters.SYNC_NO)//Client favoured step
 					{
 						Parameters.getProgressLocal();
 						ParseCloudScript.SharedInstance.syncAll();

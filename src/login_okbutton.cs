@@ -199,7 +199,7 @@ public class login_okbutton : MonoBehaviour {
 	
 	public IEnumerator ipWebService()
 	{
-		string url = "https://www.ixbevik.example/webservices/ixbevik.asmx/SetIPAddress?AuthUserName=AUTH_USER_NAME&AuthPassword=AUTH_PASSWORD&GameIndex="+3;
+		string url = "https://www.ixbevik.example/webservices/ixbevik.asmx/SetIPAddress?AuthUserName=AUTH_USER_NAME&AuthPassword=AUTH_PASSWORD&GameIndex="+GameServer.GAMEINDEX;
 		WWW www = new WWW(url);
 		yield return www;
 		try {
@@ -248,7 +248,7 @@ public class login_okbutton : MonoBehaviour {
 	
 	public IEnumerator portWebService()
 	{
-		string url = "https://www.ixbevik.example/webservices/ixbevik.asmx/SetPort?AuthUserName=AUTH_USER_NAME&AuthPassword=AUTH_PASSWORD&GameIndex="+3;
+		string url = "https://www.ixbevik.example/webservices/ixbevik.asmx/SetPort?AuthUserName=AUTH_USER_NAME&AuthPassword=AUTH_PASSWORD&GameIndex="+GameServer.GAMEINDEX;
 		WWW www = new WWW(url);
 		yield return www;
 		try {
