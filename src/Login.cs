@@ -110,8 +110,8 @@ public class Login : MonoBehaviour
 
 
 		MeshRenderer mr = background.GetComponent<MeshRenderer>(); 
-		float curtainWidth = (float)1024;
-		float curtainHeight = (float)768;
+		float curtainWidth = 1024;
+		float curtainHeight = 768;
 		// The world view height is twice the orthographic size. Size 5 on 1920x1080 gives a height
 		// of 10 and a width of about 17.78, and the background quad is scaled to fill that.
 		float worldScreenHeight = Camera.main.orthographicSize * 2;

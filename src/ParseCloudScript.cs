@@ -223,10 +223,10 @@ public class ParseCloudScript : MonoBehaviour {
 					if(task.IsCompleted == true){
 						if (task.IsFaulted == false && task.IsCanceled == false){
 							Debug.Log ("Parse User Created");
-							object id = task.Result;
+							string id = task.Result;
 							ParseQuery<ParseObject> query = ParseObject.GetQuery("GuestUsers");
 							query.GetAsync(
-								(string)id
+								id
 								).ContinueWith(fetchTask => {
 								if (fetchTask.IsFaulted == true || fetchTask.IsCanceled == true){
 									Debug.Log ("Something went wrong." + fetchTask.Exception);
@@ -271,10 +271,10 @@ public class ParseCloudScript : MonoBehaviour {
 					if(task.IsCompleted == true){
 						if (task.IsFaulted == false && task.IsCanceled == false){
 							Debug.Log ("Parse User Created");
-							object id = task.Result;
+							string id = task.Result;
 							ParseQuery<ParseObject> query = ParseObject.GetQuery("PasaUserVault");
 							query.GetAsync(
-								(string)id
+								id
 								).ContinueWith(fetchTask => {
 								if (fetchTask.IsFaulted == true || fetchTask.IsCanceled == true){
 									Debug.Log ("Something went wrong." + fetchTask.Exception);

@@ -49,8 +49,8 @@ public class PopUpScript : MonoBehaviour {
 		float width;
 		float height;
 
-		width = (float)Screen.width;
-		height = (float)Screen.height;
+		width = Screen.width;
+		height = Screen.height;
 
 		transform.localScale = new Vector3(scaleFactor,scaleFactor,transform.localScale.z);
 
