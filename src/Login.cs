@@ -317,8 +317,7 @@ public class Login : MonoBehaviour
                if(task.IsCompleted && (!task.IsFaulted))
                {
                    Debug.Log("Progressparameters Result:"+task.Result);    
-                   string subject = task.Result ;
-                Dictionary<string,object> dict = Json.Deserialize(subject) as Dictionary<string,object>;
+                Dictionary<string,object> dict = Json.Deserialize(task.Result) as Dictionary<string,object>;
                 List<object> levels = new List<object>();
                 List<object> silvers = new List<object>();
                 List<object> glevels = new List<object>();
@@ -412,8 +411,7 @@ public class Login : MonoBehaviour
 			{
 				if((!task.IsFaulted) && (!task.IsCanceled))
 				{
-				string subject 													= task.Result;
-				Dictionary<string,object> dict 									= Json.Deserialize(subject) as Dictionary<string,object>;
+				Dictionary<string,object> dict 									= Json.Deserialize(task.Result) as Dictionary<string,object>;
 				List<object> packages											= new List<object>();
 				packages 														=  (List<object>)dict["ChipPackages"];
 				MasterChipPackageList											= new List<Parameters.ChipPurchasePackages>();

@@ -404,8 +404,7 @@ public class ParseCloudScript : MonoBehaviour {
 		parameters.Add("guid", guid);
 		ParseCloud.CallFunctionAsync<string>("getLastTimeSpin_guest", parameters).ContinueWith(task => {
 			if(task.IsCompleted && !task.IsFaulted && !task.IsCanceled){
-				string tResult = task.Result;
-				Debug.Log ("ParseLogin:" + tResult);
+				Debug.Log ("ParseLogin:" + task.Result);
 				Dictionary<string, object> result =  Json.Deserialize(task.Result) as Dictionary<string,object>;
 				
 				if (result != null){
@@ -434,8 +433,7 @@ public class ParseCloudScript : MonoBehaviour {
 			parameters.Add ("userid", FB.UserId);
 			ParseCloud.CallFunctionAsync<string> ("getLastTimeSpin", parameters).ContinueWith (task => {
 					if (task.IsCompleted && !task.IsFaulted && !task.IsCanceled) {
-							string tResult = task.Result;
-							Debug.Log ("ParseLogin:" + tResult);
+							Debug.Log ("ParseLogin:" + task.Result);
 							Dictionary<string, object> result = Json.Deserialize (task.Result) as Dictionary<string, object>;
 			
 							if (result != null) {
@@ -465,8 +463,7 @@ public class ParseCloudScript : MonoBehaviour {
 		ParseCloud.CallFunctionAsync<string>("spinnerSpinned_guest", parameters).ContinueWith(task => {
 			if(task.IsCompleted == true){
 				if (task.IsFaulted == false && task.IsCanceled == false){
-					string tResult = task.Result;
-					Debug.Log (tResult);
+					Debug.Log (task.Result);
 				}else{
 					Task.Delay(TimeSpan.FromSeconds(RETRY_DELAY)).ContinueWith(retry => SpinnerSpinned_Guest(guid));
 				}
@@ -487,8 +484,7 @@ public class ParseCloudScript : MonoBehaviour {
 			ParseCloud.CallFunctionAsync<string> ("spinnerSpinned", parameters).ContinueWith (task => {
 					if (task.IsCompleted == true) {
 							if (task.IsFaulted == false && task.IsCanceled == false) {
-									string tResult = task.Result;
-									Debug.Log (tResult);
+									Debug.Log (task.Result);
 							} else {
 									Task.Delay (TimeSpan.FromSeconds (RETRY_DELAY)).ContinueWith (retry => SpinnerSpinned ());
 							}
