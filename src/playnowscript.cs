@@ -1601,98 +1601,98 @@ public class playnowscript : MonoBehaviour {
 				case 0:
 					// A refund is the loser's own stake minus the biggest winner stake, and it
 					// is paid only when positive.
-					int value = player1Script.PlayerRiskAmount - biggestRiskAmount;
-					if (value > 0) {
-						LoserUnusedAmount -= value;
+					int player1Refund = player1Script.PlayerRiskAmount - biggestRiskAmount;
+					if (player1Refund > 0) {
+						LoserUnusedAmount -= player1Refund;
 						switch (losers [i]) {
 						case 0:
-							player1Script.Vault += value;
-							FinalResultPopup.Player1RiskResult += value;
+							player1Script.Vault += player1Refund;
+							FinalResultPopup.Player1RiskResult += player1Refund;
 							break;
 						case 1:
-							player2Script.vaultAmount += value;
-							FinalResultPopup.Player2RiskResult += value;
+							player2Script.vaultAmount += player1Refund;
+							FinalResultPopup.Player2RiskResult += player1Refund;
 							break;
 						case 2:
-							player3Script.vaultAmount += value;
-							FinalResultPopup.Player3RiskResult += value;
+							player3Script.vaultAmount += player1Refund;
+							FinalResultPopup.Player3RiskResult += player1Refund;
 							break;
 						case 3:
-							player4Script.vaultAmount += value;
-							FinalResultPopup.Player4RiskResult += value;
+							player4Script.vaultAmount += player1Refund;
+							FinalResultPopup.Player4RiskResult += player1Refund;
 							break;
 						}
 					}					
 					break;
 				case 1:
-					int value1 = player2Script.PlayerRiskAmount - biggestRiskAmount;
-					if (value1 > 0) {
-						LoserUnusedAmount -= value1;
+					int player2Refund = player2Script.PlayerRiskAmount - biggestRiskAmount;
+					if (player2Refund > 0) {
+						LoserUnusedAmount -= player2Refund;
 						switch (losers [i]) {
 						case 0:
-							player1Script.Vault += value1;
-							FinalResultPopup.Player1RiskResult += value1;
+							player1Script.Vault += player2Refund;
+							FinalResultPopup.Player1RiskResult += player2Refund;
 							break;
 						case 1:
-							player2Script.vaultAmount += value1;
-							FinalResultPopup.Player2RiskResult += value1;
+							player2Script.vaultAmount += player2Refund;
+							FinalResultPopup.Player2RiskResult += player2Refund;
 							break;
 						case 2:
-							player3Script.vaultAmount += value1;
-							FinalResultPopup.Player3RiskResult += value1;
+							player3Script.vaultAmount += player2Refund;
+							FinalResultPopup.Player3RiskResult += player2Refund;
 							break;
 						case 3:
-							player4Script.vaultAmount += value1;
-							FinalResultPopup.Player4RiskResult += value1;
+							player4Script.vaultAmount += player2Refund;
+							FinalResultPopup.Player4RiskResult += player2Refund;
 							break;
 						}
 					}					
 					break;
 				case 2:
-					int value2 = player3Script.PlayerRiskAmount - biggestRiskAmount;
-					if (value2 > 0) {
-						LoserUnusedAmount -= value2;
+					int player3Refund = player3Script.PlayerRiskAmount - biggestRiskAmount;
+					if (player3Refund > 0) {
+						LoserUnusedAmount -= player3Refund;
 						switch (losers [i]) {
 						case 0:
-							player1Script.Vault += value2;
-							FinalResultPopup.Player1RiskResult += value2;
+							player1Script.Vault += player3Refund;
+							FinalResultPopup.Player1RiskResult += player3Refund;
 
 							break;
 						case 1:
-							player2Script.vaultAmount += value2;
-							FinalResultPopup.Player2RiskResult += value2;
+							player2Script.vaultAmount += player3Refund;
+							FinalResultPopup.Player2RiskResult += player3Refund;
 							break;
 						case 2:
-							player3Script.vaultAmount += value2;
-							FinalResultPopup.Player3RiskResult += value2;
+							player3Script.vaultAmount += player3Refund;
+							FinalResultPopup.Player3RiskResult += player3Refund;
 							break;
 						case 3:
-							player4Script.vaultAmount += value2;
-							FinalResultPopup.Player4RiskResult += value2;
+							player4Script.vaultAmount += player3Refund;
+							FinalResultPopup.Player4RiskResult += player3Refund;
 							break;
 						}
 					}
 					break;
 				case 3:
-					int value3 = player4Script.PlayerRiskAmount - biggestRiskAmount;
-					if (value3 > 0) {
-						LoserUnusedAmount -= value3;
+					int player4Refund = player4Script.PlayerRiskAmount - biggestRiskAmount;
+					if (player4Refund > 0) {
+						LoserUnusedAmount -= player4Refund;
 						switch (losers [i]) {
 						case 0:
-							player1Script.Vault += value3;
-							FinalResultPopup.Player1RiskResult += value3;
+							player1Script.Vault += player4Refund;
+							FinalResultPopup.Player1RiskResult += player4Refund;
 							break;
 						case 1:
-							player2Script.vaultAmount += value3;
-							FinalResultPopup.Player2RiskResult += value3;
+							player2Script.vaultAmount += player4Refund;
+							FinalResultPopup.Player2RiskResult += player4Refund;
 							break;
 						case 2:
-							player3Script.vaultAmount += value3;
-							FinalResultPopup.Player3RiskResult += value3;
+							player3Script.vaultAmount += player4Refund;
+							FinalResultPopup.Player3RiskResult += player4Refund;
 							break;
 						case 3:
-							player4Script.vaultAmount += value3;
-							FinalResultPopup.Player4RiskResult += value3;
+							player4Script.vaultAmount += player4Refund;
+							FinalResultPopup.Player4RiskResult += player4Refund;
 							break;
 						}
 					}
@@ -1706,90 +1706,90 @@ public class playnowscript : MonoBehaviour {
 					// The winner share is floored, so up to one unit per winner can be left
 					// unpaid. For example, a pool of 200 with proportions 0.25 and 0.75 pays 50
 					// and 150.
-					int value = (int) Mathf.Floor (LoserUnusedAmount * proportionDictionary [i]);
+					int player1Share = (int) Mathf.Floor (LoserUnusedAmount * proportionDictionary [i]);
 					switch (winnerList [i]) {
 					case 0:
-						player1Script.Vault += value;
-						FinalResultPopup.Player1RiskResult += value;
+						player1Script.Vault += player1Share;
+						FinalResultPopup.Player1RiskResult += player1Share;
 						break;
 					case 1:
-						player2Script.vaultAmount += value;
-						FinalResultPopup.Player2RiskResult += value;
+						player2Script.vaultAmount += player1Share;
+						FinalResultPopup.Player2RiskResult += player1Share;
 						break;
 					case 2:
-						player3Script.vaultAmount += value;
-						FinalResultPopup.Player3RiskResult += value;
+						player3Script.vaultAmount += player1Share;
+						FinalResultPopup.Player3RiskResult += player1Share;
 						break;
 					case 3:
-						player4Script.vaultAmount += value;
-						FinalResultPopup.Player4RiskResult += value;
+						player4Script.vaultAmount += player1Share;
+						FinalResultPopup.Player4RiskResult += player1Share;
 						break;
 					}
 					break;
 				case 1:
-					int value1 = (int) Mathf.Floor (LoserUnusedAmount * proportionDictionary [i]);
+					int player2Share = (int) Mathf.Floor (LoserUnusedAmount * proportionDictionary [i]);
 					switch (winnerList [i]) {
 					case 0:
-						player1Script.Vault += value1;
-						FinalResultPopup.Player1RiskResult += value1;
+						player1Script.Vault += player2Share;
+						FinalResultPopup.Player1RiskResult += player2Share;
 
 						break;
 					case 1:
-						player2Script.vaultAmount += value1;
-						FinalResultPopup.Player2RiskResult += value1;
+						player2Script.vaultAmount += player2Share;
+						FinalResultPopup.Player2RiskResult += player2Share;
 
 						break;
 					case 2:
-						player3Script.vaultAmount += value1;
-						FinalResultPopup.Player3RiskResult += value1;
+						player3Script.vaultAmount += player2Share;
+						FinalResultPopup.Player3RiskResult += player2Share;
 						break;
 					case 3:
-						player4Script.vaultAmount += value1;
-						FinalResultPopup.Player4RiskResult += value1;
+						player4Script.vaultAmount += player2Share;
+						FinalResultPopup.Player4RiskResult += player2Share;
 						break;
 					}
 					break;
 				case 2:
-					int value2 = (int) Mathf.Floor (LoserUnusedAmount * proportionDictionary [i]);
+					int player3Share = (int) Mathf.Floor (LoserUnusedAmount * proportionDictionary [i]);
 					switch (winnerList [i]) {
 					case 0:
-						player1Script.Vault += value2;
-						FinalResultPopup.Player1RiskResult += value2;
+						player1Script.Vault += player3Share;
+						FinalResultPopup.Player1RiskResult += player3Share;
 
 						break;
 					case 1:
-						player2Script.vaultAmount += value2;
-						FinalResultPopup.Player2RiskResult += value2;
+						player2Script.vaultAmount += player3Share;
+						FinalResultPopup.Player2RiskResult += player3Share;
 
 						break;
 					case 2:
-						player3Script.vaultAmount += value2;
-						FinalResultPopup.Player3RiskResult += value2;
+						player3Script.vaultAmount += player3Share;
+						FinalResultPopup.Player3RiskResult += player3Share;
 						break;
 					case 3:
-						player4Script.vaultAmount += value2;
-						FinalResultPopup.Player4RiskResult += value2;
+						player4Script.vaultAmount += player3Share;
+						FinalResultPopup.Player4RiskResult += player3Share;
 						break;
 					}
 					break;
 				case 3:
-					int value3 = (int) Mathf.Floor (LoserUnusedAmount * proportionDictionary [i]);
+					int player4Share = (int) Mathf.Floor (LoserUnusedAmount * proportionDictionary [i]);
 					switch (winnerList [i]) {
 					case 0:
-						player1Script.Vault += value3;
-						FinalResultPopup.Player1RiskResult += value3;
+						player1Script.Vault += player4Share;
+						FinalResultPopup.Player1RiskResult += player4Share;
 						break;
 					case 1:
-						player2Script.vaultAmount += value3;
-						FinalResultPopup.Player2RiskResult += value3;
+						player2Script.vaultAmount += player4Share;
+						FinalResultPopup.Player2RiskResult += player4Share;
 						break;
 					case 2:
-						player3Script.vaultAmount += value3;
-						FinalResultPopup.Player3RiskResult += value3;
+						player3Script.vaultAmount += player4Share;
+						FinalResultPopup.Player3RiskResult += player4Share;
 						break;
 					case 3:
-						player4Script.vaultAmount += value3;
-						FinalResultPopup.Player4RiskResult += value3;
+						player4Script.vaultAmount += player4Share;
+						FinalResultPopup.Player4RiskResult += player4Share;
 						break;
 					}
 					break;
