@@ -333,7 +333,7 @@ public class BotScript : MonoBehaviour {
     private Sprite getChipStakeSprite(int betValue)
     {
         Sprite tempStakeSprite = null;
-        if (Parameters.currentGameState == 1)
+        if (Parameters.currentGameState == Parameters.INITIAL_RISKING)
         {
             // In state 1 the special chip sprite (index 7) marks a stake equal to the whole vault;
             // in state 3 it marks a bet equal to the risk amount.
@@ -342,7 +342,7 @@ public class BotScript : MonoBehaviour {
                 tempStakeSprite = gamescript.playerBetChipSprites[7];
             }
         }
-        else if (Parameters.currentGameState == 3)
+        else if (Parameters.currentGameState == Parameters.GAMEPLAY)
         {
             if (betValue == this.PlayerRiskAmount)
             {

@@ -174,12 +174,12 @@ public class ConfirmButtonScript : MonoBehaviour {
 		
 		
 		// State 1 only records player one's risk; state 3 sends challenges.
-		if (Parameters.currentTurnCounter==0 && Parameters.currentGameState == 1) 
+		if (Parameters.currentTurnCounter==0 && Parameters.currentGameState == Parameters.INITIAL_RISKING) 
 		{
 			gameScript.player1Script.setRiskPoints(RiskButtonScript.betAmount);
 
 		} 
-		else if(Parameters.currentGameState == 3 && Parameters.currentTurnCounter==0)
+		else if(Parameters.currentGameState == Parameters.GAMEPLAY && Parameters.currentTurnCounter==0)
 		{
 			
 			string list_players_who_accepted_shadowbet= string.Empty;
@@ -250,7 +250,7 @@ public class ConfirmButtonScript : MonoBehaviour {
 		
 		// In state 3 the controls stay up until at least one opponent was challenged; other states
 		// always close them.
-		if((Parameters.currentGameState == 3 && playerCounter > 0) || Parameters.currentGameState != 3 )
+		if((Parameters.currentGameState == Parameters.GAMEPLAY && playerCounter > 0) || Parameters.currentGameState != Parameters.GAMEPLAY )
 		    {
 				hideButtonAndText();
 			
@@ -269,7 +269,7 @@ public class ConfirmButtonScript : MonoBehaviour {
 				Parameters.saveFlag("pasa_help");
 				
 			}else 
-			if(Parameters.currentGameState == 3 && playerCounter == 0 && !(player2CheckBox.isChecked || player3CheckBox.isChecked || player4CheckBox.isChecked))
+			if(Parameters.currentGameState == Parameters.GAMEPLAY && playerCounter == 0 && !(player2CheckBox.isChecked || player3CheckBox.isChecked || player4CheckBox.isChecked))
 			{
 				
 				gameScript.popup_animation.OpenPopup("You need to select atleast one player.", false, 0);

@@ -122,7 +122,7 @@ public class DeclineButtonScript : MonoBehaviour {
 		}
 		
 	
-		if(Parameters.currentGameState == 1)
+		if(Parameters.currentGameState == Parameters.INITIAL_RISKING)
 		{
 			Parameters.gameIsPaused = false;
 			
@@ -155,7 +155,7 @@ public class DeclineButtonScript : MonoBehaviour {
 			Parameters.saveFlag("pasa_help");
 			
 		}
-		else if(Parameters.currentGameState == 3)
+		else if(Parameters.currentGameState == Parameters.GAMEPLAY)
 		{
 		   gameScript.player1Script.betIsSetForTurn = true;	
 		  

@@ -1437,19 +1437,19 @@ public class DominoScript : MonoBehaviour
 
 		//here we are checking that has any player shed the last domino in his hands.
 		//if so then he is declared as a winner.
-		if (Parameters.currentGameState == 3 && gamescript.player1Script.dominoList.Count <= 0) {
+		if (Parameters.currentGameState == Parameters.GAMEPLAY && gamescript.player1Script.dominoList.Count <= 0) {
 			gamescript.prepareForSetAndSlide ();
 			WinnerPopupScript.lastSetSlider=0;
 		}
-		if (Parameters.currentGameState == 3 && gamescript.player2Script.dominoList.Count <= 0) {
+		if (Parameters.currentGameState == Parameters.GAMEPLAY && gamescript.player2Script.dominoList.Count <= 0) {
 			gamescript.prepareForSetAndSlide ();
 			WinnerPopupScript.lastSetSlider=1;
 		}
-		if (Parameters.currentGameState == 3 && gamescript.player3Script.dominoList.Count <= 0) {
+		if (Parameters.currentGameState == Parameters.GAMEPLAY && gamescript.player3Script.dominoList.Count <= 0) {
 			gamescript.prepareForSetAndSlide ();
 			WinnerPopupScript.lastSetSlider=2;
 		}
-		if (Parameters.currentGameState == 3 && gamescript.player4Script.dominoList.Count <= 0) {
+		if (Parameters.currentGameState == Parameters.GAMEPLAY && gamescript.player4Script.dominoList.Count <= 0) {
 			gamescript.prepareForSetAndSlide ();
 			WinnerPopupScript.lastSetSlider=3;
 		}

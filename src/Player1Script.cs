@@ -777,14 +777,14 @@ public class Player1Script : MonoBehaviour {
     Sprite getChipStakeSprite(int betValue)
     {
         Sprite result = null;
-        if (Parameters.currentGameState == 1)
+        if (Parameters.currentGameState == Parameters.INITIAL_RISKING)
         {
             if (Vault == 0)
             {
                 result = gamescript.playerBetChipSprites[7];
             }
         }
-        else if (Parameters.currentGameState == 3)
+        else if (Parameters.currentGameState == Parameters.GAMEPLAY)
         {
             if (betValue == PlayerRiskAmount)
             {

@@ -22,12 +22,12 @@ public class PlusButtonScript : MonoBehaviour {
 	bool checkBetValidity()
 	{
 		//initial risk
-		if(Parameters.currentGameState==1)
+		if(Parameters.currentGameState==Parameters.INITIAL_RISKING)
 		{
 			return RiskButtonScript.betAmount>Parameters.initialRiskAmount?true:false;
 		}
 		//shadowbetting
-		else if(Parameters.currentGameState==3)
+		else if(Parameters.currentGameState==Parameters.GAMEPLAY)
 		{
 			bool amountEqualsNull=true;			
 			switch(Parameters.currentTurnCounter)
@@ -81,7 +81,7 @@ public class PlusButtonScript : MonoBehaviour {
 		{
 			// Once the current player's risk is confirmed, the button stays locked unless this is
 			// side betting with a valid bet.
-			if(determineAllowToMove() && !(Parameters.currentGameState==3 && checkBetValidity()))
+			if(determineAllowToMove() && !(Parameters.currentGameState==Parameters.GAMEPLAY && checkBetValidity()))
 				return;
 			else
 			{
@@ -102,7 +102,7 @@ public class PlusButtonScript : MonoBehaviour {
 	{		
 		if(mouseDown && Parameters.currentTurnCounter==0)
 		{
-			if(determineAllowToMove() && !(Parameters.currentGameState==3 && checkBetValidity()))
+			if(determineAllowToMove() && !(Parameters.currentGameState==Parameters.GAMEPLAY && checkBetValidity()))
 				return;
 			else
 			{
@@ -113,7 +113,7 @@ public class PlusButtonScript : MonoBehaviour {
 				}
 				// && binds tighter than ||, so the initial risk state (1) passes no matter whose
 				// turn it is or whether the turn was played.
-				if(Parameters.currentTurnCounter==0 && !gameScript.player1Script.turnPlayed && Parameters.currentGameState==3 || Parameters.currentGameState==1)
+				if(Parameters.currentTurnCounter==0 && !gameScript.player1Script.turnPlayed && Parameters.currentGameState==Parameters.GAMEPLAY || Parameters.currentGameState==Parameters.INITIAL_RISKING)
 				{
 					// Pushes the slider knob right; the risk script polls until it stops before
 					// acting on the new amount.

@@ -79,7 +79,7 @@ public class RiskButtonScript : MonoBehaviour {
 			gameBudget=gameScript.player4Script.vaultAmount;
 		}
 		
-		if(Parameters.currentGameState==1)
+		if(Parameters.currentGameState==Parameters.INITIAL_RISKING)
 		{
 			// Fraction of the current player's vault, rounded up to a multiple of 25 and capped at
 			// the vault, e.g. 0.3 of 1000 gives 300.
@@ -99,7 +99,7 @@ public class RiskButtonScript : MonoBehaviour {
 			risktext=" initial Risk ";
 			stakeText=string.Empty;
 		}
-		else if(Parameters.currentGameState==3)
+		else if(Parameters.currentGameState==Parameters.GAMEPLAY)
 		{
 			int riskAmount=roundUp((int)(gameBudget*percentage),25,gameBudget);
 			betAmount=riskAmount;
@@ -148,7 +148,7 @@ public class RiskButtonScript : MonoBehaviour {
 		{
 			if(mouseDown)
 			{				
-				if(Parameters.currentGameState==3 && Parameters.currentTurnCounter==0)
+				if(Parameters.currentGameState==Parameters.GAMEPLAY && Parameters.currentTurnCounter==0)
 				{
 					if(!gameScript.player1Script.turnPlayed)
 					{
@@ -214,7 +214,7 @@ public class RiskButtonScript : MonoBehaviour {
 	{
 		if(Parameters.currentTurnCounter==0)
 		{
-			if(determineAllowToMove() && !(Parameters.currentGameState==3 && checkBetValidity()))
+			if(determineAllowToMove() && !(Parameters.currentGameState==Parameters.GAMEPLAY && checkBetValidity()))
 				return;
 			else
 			{
@@ -225,7 +225,7 @@ public class RiskButtonScript : MonoBehaviour {
 						return;
 					}
 				}
-				if(Parameters.currentGameState==3)
+				if(Parameters.currentGameState==Parameters.GAMEPLAY)
 				{
 					gameScript.playerSlider.closeSlider();
 				}
@@ -249,12 +249,12 @@ public class RiskButtonScript : MonoBehaviour {
 	bool checkBetValidity()
 	{
 		//initial risk
-		if(Parameters.currentGameState==1)
+		if(Parameters.currentGameState==Parameters.INITIAL_RISKING)
 		{
 			return betAmount>Parameters.initialRiskAmount?true:false;
 		}
 		//shadowbetting
-		else if(Parameters.currentGameState==3)
+		else if(Parameters.currentGameState==Parameters.GAMEPLAY)
 		{
 			bool amountEqualsNull=true;			
 			switch(Parameters.currentTurnCounter)
@@ -284,7 +284,7 @@ public class RiskButtonScript : MonoBehaviour {
 	{
 		if(Parameters.currentTurnCounter==0)
 		{
-			if(determineAllowToMove() && !(Parameters.currentGameState==3 && checkBetValidity()))
+			if(determineAllowToMove() && !(Parameters.currentGameState==Parameters.GAMEPLAY && checkBetValidity()))
 				return;
 			else
 			{
@@ -295,7 +295,7 @@ public class RiskButtonScript : MonoBehaviour {
 						return;
 					}
 				}
-				if(Parameters.currentTurnCounter==0 && !gameScript.player1Script.turnPlayed && Parameters.currentGameState==3 || Parameters.currentGameState==1)
+				if(Parameters.currentTurnCounter==0 && !gameScript.player1Script.turnPlayed && Parameters.currentGameState==Parameters.GAMEPLAY || Parameters.currentGameState==Parameters.INITIAL_RISKING)
 				{
 					float horzMovement=0;
 					// Moving left needs a valid bet; otherwise only rightward force is applied.
@@ -369,7 +369,7 @@ public class RiskButtonScript : MonoBehaviour {
 		if(selfRigidBody.velocity.magnitude==0)
 		{			
 			Debug.Log("betamount of risk button:"+betAmount);
-			if(betAmount>0 && Parameters.currentTurnCounter==0 && Parameters.currentGameState==3)
+			if(betAmount>0 && Parameters.currentTurnCounter==0 && Parameters.currentGameState==Parameters.GAMEPLAY)
 			{				
 				gameScript.playerSlider.openSlider();				
 			}

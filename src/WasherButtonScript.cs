@@ -52,7 +52,7 @@ public class WasherButtonScript : MonoBehaviour
 
     void OnMouseDown()
     {
-        if (Parameters.currentGameState == 2)
+        if (Parameters.currentGameState == Parameters.WASHING)
         {
             mouseDown = true;
         }

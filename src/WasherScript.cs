@@ -39,7 +39,7 @@ public class WasherScript : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (Parameters.currentGameState == 2)
+        if (Parameters.currentGameState == Parameters.WASHING)
         {
             if (washCounter <= washCounterLimit)
             {
@@ -58,7 +58,7 @@ public class WasherScript : MonoBehaviour
             {
                 // After the wash limit, the game moves to state 5, which stops further washes
                 // here.
-                Parameters.currentGameState = 5;
+                Parameters.currentGameState = Parameters.DRAWING_DOMINO;
                 iTween.FadeTo(this.transform.gameObject, 0f, 2f);
             }
         }

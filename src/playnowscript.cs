@@ -181,7 +181,7 @@ public class playnowscript : MonoBehaviour {
 
 		// The locked-board check runs only during play (state 3), because the other states have no
 		// meaningful open ends.
-		if (Parameters.currentGameState == 3) {
+		if (Parameters.currentGameState == Parameters.GAMEPLAY) {
 			Parameters.isBoardLocked = checkForLockedBoard (openEndedDominoList);
 		}
 		return score;
@@ -401,7 +401,7 @@ public class playnowscript : MonoBehaviour {
 		Parameters.reInitDominoOccupation ();
 		// The game states are 1 for risk staking, 5 for dealing, 3 for play and 4 for
 		// set-and-slide.
-		Parameters.currentGameState = 1;
+		Parameters.currentGameState = Parameters.INITIAL_RISKING;
 		Parameters.currentTurnCounter = 0;
 		// Dealing stays blocked for 1.5 seconds after the scene starts.
 		Invoke ("setAllowAllocateDomino", 1.5f);
@@ -591,7 +591,7 @@ public class playnowscript : MonoBehaviour {
 
 		// Timers stop while the shadow bet popup is open or the game is paused.
 		if (!player1Script.ShadowBetPopup.activeSelf && !Parameters.gameIsPaused) {
-			if (Parameters.currentGameState == 3 || Parameters.currentGameState == 1) {
+			if (Parameters.currentGameState == Parameters.GAMEPLAY || Parameters.currentGameState == Parameters.INITIAL_RISKING) {
 				gameTimer -= Time.deltaTime;
 				botTurnPlayTimer -= Time.deltaTime;
 				// Bots may act at most once every 3 seconds. Update clears the permission when a
@@ -611,7 +611,7 @@ public class playnowscript : MonoBehaviour {
 					// shown.
 					if (player1Script.untouchedTimer > 9) {
 						player1Script.untouchedTimer = 0f;
-						if (Parameters.currentTurnCounter == 0 && Parameters.pickedUpDomino == null && Parameters.currentGameState == 3) {
+						if (Parameters.currentTurnCounter == 0 && Parameters.pickedUpDomino == null && Parameters.currentGameState == Parameters.GAMEPLAY) {
 							playPasaHelper.SetActive (true);
 						}
 					}
@@ -634,7 +634,7 @@ public class playnowscript : MonoBehaviour {
 				// automatically. During play, player 1 gets a turn penalty unless they had to
 				// pass. In both cases the turn then advances.
 				if  (gameTimer <= 0.0f && !playerHasPlayedTurn) {
-					if (Parameters.currentGameState == 1) {
+					if (Parameters.currentGameState == Parameters.INITIAL_RISKING) {
 						switch (Parameters.currentTurnCounter) {
 						case 0:
 							player1Script.riskConfirmed = true;
@@ -649,7 +649,7 @@ public class playnowscript : MonoBehaviour {
 							player4Script.riskConfirmed = true;
 							break;
 						}
-					} else if (Parameters.currentGameState == 3 && Parameters.currentTurnCounter == 0) {
+					} else if (Parameters.currentGameState == Parameters.GAMEPLAY && Parameters.currentTurnCounter == 0) {
 						
 						if (!player1Script.turnPlayed && !player1Script.needToPassTurn) {
 							player1Script.turnPenalty++;
@@ -773,7 +773,7 @@ public class playnowscript : MonoBehaviour {
 		}
 
 		switch (Parameters.currentGameState) {
-		case 1:
+		case Parameters.INITIAL_RISKING:
 			if (Parameters.currentTurnCounter > 0 && Parameters.allowBotToPlayTurn && !playerHasPlayedTurn ()) {
 				Parameters.allowBotToPlayTurn = false;
 				botTurnPlayTimer = 3f;
@@ -790,9 +790,9 @@ public class playnowscript : MonoBehaviour {
 				}
 			} 		
 			break;
-		case 2:
+		case Parameters.WASHING:
 			break;
-		case 5:
+		case Parameters.DRAWING_DOMINO:
 			// Dealing hands out one tile every 0.2 seconds. Player 1 is filled to 5, then each bot
 			// to 5, then each quarry to 4, which makes 28 tiles in total.
 			if (allowToAllocateDomino) {
@@ -814,7 +814,7 @@ public class playnowscript : MonoBehaviour {
 				} else if (quarryScript2.getDominoCount () < 4) {
 					quarryScript2.selectDomino_drawingDominoState ();
 				} else {
-					Parameters.currentGameState = 3;
+					Parameters.currentGameState = Parameters.GAMEPLAY;
 					Parameters.isGameOver = false;
 					checkForRoundSetter ();
 					// The first player is whoever holds the first rank found in this order. Seats
@@ -851,7 +851,7 @@ public class playnowscript : MonoBehaviour {
 			}
 
 			break;
-		case 3:
+		case Parameters.GAMEPLAY:
 			if (!Parameters.isGameOver) {
 				if (Parameters.currentTurnCounter > 0 && Parameters.allowBotToPlayTurn && !playerHasPlayedTurn ()) {
 					Parameters.allowBotToPlayTurn = false;
@@ -936,7 +936,7 @@ public class playnowscript : MonoBehaviour {
 				#endregion
 			}
 			break;
-		case 4:
+		case Parameters.GAMEOVER:
 			break;
 		}
 
@@ -1063,7 +1063,7 @@ public class playnowscript : MonoBehaviour {
 		DisableOnTableDominos ();
 		TrayDominos.SetActive (false);
 		RiskSlider.SetActive (false);
-		Parameters.currentGameState = 4;
+		Parameters.currentGameState = Parameters.GAMEOVER;
 
 		quarryScript1.hideAllDominos ();
 		quarryScript2.hideAllDominos ();
@@ -2172,8 +2172,8 @@ public class playnowscript : MonoBehaviour {
 
 		// Once all four players have confirmed their risk, the game moves to dealing, and the
 		// shadow bet button is set up.
-		if (Parameters.currentGameState == 1 && player1Script.riskConfirmed && player2Script.riskConfirmed && player3Script.riskConfirmed && player4Script.riskConfirmed) {
-			Parameters.currentGameState = 5;
+		if (Parameters.currentGameState == Parameters.INITIAL_RISKING && player1Script.riskConfirmed && player2Script.riskConfirmed && player3Script.riskConfirmed && player4Script.riskConfirmed) {
+			Parameters.currentGameState = Parameters.DRAWING_DOMINO;
 			Parameters.currentTurnCounter = 0;
 			Invoke ("setAllowAllocateDomino", 1.5f);
 			riskButtonScript.setForShadowBet ();
@@ -2211,24 +2211,24 @@ public class playnowscript : MonoBehaviour {
 		player3Script.clearChipStakeDictionary ();
 		player4Script.clearChipStakeDictionary ();
 
-		if (Parameters.currentGameState == 1) {
+		if (Parameters.currentGameState == Parameters.INITIAL_RISKING) {
 			theRiskAmountText.gameObject.SetActive (true);
 		} 
 
-		if (Parameters.currentGameState == 1 || Parameters.currentGameState == 3) {
+		if (Parameters.currentGameState == Parameters.INITIAL_RISKING || Parameters.currentGameState == Parameters.GAMEPLAY) {
 
 			switch (Parameters.currentTurnCounter) {
 			case 0:
 				player1Script.setForTurn ();
 				theRiskAmountText.gameObject.SetActive (true);
-				if (Parameters.currentGameState == 1) {
+				if (Parameters.currentGameState == Parameters.INITIAL_RISKING) {
 					// Help pauses the game on player 1's turn until the relevant popup closes.
 					if (Parameters.helpIsEnabled) {
 						plusButtonHelper.SetActive (true);
 						Parameters.gameIsPaused = true;
 						player1Script.PlayerParametersHelper.SetActive (true);
 					}
-				} else if (Parameters.currentGameState == 3) {
+				} else if (Parameters.currentGameState == Parameters.GAMEPLAY) {
 					player1Script.checkMaximumAvailableScore ();
 					if (Parameters.dominoHelpIsEnabled) {
 						Parameters.gameIsPaused = true;
