@@ -104,13 +104,13 @@ public class BotScript : MonoBehaviour {
 		switch (PlayerIndex)
 		{
 		case 2:
-			gamescript.OpenPopup_safely (5);
+			gamescript.OpenPopup_safely (Parameters.PROFILEPOPUP_PLAYER2);
 			break;
 		case 3:
-			gamescript.OpenPopup_safely (6);
+			gamescript.OpenPopup_safely (Parameters.PROFILEPOPUP_PLAYER3);
 			break;
 		case 4:
-			gamescript.OpenPopup_safely (7);
+			gamescript.OpenPopup_safely (Parameters.PROFILEPOPUP_PLAYER4);
 			break;
 		}
 	}

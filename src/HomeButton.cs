@@ -47,7 +47,7 @@ public class HomeButton : MonoBehaviour
 		// rounding.
 		this.transform.localScale = new Vector3 (this.transform.localScale.x / scaleFactor, this.transform.localScale.y / scaleFactor, this.transform.localScale.z);
 		
-		gameScript.OpenPopup_safely (2);
+		gameScript.OpenPopup_safely (Parameters.GOTOHOME_POPUP);
 			
 		}
 

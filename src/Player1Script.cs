@@ -295,7 +295,7 @@ public class Player1Script : MonoBehaviour {
     }
 
 	void OnMouseUpAsButton () {
-        gamescript.OpenPopup_safely(4);
+        gamescript.OpenPopup_safely(Parameters.PROFILEPOPUP_PLAYER1);
 	}
 
 

@@ -59,7 +59,7 @@ public class ProfilePopupDemo : PopupUtil {
         int division = 0;
 
         //This player is the player of the game
-        if (playerIndex == 4) {
+        if (playerIndex == Parameters.PROFILEPOPUP_PLAYER1) {
             if (FB.IsLoggedIn) {
                 ProfilePic.sprite = Player1Script.PlayerProfile;
                 FullName.text = GameServer.fullName;
@@ -87,21 +87,21 @@ public class ProfilePopupDemo : PopupUtil {
             SilverCard.text = Parameters.WesternNumber(Parameters.currentParseObject.Get<int>("Silver")).ToString();
             Progress.text = "(" + Parameters.currentParseObject.Get<int>("Silver") + "/" + Player1Script.LevelPoints[Parameters.currentParseObject.Get<int>("userLevel") + 1] + ")";
         } else {
-            if (playerIndex == 5) {
+            if (playerIndex == Parameters.PROFILEPOPUP_PLAYER2) {
                 ProfilePic.sprite = player2Script.ProfilePicture;
                 ProfilePic.transform.localScale = new Vector3(0.4266f, 0.4266f, ProfilePic.transform.localScale.z);
                 FullName.text = player2Script.playername.text;
                 sign = player2Script.sign;
                 division = player2Script.division;
             }
-            if (playerIndex == 6) {
+            if (playerIndex == Parameters.PROFILEPOPUP_PLAYER3) {
                 ProfilePic.sprite = player3Script.ProfilePicture;
                 ProfilePic.transform.localScale = new Vector3(0.4266f, 0.4266f, ProfilePic.transform.localScale.z);
                 FullName.text = player3Script.playername.text;
                 sign = player3Script.sign;
                 division = player3Script.division;
             }
-            if (playerIndex == 7) {
+            if (playerIndex == Parameters.PROFILEPOPUP_PLAYER4) {
                 ProfilePic.sprite = player4Script.ProfilePicture;
 
                 ProfilePic.transform.localScale = new Vector3(0.4266f, 0.4266f, ProfilePic.transform.localScale.z);
@@ -115,7 +115,7 @@ public class ProfilePopupDemo : PopupUtil {
         // Each bot figure is value + sign * (value / division) with integer division. For example
         // 40 wins with sign -1 and division 4 shows 40 - 10 = 30. Division must not be 0, or this
         // throws.
-        if (playerIndex != 4) {
+        if (playerIndex != Parameters.PROFILEPOPUP_PLAYER1) {
             GamesWon.text = Parameters.WesternNumber(Player1Script.Statistics.GamesWon + (sign * (Player1Script.Statistics.GamesWon / division))).ToString();
             GamesPlayed.text = Parameters.WesternNumber(Player1Script.Statistics.GamesPlayed + (sign * (Player1Script.Statistics.GamesPlayed / division))).ToString();
             LargestGamePoint.text = Parameters.WesternNumber(Player1Script.Statistics.LargestGamePoint + (sign * (Player1Script.Statistics.LargestGamePoint / division))).ToString();

@@ -37,7 +37,7 @@ public class ScoreCardButton : MonoBehaviour {
 				scaled = false;
 				transform.localScale = new Vector3 (transform.localScale.x / scaleFactor, transform.localScale.y / scaleFactor, transform.localScale.z);
 			}
-			gameScript.OpenPopup_safely (1);
+			gameScript.OpenPopup_safely (Parameters.SCORECARD_POPUP);
 		}
 
 		mouseDown = false;

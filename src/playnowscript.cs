@@ -537,7 +537,7 @@ public class playnowscript : MonoBehaviour {
 
 	public void OpenPopup_safely(int popupIndex) {
 		switch (popupIndex) {
-		case 1:
+		case Parameters.SCORECARD_POPUP:
 			if (GotoHome_popup.activeSelf) {
 				GotoHome_popup.SetActive (false);
 			}
@@ -546,7 +546,7 @@ public class playnowscript : MonoBehaviour {
 			}
 			Scorecard_popup.SetActive (true);
 			break;
-		case 2:
+		case Parameters.GOTOHOME_POPUP:
 			GotoHome_popup.SetActive (true);
 			if (Setting_popup.activeSelf) {
 				Setting_popup.SetActive (false);
@@ -556,7 +556,7 @@ public class playnowscript : MonoBehaviour {
 				Scorecard_popup.SetActive (false);
 			}
 			break;
-		case 3:
+		case Parameters.SETTING_POPUP:
 			if (GotoHome_popup.activeSelf) {
 				GotoHome_popup.SetActive (false);
 			}
@@ -565,20 +565,20 @@ public class playnowscript : MonoBehaviour {
 				Scorecard_popup.SetActive (false);
 			}
 			break;
-		case 4:
-			ProfilePopupDemo.playerIndex = 4;
+		case Parameters.PROFILEPOPUP_PLAYER1:
+			ProfilePopupDemo.playerIndex = Parameters.PROFILEPOPUP_PLAYER1;
 			ProfilePopup.SetActive (true);
 			break;
-		case 5:
-			ProfilePopupDemo.playerIndex = 5;
+		case Parameters.PROFILEPOPUP_PLAYER2:
+			ProfilePopupDemo.playerIndex = Parameters.PROFILEPOPUP_PLAYER2;
 			ProfilePopup.SetActive (true);
 			break;
-		case 6:
-			ProfilePopupDemo.playerIndex = 6;
+		case Parameters.PROFILEPOPUP_PLAYER3:
+			ProfilePopupDemo.playerIndex = Parameters.PROFILEPOPUP_PLAYER3;
 			ProfilePopup.SetActive (true);
 			break;
-		case 7:
-			ProfilePopupDemo.playerIndex = 7;
+		case Parameters.PROFILEPOPUP_PLAYER4:
+			ProfilePopupDemo.playerIndex = Parameters.PROFILEPOPUP_PLAYER4;
 			ProfilePopup.SetActive (true);
 			break;
 		}
