@@ -572,7 +572,7 @@ public class BotScript : MonoBehaviour {
         // indexes StoneIcon by the tray size.
         for (int i = 0; i < 13; ++i)
         {
-            StoneIcon [i].gameObject.transform.localScale = new Vector3 (0.4f, 0.4f, StoneIcon [i].transform.localScale.z);
+            StoneIcon [i].gameObject.transform.localScale = new Vector3 (Parameters.StoneIconScale, Parameters.StoneIconScale, StoneIcon [i].transform.localScale.z);
 
             float x, y, z;
             x = pos.x + (radius) * Mathf.Cos(Mathf.Deg2Rad * (temp));

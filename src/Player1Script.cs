@@ -388,7 +388,7 @@ public class Player1Script : MonoBehaviour {
         // computed but not used afterwards.
         for (int j = 0; j < 13; j++)
         {
-            StoneIcon[j].gameObject.transform.localScale = new Vector3(0.4f, 0.4f, StoneIcon[j].transform.localScale.z);
+            StoneIcon[j].gameObject.transform.localScale = new Vector3(Parameters.StoneIconScale, Parameters.StoneIconScale, StoneIcon[j].transform.localScale.z);
             float x = position.x + radius * Mathf.Cos(Mathf.PI * speed / 180);
             float y = position.y + radius * Mathf.Sin(Mathf.PI * speed / 180);
             float z = StoneIcon[j].gameObject.transform.position.z;

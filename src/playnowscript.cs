@@ -108,13 +108,13 @@ public class playnowscript : MonoBehaviour {
 
 	public void Awake() {
 		// A stored flag of 1 means the help has been seen, so it is switched off.
-		if (Parameters.getFlag ("pasa_help") == 1) {
+		if (Parameters.getFlag ("pasa_help") == Parameters.HELP_COMPLETE_VALUE) {
 			Parameters.helpIsEnabled = false;
 		} else {
 			Parameters.helpIsEnabled = true;
 		}
 
-		if (Parameters.getFlag ("pasa_domino_help") == 1) {
+		if (Parameters.getFlag ("pasa_domino_help") == Parameters.HELP_DOMINO_COMPLETE_VALUE) {
 			Parameters.dominoHelpIsEnabled = false;
 		} else {
 			Parameters.dominoHelpIsEnabled = true;
@@ -382,7 +382,7 @@ public class playnowscript : MonoBehaviour {
 		LastScoreCountText.text = "0";
 		Parameters.GamePotAmount = 0;
 		// Every turn gets 40 seconds. preparePlayerForTurn resets this value.
-		gameTimer = 40.0f;
+		gameTimer = Parameters.gameTimeDuration;
 		// With help enabled, the game waits for the welcome popup. Otherwise it starts after 0.1
 		// seconds.
 		if (Parameters.helpIsEnabled) {
@@ -597,7 +597,7 @@ public class playnowscript : MonoBehaviour {
 				// Bots may act at most once every 3 seconds. Update clears the permission when a
 				// bot plays.
 				if (botTurnPlayTimer <= 0) {
-					botTurnPlayTimer = 3f;
+					botTurnPlayTimer = Parameters.botTurnPlayGapTimerDuration;
 					Parameters.allowBotToPlayTurn = true;
 				}					
 
@@ -776,7 +776,7 @@ public class playnowscript : MonoBehaviour {
 		case Parameters.INITIAL_RISKING:
 			if (Parameters.currentTurnCounter > 0 && Parameters.allowBotToPlayTurn && !playerHasPlayedTurn ()) {
 				Parameters.allowBotToPlayTurn = false;
-				botTurnPlayTimer = 3f;
+				botTurnPlayTimer = Parameters.botTurnPlayGapTimerDuration;
 				switch (Parameters.currentTurnCounter) {
 				case 1:
 					player2Script.takeInitialRisk();
@@ -855,7 +855,7 @@ public class playnowscript : MonoBehaviour {
 			if (!Parameters.isGameOver) {
 				if (Parameters.currentTurnCounter > 0 && Parameters.allowBotToPlayTurn && !playerHasPlayedTurn ()) {
 					Parameters.allowBotToPlayTurn = false;
-					botTurnPlayTimer = 3f;
+					botTurnPlayTimer = Parameters.botTurnPlayGapTimerDuration;
 					switch (Parameters.currentTurnCounter) {
 					case 1:
 						player2Script.playTurn ();
@@ -2189,7 +2189,7 @@ public class playnowscript : MonoBehaviour {
 		riskButtonScript.resetPosition ();
 		invokeTurnFlag = false;
 		Parameters.allowBotToPlayTurn = false;
-		botTurnPlayTimer = 3f;
+		botTurnPlayTimer = Parameters.botTurnPlayGapTimerDuration;
 		clearAllDominoSolutionList ();
 		// A tile still held when the turn changes goes back to the hand, and its markers are
 		// destroyed.
@@ -2199,7 +2199,7 @@ public class playnowscript : MonoBehaviour {
 			Parameters.pickedUpDomino.clearSolutionDominoList ();
 		}
 		Parameters.pickedUpDomino = null;
-		gameTimer = 40.0f;
+		gameTimer = Parameters.gameTimeDuration;
 		Parameters.currentTurnCounter = turnIndex;
 		player1Script.setForNormal ();
 		player2Script.setForNormal ();
