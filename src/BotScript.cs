@@ -562,7 +562,7 @@ public class BotScript : MonoBehaviour {
         float radius = this.transform.GetComponent<Renderer>().bounds.size.x * 0.65f;
         //angle in degree
         float angle = 90.0f;
-        float temp = 6.0f;
+        float iconAngle = 6.0f;
 
         if (StoneIcon == null)
         {
@@ -575,17 +575,17 @@ public class BotScript : MonoBehaviour {
             StoneIcon [i].gameObject.transform.localScale = new Vector3 (Parameters.StoneIconScale, Parameters.StoneIconScale, StoneIcon [i].transform.localScale.z);
 
             float x, y, z;
-            x = pos.x + (radius) * Mathf.Cos(Mathf.Deg2Rad * (temp));
-            y = pos.y + (radius) * Mathf.Sin(Mathf.Deg2Rad * (temp));
+            x = pos.x + (radius) * Mathf.Cos(Mathf.Deg2Rad * (iconAngle));
+            y = pos.y + (radius) * Mathf.Sin(Mathf.Deg2Rad * (iconAngle));
             z = StoneIcon [i].gameObject.transform.position.z;
 
             angle = Mathf.Atan2(y,x);
 
             // Turning each icon by its angle minus 90 degrees points it outward from the centre.
-            StoneIcon [i].gameObject.transform.Rotate (0.0f, 0.0f, temp - 90.0f);
+            StoneIcon [i].gameObject.transform.Rotate (0.0f, 0.0f, iconAngle - 90.0f);
             StoneIcon [i].gameObject.transform.position = new Vector3 (x, y, z);
 
-            temp += (180.0f/13);
+            iconAngle += (180.0f/13);
             StoneIcon[i].sprite = Dim;
         }
 
@@ -914,8 +914,8 @@ public class BotScript : MonoBehaviour {
         // never change the result.
         if (dominoList.Count <= 3 && !betIsSetForTurn && vaultAmount > 1000 || !betIsSetForTurn)
         {
-            float val = Random.Range(0, 100);
-            if (val >= 50.0f)
+            float roll = Random.Range(0, 100);
+            if (roll >= 50.0f)
             {
                 // Set once the coin flip succeeds, even when betAmount is 0 and nobody is
                 // challenged, so a winning flip always skips tile play for this call.
@@ -1040,8 +1040,8 @@ public class BotScript : MonoBehaviour {
                     {
                         //Now retrieve a random solutionDomino from the list and put the pickedUpDomino at desired location
                         //by checking condition if solutionDomino has AttachedScopeRank value or ConnectDominoRank value.
-                        GameObject thegameObj = solutionDominoGameObjects[UnityEngine.Random.Range(0, solutionDominoGameObjects.Length)];
-                        SolutionDomino solutionDomino = thegameObj.GetComponent<SolutionDomino>();
+                        GameObject solutionDominoObject = solutionDominoGameObjects[UnityEngine.Random.Range(0, solutionDominoGameObjects.Length)];
+                        SolutionDomino solutionDomino = solutionDominoObject.GetComponent<SolutionDomino>();
 
                         Parameters.pickedUpDomino.setVisible(3.0f);
                         Parameters.pickedUpDomino.placeThisDominoOnTable(solutionDomino, Parameters.pickedUpDomino);
@@ -1085,8 +1085,8 @@ public class BotScript : MonoBehaviour {
                                     {
                                         //Now retrieve a random solutionDomino from the list and put the pickedUpDomino at desired location
                                         //by checking condition if solutionDomino has AttachedScopeRank value or ConnectDominoRank value.
-                                        GameObject thegameObj = solutionDominoGameObjects[UnityEngine.Random.Range(0, solutionDominoGameObjects.Length)];
-                                        SolutionDomino solutionDomino = thegameObj.GetComponent<SolutionDomino>();
+                                        GameObject solutionDominoObject = solutionDominoGameObjects[UnityEngine.Random.Range(0, solutionDominoGameObjects.Length)];
+                                        SolutionDomino solutionDomino = solutionDominoObject.GetComponent<SolutionDomino>();
 
                                         Parameters.pickedUpDomino.setVisible(3.0f);
 
@@ -1132,8 +1132,8 @@ public class BotScript : MonoBehaviour {
                             {
                                 //Now retrieve a random solutionDomino from the list and put the pickedUpDomino at desired location
                                 //by checking condition if solutionDomino has AttachedScopeRank value or ConnectDominoRank value.
-                                GameObject thegameObj = solutionDominoGameObjects[UnityEngine.Random.Range(0, solutionDominoGameObjects.Length)];
-                                SolutionDomino solutionDomino = thegameObj.GetComponent<SolutionDomino>();
+                                GameObject solutionDominoObject = solutionDominoGameObjects[UnityEngine.Random.Range(0, solutionDominoGameObjects.Length)];
+                                SolutionDomino solutionDomino = solutionDominoObject.GetComponent<SolutionDomino>();
 
                                 Parameters.pickedUpDomino.setVisible(3.0f);
 

@@ -59,9 +59,9 @@ public class FinalResultPopup : MonoBehaviour {
 
 		// Outcomes are read from player 1's map at indexes 2 to 4, one per opponent; index 1 is
 		// not used here.
-		string WonBet =  getActionFromVictoryMap(gameScript.player1Script.betVictoryMap[2]); //Player 2, Action
-		string WonBet1 = getActionFromVictoryMap(gameScript.player1Script.betVictoryMap[3]); //Player 3, Action
-		string WonBet2 = getActionFromVictoryMap(gameScript.player1Script.betVictoryMap[4]); //Player 4, Action
+		string player2BetResult =  getActionFromVictoryMap(gameScript.player1Script.betVictoryMap[2]); //Player 2, Action
+		string player3BetResult = getActionFromVictoryMap(gameScript.player1Script.betVictoryMap[3]); //Player 3, Action
+		string player4BetResult = getActionFromVictoryMap(gameScript.player1Script.betVictoryMap[4]); //Player 4, Action
 
 
 
@@ -73,7 +73,7 @@ public class FinalResultPopup : MonoBehaviour {
         PlayerTitle_scoreboard2_bet.text = "Against " + gameScript.player2Script.playername.text;
         // Only a won or lost bet moves the side-bet total; ties and no-bets show text and no flag.
         // An unknown code also lands here and counts as a loss.
-        if (WonBet != "NOTBET" && WonBet != "TIE BET")
+        if (player2BetResult != "NOTBET" && player2BetResult != "TIE BET")
         {
             int B2 = gameScript.player1Script.GetTotalBetAmountForPlayer(2);
 			Value_PlayerTitle_scoreboard2_bet.text = "$" + Parameters.WesternNumber(B2);
@@ -81,7 +81,7 @@ public class FinalResultPopup : MonoBehaviour {
             Value_Flag2_bet.gameObject.SetActive(true);
             // A won bet adds its amount and a lost one subtracts it; wins of 500 and 200 against a
             // loss of 300 give a total of 400.
-            if (WonBet == "WON")
+            if (player2BetResult == "WON")
             {
                 TotalWon += B2;
                 Value_Flag2_bet.sprite = GreenFlag;
@@ -91,7 +91,7 @@ public class FinalResultPopup : MonoBehaviour {
                 TotalWon -= B2;
                 Value_Flag2_bet.sprite = RedFlag;
             }
-		}else if(WonBet == "TIE BET")
+		}else if(player2BetResult == "TIE BET")
 		{
 			Value_Flag2_bet.gameObject.SetActive(false);
 			Value_Title2_bet.text = "TIE ";
@@ -105,13 +105,13 @@ public class FinalResultPopup : MonoBehaviour {
 		}
         PlayerTitle_scoreboard3_bet.text = "Against " + gameScript.player3Script.playername.text;
 
-        if (WonBet1 != "NOTBET" && WonBet1 != "TIE BET")
+        if (player3BetResult != "NOTBET" && player3BetResult != "TIE BET")
         {
             int B3 = gameScript.player1Script.GetTotalBetAmountForPlayer(3);
 			Value_PlayerTitle_scoreboard3_bet.text = "$" + Parameters.WesternNumber(B3);
-            Value_Title3_bet.text = WonBet1;
+            Value_Title3_bet.text = player3BetResult;
             Value_Flag3_bet.gameObject.SetActive(true);
-            if (WonBet1 == "WON")
+            if (player3BetResult == "WON")
             {
                 TotalWon += B3;
                 Value_Flag3_bet.sprite = GreenFlag;
@@ -121,7 +121,7 @@ public class FinalResultPopup : MonoBehaviour {
                 TotalWon -= B3;
                 Value_Flag3_bet.sprite = RedFlag;
             }
-		}else if(WonBet1 == "TIE BET")
+		}else if(player3BetResult == "TIE BET")
 		{
 			Value_Flag3_bet.gameObject.SetActive(false);
 			Value_Title3_bet.text = "TIE ";
@@ -135,7 +135,7 @@ public class FinalResultPopup : MonoBehaviour {
 		}
 
         PlayerTitle_scoreboard4_bet.text = "Against " + gameScript.player4Script.playername.text;
-        if (WonBet2 != "NOTBET" && WonBet2 != "TIE BET")
+        if (player4BetResult != "NOTBET" && player4BetResult != "TIE BET")
         {
 			
             int B4 = gameScript.player1Script.GetTotalBetAmountForPlayer(4);
@@ -144,7 +144,7 @@ public class FinalResultPopup : MonoBehaviour {
             Value_Flag4_bet.gameObject.SetActive(true);
 			
 			
-			if (WonBet2 == "WON"  )
+			if (player4BetResult == "WON"  )
             {
                 TotalWon += B4;
                 Value_Flag4_bet.sprite = GreenFlag;
@@ -154,7 +154,7 @@ public class FinalResultPopup : MonoBehaviour {
                 TotalWon -= B4;
                 Value_Flag4_bet.sprite = RedFlag;
             }
-		}else if(WonBet2 == "TIE BET"  )
+		}else if(player4BetResult == "TIE BET"  )
 		{
 			Value_Flag4_bet.gameObject.SetActive(false);
 			Value_Title4_bet.text = "TIE ";

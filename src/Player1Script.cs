@@ -382,20 +382,20 @@ public class Player1Script : MonoBehaviour {
         Vector3 position = transform.position;
         float radius = transform.GetComponent<Renderer>().bounds.size.x * .65f;
         float Angle = 90f;
-        float speed = 6f;
+        float iconAngle = 6f;
         // This places 13 icons on an arc around the seat. Each step adds 180/13 degrees (13.846),
         // starting at 6 degrees, so the last icon sits near 172 degrees. The Angle value is
         // computed but not used afterwards.
         for (int j = 0; j < 13; j++)
         {
             StoneIcon[j].gameObject.transform.localScale = new Vector3(Parameters.StoneIconScale, Parameters.StoneIconScale, StoneIcon[j].transform.localScale.z);
-            float x = position.x + radius * Mathf.Cos(Mathf.PI * speed / 180);
-            float y = position.y + radius * Mathf.Sin(Mathf.PI * speed / 180);
+            float x = position.x + radius * Mathf.Cos(Mathf.PI * iconAngle / 180);
+            float y = position.y + radius * Mathf.Sin(Mathf.PI * iconAngle / 180);
             float z = StoneIcon[j].gameObject.transform.position.z;
             Angle = Mathf.Atan2(y, x);
-            StoneIcon[j].gameObject.transform.Rotate(0f, 0f, speed - 90f);
+            StoneIcon[j].gameObject.transform.Rotate(0f, 0f, iconAngle - 90f);
             StoneIcon[j].gameObject.transform.position = new Vector3(x, y, z);
-            speed += 13.8461542f;
+            iconAngle += 13.8461542f;
             StoneIcon[j].sprite = Dim;
         }
         

@@ -1396,13 +1396,13 @@ public class playnowscript : MonoBehaviour {
 		// 50 back.
 		if (winnerList.Count < 2) {
 			for (int i = 0; i < 4; i++) {
-				int player1ScoreValue = getScoreFromPlayerIndex (i);
+				int seatScore = getScoreFromPlayerIndex (i);
 
 				for (int j = 0; j < 4; j++) {
 					if (i != j) {
-						int player2ScoreValue = getScoreFromPlayerIndex (j);
-						if (player1ScoreValue > player2ScoreValue && winnerList.Contains(i)) {
-							bool equality = (player1ScoreValue == player2ScoreValue) ? true : false;
+						int otherSeatScore = getScoreFromPlayerIndex (j);
+						if (seatScore > otherSeatScore && winnerList.Contains(i)) {
+							bool equality = (seatScore == otherSeatScore) ? true : false;
 
 							string winnerName = string.Empty;
 							string LoserName = string.Empty;
