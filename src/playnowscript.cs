@@ -1213,7 +1213,6 @@ public class playnowscript : MonoBehaviour {
 				}
 			}
 		}
-		int betElement = 0;
 		for (int i = 0; i < 4; i++) {
 			for (int j = 0; j < 4; j++) {
 				// Only pairs where seat i scored at least as much as seat j are settled. A
@@ -1286,8 +1285,6 @@ public class playnowscript : MonoBehaviour {
 					}
 				}
 			}
-
-			betElement++;
 		}
 		showTheWinner (winnersList);
 	}
