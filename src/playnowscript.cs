@@ -2080,38 +2080,38 @@ public class playnowscript : MonoBehaviour {
 			}
 			break;
 		case 3:
-			Transform winnerTransform11 = GetWinnerFromWinnerIndex (winnerList [0]);
-			Transform winnerTransform21 = GetWinnerFromWinnerIndex (winnerList [1]);
-			Transform winnerTransform31 = GetWinnerFromWinnerIndex (winnerList [2]);
+			Transform firstOfThree = GetWinnerFromWinnerIndex (winnerList [0]);
+			Transform secondOfThree = GetWinnerFromWinnerIndex (winnerList [1]);
+			Transform thirdOfThree = GetWinnerFromWinnerIndex (winnerList [2]);
 			for (int i = 0; i < winnerList.Count; i++) {
 				Debug.Log ("Winner Indices:" + winnerList [i]);
 			}
-			if (winnerTransform11 != null) {
-				MoveWinners (winnerTransform11, new Vector3 (-background.transform.GetComponent<Renderer> ().bounds.size.x * 0.33f, 0, winnerTransform11.position.z));
+			if (firstOfThree != null) {
+				MoveWinners (firstOfThree, new Vector3 (-background.transform.GetComponent<Renderer> ().bounds.size.x * 0.33f, 0, firstOfThree.position.z));
 			}
-			if (winnerTransform21 != null) {
-				MoveWinners (winnerTransform21, new Vector3 (0, 0, winnerTransform21.position.z));		
+			if (secondOfThree != null) {
+				MoveWinners (secondOfThree, new Vector3 (0, 0, secondOfThree.position.z));		
 			}
-			if (winnerTransform31 != null) {
-				MoveWinners (winnerTransform31, new Vector3 (-background.transform.GetComponent<Renderer> ().bounds.size.x * 0.33f, 0, winnerTransform31.position.z));		
+			if (thirdOfThree != null) {
+				MoveWinners (thirdOfThree, new Vector3 (-background.transform.GetComponent<Renderer> ().bounds.size.x * 0.33f, 0, thirdOfThree.position.z));		
 			}
 			break;
 		case 4:
-			Transform winnerTransform12 = GetWinnerFromWinnerIndex (winnerList [0]);
-			Transform winnerTransform22 = GetWinnerFromWinnerIndex (winnerList [1]);
-			Transform winnerTransform32 = GetWinnerFromWinnerIndex (winnerList [2]);
-			Transform winnerTransform13 = GetWinnerFromWinnerIndex (winnerList [3]);
-			if (winnerTransform12 != null) {
-				MoveWinners (winnerTransform12, new Vector3 (-background.transform.GetComponent<Renderer> ().bounds.size.x * 0.2f, 0, winnerTransform12.position.z));
+			Transform firstOfFour = GetWinnerFromWinnerIndex (winnerList [0]);
+			Transform secondOfFour = GetWinnerFromWinnerIndex (winnerList [1]);
+			Transform thirdOfFour = GetWinnerFromWinnerIndex (winnerList [2]);
+			Transform fourthOfFour = GetWinnerFromWinnerIndex (winnerList [3]);
+			if (firstOfFour != null) {
+				MoveWinners (firstOfFour, new Vector3 (-background.transform.GetComponent<Renderer> ().bounds.size.x * 0.2f, 0, firstOfFour.position.z));
 			}
-			if (winnerTransform22 != null) {
-				MoveWinners (winnerTransform22, new Vector3 (-background.transform.GetComponent<Renderer> ().bounds.size.x * 0.4f, 0, winnerTransform22.position.z));		
+			if (secondOfFour != null) {
+				MoveWinners (secondOfFour, new Vector3 (-background.transform.GetComponent<Renderer> ().bounds.size.x * 0.4f, 0, secondOfFour.position.z));		
 			}
-			if (winnerTransform32 != null) {
-				MoveWinners (winnerTransform32, new Vector3 (background.transform.GetComponent<Renderer> ().bounds.size.x * 0.2f, 0, winnerTransform32.position.z));		
+			if (thirdOfFour != null) {
+				MoveWinners (thirdOfFour, new Vector3 (background.transform.GetComponent<Renderer> ().bounds.size.x * 0.2f, 0, thirdOfFour.position.z));		
 			}
-			if (winnerTransform13 != null) {
-				MoveWinners (winnerTransform13, new Vector3 (background.transform.GetComponent<Renderer> ().bounds.size.x * 0.4f, 0, winnerTransform13.position.z));		
+			if (fourthOfFour != null) {
+				MoveWinners (fourthOfFour, new Vector3 (background.transform.GetComponent<Renderer> ().bounds.size.x * 0.4f, 0, fourthOfFour.position.z));		
 
 			}
 			break;
