@@ -104,13 +104,13 @@ public class BotScript : MonoBehaviour {
 		switch (PlayerIndex)
 		{
 		case 2:
-			gamescript.OpenPopup_safely (5);
+			gamescript.OpenPopup_safely (Parameters.PROFILEPOPUP_PLAYER2);
 			break;
 		case 3:
-			gamescript.OpenPopup_safely (6);
+			gamescript.OpenPopup_safely (Parameters.PROFILEPOPUP_PLAYER3);
 			break;
 		case 4:
-			gamescript.OpenPopup_safely (7);
+			gamescript.OpenPopup_safely (Parameters.PROFILEPOPUP_PLAYER4);
 			break;
 		}
 	}
@@ -333,7 +333,7 @@ public class BotScript : MonoBehaviour {
     private Sprite getChipStakeSprite(int betValue)
     {
         Sprite tempStakeSprite = null;
-        if (Parameters.currentGameState == 1)
+        if (Parameters.currentGameState == Parameters.INITIAL_RISKING)
         {
             // In state 1 the special chip sprite (index 7) marks a stake equal to the whole vault;
             // in state 3 it marks a bet equal to the risk amount.
@@ -342,7 +342,7 @@ public class BotScript : MonoBehaviour {
                 tempStakeSprite = gamescript.playerBetChipSprites[7];
             }
         }
-        else if (Parameters.currentGameState == 3)
+        else if (Parameters.currentGameState == Parameters.GAMEPLAY)
         {
             if (betValue == this.PlayerRiskAmount)
             {
@@ -562,7 +562,7 @@ public class BotScript : MonoBehaviour {
         float radius = this.transform.GetComponent<Renderer>().bounds.size.x * 0.65f;
         //angle in degree
         float angle = 90.0f;
-        float temp = 6.0f;
+        float iconAngle = 6.0f;
 
         if (StoneIcon == null)
         {
@@ -572,20 +572,20 @@ public class BotScript : MonoBehaviour {
         // indexes StoneIcon by the tray size.
         for (int i = 0; i < 13; ++i)
         {
-            StoneIcon [i].gameObject.transform.localScale = new Vector3 (0.4f, 0.4f, StoneIcon [i].transform.localScale.z);
+            StoneIcon [i].gameObject.transform.localScale = new Vector3 (Parameters.StoneIconScale, Parameters.StoneIconScale, StoneIcon [i].transform.localScale.z);
 
             float x, y, z;
-            x = pos.x + (radius) * Mathf.Cos(Mathf.Deg2Rad * (temp));
-            y = pos.y + (radius) * Mathf.Sin(Mathf.Deg2Rad * (temp));
+            x = pos.x + (radius) * Mathf.Cos(Mathf.Deg2Rad * (iconAngle));
+            y = pos.y + (radius) * Mathf.Sin(Mathf.Deg2Rad * (iconAngle));
             z = StoneIcon [i].gameObject.transform.position.z;
 
             angle = Mathf.Atan2(y,x);
 
             // Turning each icon by its angle minus 90 degrees points it outward from the centre.
-            StoneIcon [i].gameObject.transform.Rotate (0.0f, 0.0f, temp - 90.0f);
+            StoneIcon [i].gameObject.transform.Rotate (0.0f, 0.0f, iconAngle - 90.0f);
             StoneIcon [i].gameObject.transform.position = new Vector3 (x, y, z);
 
-            temp += (180.0f/13);
+            iconAngle += (180.0f/13);
             StoneIcon[i].sprite = Dim;
         }
 
@@ -914,8 +914,8 @@ public class BotScript : MonoBehaviour {
         // never change the result.
         if (dominoList.Count <= 3 && !betIsSetForTurn && vaultAmount > 1000 || !betIsSetForTurn)
         {
-            float val = Random.Range(0, 100);
-            if (val >= 50.0f)
+            float roll = Random.Range(0, 100);
+            if (roll >= 50.0f)
             {
                 // Set once the coin flip succeeds, even when betAmount is 0 and nobody is
                 // challenged, so a winning flip always skips tile play for this call.
@@ -1040,8 +1040,8 @@ public class BotScript : MonoBehaviour {
                     {
                         //Now retrieve a random solutionDomino from the list and put the pickedUpDomino at desired location
                         //by checking condition if solutionDomino has AttachedScopeRank value or ConnectDominoRank value.
-                        GameObject thegameObj = solutionDominoGameObjects[UnityEngine.Random.Range(0, solutionDominoGameObjects.Length)];
-                        SolutionDomino solutionDomino = thegameObj.GetComponent<SolutionDomino>();
+                        GameObject solutionDominoObject = solutionDominoGameObjects[UnityEngine.Random.Range(0, solutionDominoGameObjects.Length)];
+                        SolutionDomino solutionDomino = solutionDominoObject.GetComponent<SolutionDomino>();
 
                         Parameters.pickedUpDomino.setVisible(3.0f);
                         Parameters.pickedUpDomino.placeThisDominoOnTable(solutionDomino, Parameters.pickedUpDomino);
@@ -1085,8 +1085,8 @@ public class BotScript : MonoBehaviour {
                                     {
                                         //Now retrieve a random solutionDomino from the list and put the pickedUpDomino at desired location
                                         //by checking condition if solutionDomino has AttachedScopeRank value or ConnectDominoRank value.
-                                        GameObject thegameObj = solutionDominoGameObjects[UnityEngine.Random.Range(0, solutionDominoGameObjects.Length)];
-                                        SolutionDomino solutionDomino = thegameObj.GetComponent<SolutionDomino>();
+                                        GameObject solutionDominoObject = solutionDominoGameObjects[UnityEngine.Random.Range(0, solutionDominoGameObjects.Length)];
+                                        SolutionDomino solutionDomino = solutionDominoObject.GetComponent<SolutionDomino>();
 
                                         Parameters.pickedUpDomino.setVisible(3.0f);
 
@@ -1132,8 +1132,8 @@ public class BotScript : MonoBehaviour {
                             {
                                 //Now retrieve a random solutionDomino from the list and put the pickedUpDomino at desired location
                                 //by checking condition if solutionDomino has AttachedScopeRank value or ConnectDominoRank value.
-                                GameObject thegameObj = solutionDominoGameObjects[UnityEngine.Random.Range(0, solutionDominoGameObjects.Length)];
-                                SolutionDomino solutionDomino = thegameObj.GetComponent<SolutionDomino>();
+                                GameObject solutionDominoObject = solutionDominoGameObjects[UnityEngine.Random.Range(0, solutionDominoGameObjects.Length)];
+                                SolutionDomino solutionDomino = solutionDominoObject.GetComponent<SolutionDomino>();
 
                                 Parameters.pickedUpDomino.setVisible(3.0f);
 

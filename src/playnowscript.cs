@@ -108,13 +108,13 @@ public class playnowscript : MonoBehaviour {
 
 	public void Awake() {
 		// A stored flag of 1 means the help has been seen, so it is switched off.
-		if (Parameters.getFlag ("pasa_help") == 1) {
+		if (Parameters.getFlag ("pasa_help") == Parameters.HELP_COMPLETE_VALUE) {
 			Parameters.helpIsEnabled = false;
 		} else {
 			Parameters.helpIsEnabled = true;
 		}
 
-		if (Parameters.getFlag ("pasa_domino_help") == 1) {
+		if (Parameters.getFlag ("pasa_domino_help") == Parameters.HELP_DOMINO_COMPLETE_VALUE) {
 			Parameters.dominoHelpIsEnabled = false;
 		} else {
 			Parameters.dominoHelpIsEnabled = true;
@@ -181,7 +181,7 @@ public class playnowscript : MonoBehaviour {
 
 		// The locked-board check runs only during play (state 3), because the other states have no
 		// meaningful open ends.
-		if (Parameters.currentGameState == 3) {
+		if (Parameters.currentGameState == Parameters.GAMEPLAY) {
 			Parameters.isBoardLocked = checkForLockedBoard (openEndedDominoList);
 		}
 		return score;
@@ -382,7 +382,7 @@ public class playnowscript : MonoBehaviour {
 		LastScoreCountText.text = "0";
 		Parameters.GamePotAmount = 0;
 		// Every turn gets 40 seconds. preparePlayerForTurn resets this value.
-		gameTimer = 40.0f;
+		gameTimer = Parameters.gameTimeDuration;
 		// With help enabled, the game waits for the welcome popup. Otherwise it starts after 0.1
 		// seconds.
 		if (Parameters.helpIsEnabled) {
@@ -401,7 +401,7 @@ public class playnowscript : MonoBehaviour {
 		Parameters.reInitDominoOccupation ();
 		// The game states are 1 for risk staking, 5 for dealing, 3 for play and 4 for
 		// set-and-slide.
-		Parameters.currentGameState = 1;
+		Parameters.currentGameState = Parameters.INITIAL_RISKING;
 		Parameters.currentTurnCounter = 0;
 		// Dealing stays blocked for 1.5 seconds after the scene starts.
 		Invoke ("setAllowAllocateDomino", 1.5f);
@@ -537,7 +537,7 @@ public class playnowscript : MonoBehaviour {
 
 	public void OpenPopup_safely(int popupIndex) {
 		switch (popupIndex) {
-		case 1:
+		case Parameters.SCORECARD_POPUP:
 			if (GotoHome_popup.activeSelf) {
 				GotoHome_popup.SetActive (false);
 			}
@@ -546,7 +546,7 @@ public class playnowscript : MonoBehaviour {
 			}
 			Scorecard_popup.SetActive (true);
 			break;
-		case 2:
+		case Parameters.GOTOHOME_POPUP:
 			GotoHome_popup.SetActive (true);
 			if (Setting_popup.activeSelf) {
 				Setting_popup.SetActive (false);
@@ -556,7 +556,7 @@ public class playnowscript : MonoBehaviour {
 				Scorecard_popup.SetActive (false);
 			}
 			break;
-		case 3:
+		case Parameters.SETTING_POPUP:
 			if (GotoHome_popup.activeSelf) {
 				GotoHome_popup.SetActive (false);
 			}
@@ -565,20 +565,20 @@ public class playnowscript : MonoBehaviour {
 				Scorecard_popup.SetActive (false);
 			}
 			break;
-		case 4:
-			ProfilePopupDemo.playerIndex = 4;
+		case Parameters.PROFILEPOPUP_PLAYER1:
+			ProfilePopupDemo.playerIndex = Parameters.PROFILEPOPUP_PLAYER1;
 			ProfilePopup.SetActive (true);
 			break;
-		case 5:
-			ProfilePopupDemo.playerIndex = 5;
+		case Parameters.PROFILEPOPUP_PLAYER2:
+			ProfilePopupDemo.playerIndex = Parameters.PROFILEPOPUP_PLAYER2;
 			ProfilePopup.SetActive (true);
 			break;
-		case 6:
-			ProfilePopupDemo.playerIndex = 6;
+		case Parameters.PROFILEPOPUP_PLAYER3:
+			ProfilePopupDemo.playerIndex = Parameters.PROFILEPOPUP_PLAYER3;
 			ProfilePopup.SetActive (true);
 			break;
-		case 7:
-			ProfilePopupDemo.playerIndex = 7;
+		case Parameters.PROFILEPOPUP_PLAYER4:
+			ProfilePopupDemo.playerIndex = Parameters.PROFILEPOPUP_PLAYER4;
 			ProfilePopup.SetActive (true);
 			break;
 		}
@@ -591,13 +591,13 @@ public class playnowscript : MonoBehaviour {
 
 		// Timers stop while the shadow bet popup is open or the game is paused.
 		if (!player1Script.ShadowBetPopup.activeSelf && !Parameters.gameIsPaused) {
-			if (Parameters.currentGameState == 3 || Parameters.currentGameState == 1) {
+			if (Parameters.currentGameState == Parameters.GAMEPLAY || Parameters.currentGameState == Parameters.INITIAL_RISKING) {
 				gameTimer -= Time.deltaTime;
 				botTurnPlayTimer -= Time.deltaTime;
 				// Bots may act at most once every 3 seconds. Update clears the permission when a
 				// bot plays.
 				if (botTurnPlayTimer <= 0) {
-					botTurnPlayTimer = 3f;
+					botTurnPlayTimer = Parameters.botTurnPlayGapTimerDuration;
 					Parameters.allowBotToPlayTurn = true;
 				}					
 
@@ -611,7 +611,7 @@ public class playnowscript : MonoBehaviour {
 					// shown.
 					if (player1Script.untouchedTimer > 9) {
 						player1Script.untouchedTimer = 0f;
-						if (Parameters.currentTurnCounter == 0 && Parameters.pickedUpDomino == null && Parameters.currentGameState == 3) {
+						if (Parameters.currentTurnCounter == 0 && Parameters.pickedUpDomino == null && Parameters.currentGameState == Parameters.GAMEPLAY) {
 							playPasaHelper.SetActive (true);
 						}
 					}
@@ -634,7 +634,7 @@ public class playnowscript : MonoBehaviour {
 				// automatically. During play, player 1 gets a turn penalty unless they had to
 				// pass. In both cases the turn then advances.
 				if  (gameTimer <= 0.0f && !playerHasPlayedTurn) {
-					if (Parameters.currentGameState == 1) {
+					if (Parameters.currentGameState == Parameters.INITIAL_RISKING) {
 						switch (Parameters.currentTurnCounter) {
 						case 0:
 							player1Script.riskConfirmed = true;
@@ -649,7 +649,7 @@ public class playnowscript : MonoBehaviour {
 							player4Script.riskConfirmed = true;
 							break;
 						}
-					} else if (Parameters.currentGameState == 3 && Parameters.currentTurnCounter == 0) {
+					} else if (Parameters.currentGameState == Parameters.GAMEPLAY && Parameters.currentTurnCounter == 0) {
 						
 						if (!player1Script.turnPlayed && !player1Script.needToPassTurn) {
 							player1Script.turnPenalty++;
@@ -773,10 +773,10 @@ public class playnowscript : MonoBehaviour {
 		}
 
 		switch (Parameters.currentGameState) {
-		case 1:
+		case Parameters.INITIAL_RISKING:
 			if (Parameters.currentTurnCounter > 0 && Parameters.allowBotToPlayTurn && !playerHasPlayedTurn ()) {
 				Parameters.allowBotToPlayTurn = false;
-				botTurnPlayTimer = 3f;
+				botTurnPlayTimer = Parameters.botTurnPlayGapTimerDuration;
 				switch (Parameters.currentTurnCounter) {
 				case 1:
 					player2Script.takeInitialRisk();
@@ -790,9 +790,9 @@ public class playnowscript : MonoBehaviour {
 				}
 			} 		
 			break;
-		case 2:
+		case Parameters.WASHING:
 			break;
-		case 5:
+		case Parameters.DRAWING_DOMINO:
 			// Dealing hands out one tile every 0.2 seconds. Player 1 is filled to 5, then each bot
 			// to 5, then each quarry to 4, which makes 28 tiles in total.
 			if (allowToAllocateDomino) {
@@ -814,7 +814,7 @@ public class playnowscript : MonoBehaviour {
 				} else if (quarryScript2.getDominoCount () < 4) {
 					quarryScript2.selectDomino_drawingDominoState ();
 				} else {
-					Parameters.currentGameState = 3;
+					Parameters.currentGameState = Parameters.GAMEPLAY;
 					Parameters.isGameOver = false;
 					checkForRoundSetter ();
 					// The first player is whoever holds the first rank found in this order. Seats
@@ -851,11 +851,11 @@ public class playnowscript : MonoBehaviour {
 			}
 
 			break;
-		case 3:
+		case Parameters.GAMEPLAY:
 			if (!Parameters.isGameOver) {
 				if (Parameters.currentTurnCounter > 0 && Parameters.allowBotToPlayTurn && !playerHasPlayedTurn ()) {
 					Parameters.allowBotToPlayTurn = false;
-					botTurnPlayTimer = 3f;
+					botTurnPlayTimer = Parameters.botTurnPlayGapTimerDuration;
 					switch (Parameters.currentTurnCounter) {
 					case 1:
 						player2Script.playTurn ();
@@ -936,7 +936,7 @@ public class playnowscript : MonoBehaviour {
 				#endregion
 			}
 			break;
-		case 4:
+		case Parameters.GAMEOVER:
 			break;
 		}
 
@@ -1063,7 +1063,7 @@ public class playnowscript : MonoBehaviour {
 		DisableOnTableDominos ();
 		TrayDominos.SetActive (false);
 		RiskSlider.SetActive (false);
-		Parameters.currentGameState = 4;
+		Parameters.currentGameState = Parameters.GAMEOVER;
 
 		quarryScript1.hideAllDominos ();
 		quarryScript2.hideAllDominos ();
@@ -1213,7 +1213,6 @@ public class playnowscript : MonoBehaviour {
 				}
 			}
 		}
-		int betElement = 0;
 		for (int i = 0; i < 4; i++) {
 			for (int j = 0; j < 4; j++) {
 				// Only pairs where seat i scored at least as much as seat j are settled. A
@@ -1286,8 +1285,6 @@ public class playnowscript : MonoBehaviour {
 					}
 				}
 			}
-
-			betElement++;
 		}
 		showTheWinner (winnersList);
 	}
@@ -1396,13 +1393,13 @@ public class playnowscript : MonoBehaviour {
 		// 50 back.
 		if (winnerList.Count < 2) {
 			for (int i = 0; i < 4; i++) {
-				int player1ScoreValue = getScoreFromPlayerIndex (i);
+				int seatScore = getScoreFromPlayerIndex (i);
 
 				for (int j = 0; j < 4; j++) {
 					if (i != j) {
-						int player2ScoreValue = getScoreFromPlayerIndex (j);
-						if (player1ScoreValue > player2ScoreValue && winnerList.Contains(i)) {
-							bool equality = (player1ScoreValue == player2ScoreValue) ? true : false;
+						int otherSeatScore = getScoreFromPlayerIndex (j);
+						if (seatScore > otherSeatScore && winnerList.Contains(i)) {
+							bool equality = (seatScore == otherSeatScore) ? true : false;
 
 							string winnerName = string.Empty;
 							string LoserName = string.Empty;
@@ -1601,98 +1598,98 @@ public class playnowscript : MonoBehaviour {
 				case 0:
 					// A refund is the loser's own stake minus the biggest winner stake, and it
 					// is paid only when positive.
-					int value = player1Script.PlayerRiskAmount - biggestRiskAmount;
-					if (value > 0) {
-						LoserUnusedAmount -= value;
+					int player1Refund = player1Script.PlayerRiskAmount - biggestRiskAmount;
+					if (player1Refund > 0) {
+						LoserUnusedAmount -= player1Refund;
 						switch (losers [i]) {
 						case 0:
-							player1Script.Vault += value;
-							FinalResultPopup.Player1RiskResult += value;
+							player1Script.Vault += player1Refund;
+							FinalResultPopup.Player1RiskResult += player1Refund;
 							break;
 						case 1:
-							player2Script.vaultAmount += value;
-							FinalResultPopup.Player2RiskResult += value;
+							player2Script.vaultAmount += player1Refund;
+							FinalResultPopup.Player2RiskResult += player1Refund;
 							break;
 						case 2:
-							player3Script.vaultAmount += value;
-							FinalResultPopup.Player3RiskResult += value;
+							player3Script.vaultAmount += player1Refund;
+							FinalResultPopup.Player3RiskResult += player1Refund;
 							break;
 						case 3:
-							player4Script.vaultAmount += value;
-							FinalResultPopup.Player4RiskResult += value;
+							player4Script.vaultAmount += player1Refund;
+							FinalResultPopup.Player4RiskResult += player1Refund;
 							break;
 						}
 					}					
 					break;
 				case 1:
-					int value1 = player2Script.PlayerRiskAmount - biggestRiskAmount;
-					if (value1 > 0) {
-						LoserUnusedAmount -= value1;
+					int player2Refund = player2Script.PlayerRiskAmount - biggestRiskAmount;
+					if (player2Refund > 0) {
+						LoserUnusedAmount -= player2Refund;
 						switch (losers [i]) {
 						case 0:
-							player1Script.Vault += value1;
-							FinalResultPopup.Player1RiskResult += value1;
+							player1Script.Vault += player2Refund;
+							FinalResultPopup.Player1RiskResult += player2Refund;
 							break;
 						case 1:
-							player2Script.vaultAmount += value1;
-							FinalResultPopup.Player2RiskResult += value1;
+							player2Script.vaultAmount += player2Refund;
+							FinalResultPopup.Player2RiskResult += player2Refund;
 							break;
 						case 2:
-							player3Script.vaultAmount += value1;
-							FinalResultPopup.Player3RiskResult += value1;
+							player3Script.vaultAmount += player2Refund;
+							FinalResultPopup.Player3RiskResult += player2Refund;
 							break;
 						case 3:
-							player4Script.vaultAmount += value1;
-							FinalResultPopup.Player4RiskResult += value1;
+							player4Script.vaultAmount += player2Refund;
+							FinalResultPopup.Player4RiskResult += player2Refund;
 							break;
 						}
 					}					
 					break;
 				case 2:
-					int value2 = player3Script.PlayerRiskAmount - biggestRiskAmount;
-					if (value2 > 0) {
-						LoserUnusedAmount -= value2;
+					int player3Refund = player3Script.PlayerRiskAmount - biggestRiskAmount;
+					if (player3Refund > 0) {
+						LoserUnusedAmount -= player3Refund;
 						switch (losers [i]) {
 						case 0:
-							player1Script.Vault += value2;
-							FinalResultPopup.Player1RiskResult += value2;
+							player1Script.Vault += player3Refund;
+							FinalResultPopup.Player1RiskResult += player3Refund;
 
 							break;
 						case 1:
-							player2Script.vaultAmount += value2;
-							FinalResultPopup.Player2RiskResult += value2;
+							player2Script.vaultAmount += player3Refund;
+							FinalResultPopup.Player2RiskResult += player3Refund;
 							break;
 						case 2:
-							player3Script.vaultAmount += value2;
-							FinalResultPopup.Player3RiskResult += value2;
+							player3Script.vaultAmount += player3Refund;
+							FinalResultPopup.Player3RiskResult += player3Refund;
 							break;
 						case 3:
-							player4Script.vaultAmount += value2;
-							FinalResultPopup.Player4RiskResult += value2;
+							player4Script.vaultAmount += player3Refund;
+							FinalResultPopup.Player4RiskResult += player3Refund;
 							break;
 						}
 					}
 					break;
 				case 3:
-					int value3 = player4Script.PlayerRiskAmount - biggestRiskAmount;
-					if (value3 > 0) {
-						LoserUnusedAmount -= value3;
+					int player4Refund = player4Script.PlayerRiskAmount - biggestRiskAmount;
+					if (player4Refund > 0) {
+						LoserUnusedAmount -= player4Refund;
 						switch (losers [i]) {
 						case 0:
-							player1Script.Vault += value3;
-							FinalResultPopup.Player1RiskResult += value3;
+							player1Script.Vault += player4Refund;
+							FinalResultPopup.Player1RiskResult += player4Refund;
 							break;
 						case 1:
-							player2Script.vaultAmount += value3;
-							FinalResultPopup.Player2RiskResult += value3;
+							player2Script.vaultAmount += player4Refund;
+							FinalResultPopup.Player2RiskResult += player4Refund;
 							break;
 						case 2:
-							player3Script.vaultAmount += value3;
-							FinalResultPopup.Player3RiskResult += value3;
+							player3Script.vaultAmount += player4Refund;
+							FinalResultPopup.Player3RiskResult += player4Refund;
 							break;
 						case 3:
-							player4Script.vaultAmount += value3;
-							FinalResultPopup.Player4RiskResult += value3;
+							player4Script.vaultAmount += player4Refund;
+							FinalResultPopup.Player4RiskResult += player4Refund;
 							break;
 						}
 					}
@@ -1706,90 +1703,90 @@ public class playnowscript : MonoBehaviour {
 					// The winner share is floored, so up to one unit per winner can be left
 					// unpaid. For example, a pool of 200 with proportions 0.25 and 0.75 pays 50
 					// and 150.
-					int value = (int) Mathf.Floor (LoserUnusedAmount * proportionDictionary [i]);
+					int player1Share = (int) Mathf.Floor (LoserUnusedAmount * proportionDictionary [i]);
 					switch (winnerList [i]) {
 					case 0:
-						player1Script.Vault += value;
-						FinalResultPopup.Player1RiskResult += value;
+						player1Script.Vault += player1Share;
+						FinalResultPopup.Player1RiskResult += player1Share;
 						break;
 					case 1:
-						player2Script.vaultAmount += value;
-						FinalResultPopup.Player2RiskResult += value;
+						player2Script.vaultAmount += player1Share;
+						FinalResultPopup.Player2RiskResult += player1Share;
 						break;
 					case 2:
-						player3Script.vaultAmount += value;
-						FinalResultPopup.Player3RiskResult += value;
+						player3Script.vaultAmount += player1Share;
+						FinalResultPopup.Player3RiskResult += player1Share;
 						break;
 					case 3:
-						player4Script.vaultAmount += value;
-						FinalResultPopup.Player4RiskResult += value;
+						player4Script.vaultAmount += player1Share;
+						FinalResultPopup.Player4RiskResult += player1Share;
 						break;
 					}
 					break;
 				case 1:
-					int value1 = (int) Mathf.Floor (LoserUnusedAmount * proportionDictionary [i]);
+					int player2Share = (int) Mathf.Floor (LoserUnusedAmount * proportionDictionary [i]);
 					switch (winnerList [i]) {
 					case 0:
-						player1Script.Vault += value1;
-						FinalResultPopup.Player1RiskResult += value1;
+						player1Script.Vault += player2Share;
+						FinalResultPopup.Player1RiskResult += player2Share;
 
 						break;
 					case 1:
-						player2Script.vaultAmount += value1;
-						FinalResultPopup.Player2RiskResult += value1;
+						player2Script.vaultAmount += player2Share;
+						FinalResultPopup.Player2RiskResult += player2Share;
 
 						break;
 					case 2:
-						player3Script.vaultAmount += value1;
-						FinalResultPopup.Player3RiskResult += value1;
+						player3Script.vaultAmount += player2Share;
+						FinalResultPopup.Player3RiskResult += player2Share;
 						break;
 					case 3:
-						player4Script.vaultAmount += value1;
-						FinalResultPopup.Player4RiskResult += value1;
+						player4Script.vaultAmount += player2Share;
+						FinalResultPopup.Player4RiskResult += player2Share;
 						break;
 					}
 					break;
 				case 2:
-					int value2 = (int) Mathf.Floor (LoserUnusedAmount * proportionDictionary [i]);
+					int player3Share = (int) Mathf.Floor (LoserUnusedAmount * proportionDictionary [i]);
 					switch (winnerList [i]) {
 					case 0:
-						player1Script.Vault += value2;
-						FinalResultPopup.Player1RiskResult += value2;
+						player1Script.Vault += player3Share;
+						FinalResultPopup.Player1RiskResult += player3Share;
 
 						break;
 					case 1:
-						player2Script.vaultAmount += value2;
-						FinalResultPopup.Player2RiskResult += value2;
+						player2Script.vaultAmount += player3Share;
+						FinalResultPopup.Player2RiskResult += player3Share;
 
 						break;
 					case 2:
-						player3Script.vaultAmount += value2;
-						FinalResultPopup.Player3RiskResult += value2;
+						player3Script.vaultAmount += player3Share;
+						FinalResultPopup.Player3RiskResult += player3Share;
 						break;
 					case 3:
-						player4Script.vaultAmount += value2;
-						FinalResultPopup.Player4RiskResult += value2;
+						player4Script.vaultAmount += player3Share;
+						FinalResultPopup.Player4RiskResult += player3Share;
 						break;
 					}
 					break;
 				case 3:
-					int value3 = (int) Mathf.Floor (LoserUnusedAmount * proportionDictionary [i]);
+					int player4Share = (int) Mathf.Floor (LoserUnusedAmount * proportionDictionary [i]);
 					switch (winnerList [i]) {
 					case 0:
-						player1Script.Vault += value3;
-						FinalResultPopup.Player1RiskResult += value3;
+						player1Script.Vault += player4Share;
+						FinalResultPopup.Player1RiskResult += player4Share;
 						break;
 					case 1:
-						player2Script.vaultAmount += value3;
-						FinalResultPopup.Player2RiskResult += value3;
+						player2Script.vaultAmount += player4Share;
+						FinalResultPopup.Player2RiskResult += player4Share;
 						break;
 					case 2:
-						player3Script.vaultAmount += value3;
-						FinalResultPopup.Player3RiskResult += value3;
+						player3Script.vaultAmount += player4Share;
+						FinalResultPopup.Player3RiskResult += player4Share;
 						break;
 					case 3:
-						player4Script.vaultAmount += value3;
-						FinalResultPopup.Player4RiskResult += value3;
+						player4Script.vaultAmount += player4Share;
+						FinalResultPopup.Player4RiskResult += player4Share;
 						break;
 					}
 					break;
@@ -2083,38 +2080,38 @@ public class playnowscript : MonoBehaviour {
 			}
 			break;
 		case 3:
-			Transform winnerTransform11 = GetWinnerFromWinnerIndex (winnerList [0]);
-			Transform winnerTransform21 = GetWinnerFromWinnerIndex (winnerList [1]);
-			Transform winnerTransform31 = GetWinnerFromWinnerIndex (winnerList [2]);
+			Transform firstOfThree = GetWinnerFromWinnerIndex (winnerList [0]);
+			Transform secondOfThree = GetWinnerFromWinnerIndex (winnerList [1]);
+			Transform thirdOfThree = GetWinnerFromWinnerIndex (winnerList [2]);
 			for (int i = 0; i < winnerList.Count; i++) {
 				Debug.Log ("Winner Indices:" + winnerList [i]);
 			}
-			if (winnerTransform11 != null) {
-				MoveWinners (winnerTransform11, new Vector3 (-background.transform.GetComponent<Renderer> ().bounds.size.x * 0.33f, 0, winnerTransform11.position.z));
+			if (firstOfThree != null) {
+				MoveWinners (firstOfThree, new Vector3 (-background.transform.GetComponent<Renderer> ().bounds.size.x * 0.33f, 0, firstOfThree.position.z));
 			}
-			if (winnerTransform21 != null) {
-				MoveWinners (winnerTransform21, new Vector3 (0, 0, winnerTransform21.position.z));		
+			if (secondOfThree != null) {
+				MoveWinners (secondOfThree, new Vector3 (0, 0, secondOfThree.position.z));		
 			}
-			if (winnerTransform31 != null) {
-				MoveWinners (winnerTransform31, new Vector3 (-background.transform.GetComponent<Renderer> ().bounds.size.x * 0.33f, 0, winnerTransform31.position.z));		
+			if (thirdOfThree != null) {
+				MoveWinners (thirdOfThree, new Vector3 (-background.transform.GetComponent<Renderer> ().bounds.size.x * 0.33f, 0, thirdOfThree.position.z));		
 			}
 			break;
 		case 4:
-			Transform winnerTransform12 = GetWinnerFromWinnerIndex (winnerList [0]);
-			Transform winnerTransform22 = GetWinnerFromWinnerIndex (winnerList [1]);
-			Transform winnerTransform32 = GetWinnerFromWinnerIndex (winnerList [2]);
-			Transform winnerTransform13 = GetWinnerFromWinnerIndex (winnerList [3]);
-			if (winnerTransform12 != null) {
-				MoveWinners (winnerTransform12, new Vector3 (-background.transform.GetComponent<Renderer> ().bounds.size.x * 0.2f, 0, winnerTransform12.position.z));
+			Transform firstOfFour = GetWinnerFromWinnerIndex (winnerList [0]);
+			Transform secondOfFour = GetWinnerFromWinnerIndex (winnerList [1]);
+			Transform thirdOfFour = GetWinnerFromWinnerIndex (winnerList [2]);
+			Transform fourthOfFour = GetWinnerFromWinnerIndex (winnerList [3]);
+			if (firstOfFour != null) {
+				MoveWinners (firstOfFour, new Vector3 (-background.transform.GetComponent<Renderer> ().bounds.size.x * 0.2f, 0, firstOfFour.position.z));
 			}
-			if (winnerTransform22 != null) {
-				MoveWinners (winnerTransform22, new Vector3 (-background.transform.GetComponent<Renderer> ().bounds.size.x * 0.4f, 0, winnerTransform22.position.z));		
+			if (secondOfFour != null) {
+				MoveWinners (secondOfFour, new Vector3 (-background.transform.GetComponent<Renderer> ().bounds.size.x * 0.4f, 0, secondOfFour.position.z));		
 			}
-			if (winnerTransform32 != null) {
-				MoveWinners (winnerTransform32, new Vector3 (background.transform.GetComponent<Renderer> ().bounds.size.x * 0.2f, 0, winnerTransform32.position.z));		
+			if (thirdOfFour != null) {
+				MoveWinners (thirdOfFour, new Vector3 (background.transform.GetComponent<Renderer> ().bounds.size.x * 0.2f, 0, thirdOfFour.position.z));		
 			}
-			if (winnerTransform13 != null) {
-				MoveWinners (winnerTransform13, new Vector3 (background.transform.GetComponent<Renderer> ().bounds.size.x * 0.4f, 0, winnerTransform13.position.z));		
+			if (fourthOfFour != null) {
+				MoveWinners (fourthOfFour, new Vector3 (background.transform.GetComponent<Renderer> ().bounds.size.x * 0.4f, 0, fourthOfFour.position.z));		
 
 			}
 			break;
@@ -2172,8 +2169,8 @@ public class playnowscript : MonoBehaviour {
 
 		// Once all four players have confirmed their risk, the game moves to dealing, and the
 		// shadow bet button is set up.
-		if (Parameters.currentGameState == 1 && player1Script.riskConfirmed && player2Script.riskConfirmed && player3Script.riskConfirmed && player4Script.riskConfirmed) {
-			Parameters.currentGameState = 5;
+		if (Parameters.currentGameState == Parameters.INITIAL_RISKING && player1Script.riskConfirmed && player2Script.riskConfirmed && player3Script.riskConfirmed && player4Script.riskConfirmed) {
+			Parameters.currentGameState = Parameters.DRAWING_DOMINO;
 			Parameters.currentTurnCounter = 0;
 			Invoke ("setAllowAllocateDomino", 1.5f);
 			riskButtonScript.setForShadowBet ();
@@ -2189,7 +2186,7 @@ public class playnowscript : MonoBehaviour {
 		riskButtonScript.resetPosition ();
 		invokeTurnFlag = false;
 		Parameters.allowBotToPlayTurn = false;
-		botTurnPlayTimer = 3f;
+		botTurnPlayTimer = Parameters.botTurnPlayGapTimerDuration;
 		clearAllDominoSolutionList ();
 		// A tile still held when the turn changes goes back to the hand, and its markers are
 		// destroyed.
@@ -2199,7 +2196,7 @@ public class playnowscript : MonoBehaviour {
 			Parameters.pickedUpDomino.clearSolutionDominoList ();
 		}
 		Parameters.pickedUpDomino = null;
-		gameTimer = 40.0f;
+		gameTimer = Parameters.gameTimeDuration;
 		Parameters.currentTurnCounter = turnIndex;
 		player1Script.setForNormal ();
 		player2Script.setForNormal ();
@@ -2211,24 +2208,24 @@ public class playnowscript : MonoBehaviour {
 		player3Script.clearChipStakeDictionary ();
 		player4Script.clearChipStakeDictionary ();
 
-		if (Parameters.currentGameState == 1) {
+		if (Parameters.currentGameState == Parameters.INITIAL_RISKING) {
 			theRiskAmountText.gameObject.SetActive (true);
 		} 
 
-		if (Parameters.currentGameState == 1 || Parameters.currentGameState == 3) {
+		if (Parameters.currentGameState == Parameters.INITIAL_RISKING || Parameters.currentGameState == Parameters.GAMEPLAY) {
 
 			switch (Parameters.currentTurnCounter) {
 			case 0:
 				player1Script.setForTurn ();
 				theRiskAmountText.gameObject.SetActive (true);
-				if (Parameters.currentGameState == 1) {
+				if (Parameters.currentGameState == Parameters.INITIAL_RISKING) {
 					// Help pauses the game on player 1's turn until the relevant popup closes.
 					if (Parameters.helpIsEnabled) {
 						plusButtonHelper.SetActive (true);
 						Parameters.gameIsPaused = true;
 						player1Script.PlayerParametersHelper.SetActive (true);
 					}
-				} else if (Parameters.currentGameState == 3) {
+				} else if (Parameters.currentGameState == Parameters.GAMEPLAY) {
 					player1Script.checkMaximumAvailableScore ();
 					if (Parameters.dominoHelpIsEnabled) {
 						Parameters.gameIsPaused = true;
