@@ -113,9 +113,6 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-
 	public class TextMesh : Component
 	{
 		public string text = "";
@@ -136,9 +133,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5;
-		public bool orthographic = true;
-		public Color backgroundColor = Color.black;
-		public float depth;
 
 		public static Camera main
 		{
@@ -173,7 +167,6 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1;
 		public bool loop;
 		bool playing;
 		float endTime;
@@ -205,7 +198,6 @@ namespace UnityEngine
 		float endTime = float.MinValue;
 		public bool isPlaying { get { return Time.time < endTime; } }
 		public void Play() { endTime = Time.time + duration; }
-		public void Stop() { endTime = float.MinValue; }
 	}
 
 	/// Integrated once a frame with drag; a body slower than the sleep threshold comes to rest exactly.
@@ -226,22 +218,13 @@ namespace UnityEngine
 		}
 	}
 
-	public class Rigidbody2D : Component
-	{
-		public Vector2 velocity;
-		public bool isKinematic;
-	}
+	public class Rigidbody2D : Component { }
 
 	public class Collider : Component { }
 	public class Collider2D : Component { }
-	public class BoxCollider2D : Collider2D { }
 	public class HingeJoint2D : Component { }
 
-	public class Collision2D
-	{
-		public GameObject gameObject;
-		public Collider2D collider;
-	}
+	public class Collision2D { }
 
 	public static class Physics2D
 	{

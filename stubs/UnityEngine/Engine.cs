@@ -245,7 +245,7 @@ namespace Stubs
 
 		static GameObject CopyTree(GameObject g, Transform parent, Dictionary<object, object> map)
 		{
-			var c = new GameObject(g.name + (parent == null ? "(Clone)" : "")) { tag = g.tag, layer = g.layer, activeSelf_ = g.activeSelf_ };
+			var c = new GameObject(g.name + (parent == null ? "(Clone)" : "")) { tag = g.tag, activeSelf_ = g.activeSelf_ };
 			map[g] = c;
 			map[g.transform] = c.transform;
 			if (parent != null)

@@ -6,26 +6,16 @@ namespace UnityEngine
 {
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 
-	public class GUIStyleState
-	{
-		public Texture2D background;
-		public Color textColor = Color.black;
-	}
-
 	public class GUIStyle
 	{
 		public string name = "";
 		public int fontSize;
 		public float fixedWidth, fixedHeight;
-		public TextAnchor alignment;
-		public FontStyle fontStyle;
-		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState();
-		public static GUIStyle none { get { return new GUIStyle { name = "none" }; } }
 	}
 
 	public class GUISkin : Object
 	{
-		public GUIStyle button = new GUIStyle { name = "button" }, label = new GUIStyle { name = "label" }, window = new GUIStyle { name = "window" };
+		public GUIStyle button = new GUIStyle { name = "button" }, window = new GUIStyle { name = "window" };
 	}
 
 	/// Screen coordinates with y down from the top, as the GUI's are.
@@ -45,9 +35,6 @@ namespace UnityEngine
 		static List<Control> drawing = new List<Control>();
 		static Vector2? click;
 		public static GUISkin skin = new GUISkin();
-		public static Color color = Color.white;
-		public static bool enabled = true;
-		public static int depth;
 		/// The controls of the last frame.
 		public static List<Control> LastFrame = new List<Control>();
 
@@ -73,7 +60,7 @@ namespace UnityEngine
 
 		static bool Hit(Rect placed)
 		{
-			if (click == null || !enabled || !placed.Contains(click.Value))
+			if (click == null || !placed.Contains(click.Value))
 				return false;
 			click = null;
 			return true;

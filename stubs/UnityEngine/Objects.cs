@@ -63,7 +63,6 @@ namespace UnityEngine
 		internal bool activeSelf_ = true;
 		internal bool kept;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] types)
@@ -78,12 +77,10 @@ namespace UnityEngine
 		public Transform transform { get { return (Transform)components[0]; } }
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return activeSelf_; } }
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public bool activeInHierarchy
 		{
 			get { return activeSelf_ && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
 		public void SetActive(bool value)
 		{
@@ -97,7 +94,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
-		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
 		public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
@@ -125,9 +121,7 @@ namespace UnityEngine
 			return c;
 		}
 
-		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
 		public void SendMessage(string method, object value, SendMessageOptions options)
 		{
 			bool received = false;
@@ -171,16 +165,11 @@ namespace UnityEngine
 		public Transform transform { get { return gameObject_.transform; } }
 		public override string name { get { return gameObject_.name; } set { gameObject_.name = value; } }
 		public string tag { get { return gameObject_.tag; } set { gameObject_.tag = value; } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public T GetComponent<T>() { return gameObject_.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return gameObject_.GetComponent(type); }
-		public Component GetComponent(string type) { return gameObject_.GetComponent(type); }
 		public T[] GetComponents<T>() { return gameObject_.GetComponents<T>(); }
 		public T[] GetComponentsInChildren<T>() { return gameObject_.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject_.GetComponentsInChildren<T>(includeInactive); }
-		public void SendMessage(string method) { gameObject_.SendMessage(method); }
-		public void SendMessage(string method, object value) { gameObject_.SendMessage(method, value); }
-		public void SendMessage(string method, object value, SendMessageOptions options) { gameObject_.SendMessage(method, value, options); }
 	}
 
 	public class Behaviour : Component
@@ -217,12 +206,6 @@ namespace UnityEngine
 		public void CancelInvoke(string method) { Engine.CancelInvoke(this, method); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }
-		public Coroutine StartCoroutine(string method, object value)
-		{
-			var routine = (IEnumerator)Engine.Invoke(this, method, value == null ? new object[0] : new[] { value });
-			return Engine.StartCoroutine(this, routine);
-		}
 	}
 
 	public class Transform : Component, IEnumerable

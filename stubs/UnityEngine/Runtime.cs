@@ -13,14 +13,12 @@ namespace UnityEngine
 	/// Game time, stepped by the host.
 	public static class Time
 	{
-		public static float time, deltaTime, fixedDeltaTime = 0.02f, timeScale = 1, realtimeSinceStartup, unscaledDeltaTime;
+		public static float time, deltaTime, fixedDeltaTime = 0.02f, timeScale = 1;
 		public static int frameCount;
-		internal static void Reset() { time = deltaTime = realtimeSinceStartup = unscaledDeltaTime = 0; timeScale = 1; frameCount = 0; }
+		internal static void Reset() { time = deltaTime = 0; timeScale = 1; frameCount = 0; }
 		internal static void Advance(float dt)
 		{
 			frameCount++;
-			unscaledDeltaTime = dt;
-			realtimeSinceStartup += dt;
 			deltaTime = dt * timeScale;
 			fixedDeltaTime = dt;
 			time += deltaTime;
@@ -90,7 +88,6 @@ namespace UnityEngine
 	{
 		internal string level;
 		public bool isDone;
-		public float progress { get { return isDone ? 1 : 0; } }
 	}
 
 	public static class Application
@@ -167,7 +164,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { Set(key, value); }
 		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
-		public static void Save() { }
 	}
 
 	/// Text assets from the Resources folder beside the program (src/Resources); textures, sprites and audio are blank placeholders.
@@ -242,8 +238,6 @@ namespace UnityEngine
 			return client.GetByteArrayAsync(new Uri(LocalWeb.Address(uri.Host), uri.PathAndQuery));
 		}
 
-		public bool isDone { get { return request.IsCompleted; } }
-
 		/// Waits for the answer: a request takes no game time, so a run does not depend on the machine's speed.
 		internal void Settle()
 		{
@@ -255,11 +249,6 @@ namespace UnityEngine
 			{
 				// error tells what went wrong.
 			}
-		}
-		public float progress { get { return isDone ? 1 : 0; } }
-		public string error
-		{
-			get { return request.IsFaulted ? request.Exception.InnerException.Message : request.IsCanceled ? "timed out" : null; }
 		}
 		public byte[] bytes { get { return request.IsCompletedSuccessfully ? request.Result : new byte[0]; } }
 		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
