@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using GameHost;
 using Stubs;
-using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -58,15 +57,6 @@ namespace Tests
 		public Play Login(string button = "GuestLogin")
 		{
 			return Start().Run("tap " + button + "\nwait 6");
-		}
-
-		/// A made object with a script, its engine-type fields filled as a scene's would be.
-		public static T Make<T>(string name) where T : MonoBehaviour
-		{
-			var g = new GameObject(name);
-			T script = g.AddComponent<T>();
-			Host.Fill(script);
-			return script;
 		}
 
 		public void Dispose()
