@@ -163,7 +163,7 @@ namespace Tests
 				Func<int> asked = () => play.Lines.Count(l => l.StartsWith("Something went wrong."));
 				WithServer("\"newUser\":", "\"newGuest\":", () =>
 				{
-					// Asked again at once, the call never lets the frame end.
+					// Bounded in time: a call asked again at once would never let the frame end.
 					Assert.True(Task.Run(() => play.Run("tap GuestLogin\nwait 2")).Wait(TimeSpan.FromSeconds(30)));
 					Assert.Equal(1, asked());
 					play.Run("wait 5");

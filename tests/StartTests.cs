@@ -31,7 +31,7 @@ namespace Tests
 		{
 			using (var play = new Play())
 			{
-				// Asked again at once, the call never lets the frame end.
+				// Bounded in time: a call asked again at once would never let the frame end.
 				LoginTests.WithServer("\"progressParameters\":", "\"progressTables\":", () =>
 					Assert.True(System.Threading.Tasks.Task.Run(() => play.Start()).Wait(System.TimeSpan.FromSeconds(30))));
 				Assert.Equal("login", Engine.LoadedLevelName);

@@ -244,7 +244,7 @@ namespace Parse
 			return "{\"update\":\"success\",\"days\":\"" + days.ToString("0.####", CultureInfo.InvariantCulture) + "\"}";
 		}
 
-		/// Not faulting for an unknown user: the callers retry a failed call at once, without end.
+		/// Not faulting for an unknown user: the callers send a failed call again five seconds later, without end.
 		static string Spinned(ParseObject user)
 		{
 			if (user == null)
