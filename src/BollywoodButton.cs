@@ -41,14 +41,14 @@ public class BollywoodButton : MonoBehaviour {
         if (mouseDown)
         {
             // Theme and mode are set before the popup opens so the popup reads the new room state.
-            ThemeManager.SharedInstance.LoadTheme(3);
+            ThemeManager.SharedInstance.LoadTheme(ThemeManager.BOLLYWOOD_THEME);
             if (scaled)
             {
                 scaled = false;
                 transform.localScale = new Vector3(unscaledX, unscaledY, transform.localScale.z);
             }
             Player1Script.entryTimeVault = Parameters.GlobalVaultAmount;
-            Parameters.current_mode = 2;
+            Parameters.current_mode = (int)GameTypeKeys.TOURNAMENT;
 
             //if no popup is already opened
             if (!PopupManager.anyPopupOpened())

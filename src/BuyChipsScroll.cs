@@ -406,7 +406,7 @@ private ArrayList privateBlackList;
 	{
 		// Commodity 1 means gold; any other value is treated as silver and also names the field
 		// read from the player object.
-		string CommodityType = chipPackage.Commodity == 1 ? "Gold" : "Silver";
+		string CommodityType = chipPackage.Commodity == Parameters.ChipPurchasePackages.COMMODITY_GOLD ? "Gold" : "Silver";
 
 				// The purchase goes through only when the balance covers the full price; an exact
 				// balance is allowed and leaves zero.

@@ -45,7 +45,7 @@ public class PasaTournamentButton : MonoBehaviour {
 	
 	void OnMouseUp(){
 		if(mouseDown){
-			ThemeManager.SharedInstance.LoadTheme(2);
+			ThemeManager.SharedInstance.LoadTheme(ThemeManager.HOLLYWOOD_THEME);
 			
 			if(scaled){
 				scaled = false;
@@ -57,7 +57,7 @@ public class PasaTournamentButton : MonoBehaviour {
 			}
 
 			Player1Script.entryTimeVault = Parameters.GlobalVaultAmount;
-			Parameters.current_mode = 2;
+			Parameters.current_mode = (int)GameTypeKeys.TOURNAMENT;
 			if(!PopupManager.anyPopupOpened()){
 				PopupManager.openPopup(this.RoomFilterPopup.GetComponent<RoomFilterPopup>());
 			}

@@ -23,18 +23,18 @@ public class PlayNowroomfilterScript : MonoBehaviour {
 	{
 		if (mouseDown) {
 
-			ThemeManager.SharedInstance.LoadTheme (1);
+			ThemeManager.SharedInstance.LoadTheme (ThemeManager.DEFAULT_THEME);
 			// Opens the filter only while no other popup is showing, so popups never stack.
 			if(!PopupManager.anyPopupOpened()){
 				PopupManager.openPopup(RoomFilterPopup.GetComponent<RoomFilterPopup>());
 			}
-			ThemeManager.SharedInstance.LoadTheme (1);
+			ThemeManager.SharedInstance.LoadTheme (ThemeManager.DEFAULT_THEME);
 			if (scaled) {
 				scaled = false;
 				transform.localScale = new Vector3 (transform.localScale.x / scaleFactor, transform.localScale.y / scaleFactor, transform.localScale.z);
 			}
 			// The mode is set even when the popup was blocked by another one.
-			Parameters.current_mode = 1;
+			Parameters.current_mode = (int)GameTypeKeys.NORMAL;
 		}
 		mouseDown = false;
 	}

@@ -87,7 +87,7 @@ public class SilverScript : MonoBehaviour {
 			LevelCompleteScript.showBoard();
 			// Levelling up also grants gold through the playnowscript on the background sprite, so
 			// that component must be attached there.
-			bakgroundSprite.gameObject.GetComponent<playnowscript>().GoldScript.GoldReward(1);
+			bakgroundSprite.gameObject.GetComponent<playnowscript>().GoldScript.GoldReward(GoldScript.ON_LEVELUP);
 			Debug.Log("userLevel Updated:"+Parameters.currentParseObject.Get<int>("userLevel"));
 		}
 	
