@@ -73,7 +73,7 @@ public class BonusPopupScript : PopupUtil {
 		/// and level.
 		/// </summary>
 		void OnEnable() {
-		float globalVault = (float)Parameters.currentParseObject.Get<int>("globalVault");
+		float globalVault = Parameters.currentParseObject.Get<int>("globalVault");
 		// Vaults under 10000 get fixed prizes of 100, 500, 1000 and 1500. From 10000 up each prize
 		// is a percentage, e.g. a vault of 20000 at 5% gives 1000.
 		if (globalVault < 10000) {
@@ -92,10 +92,10 @@ public class BonusPopupScript : PopupUtil {
 			chipPrize3.Quantity = (int)(globalVault*CASH_CARD3_PERC/100f);
 			chipPrize4.Quantity = (int)(globalVault*CASH_CARD4_PERC/100f);
 				
-			CashPrize1Text.text= "$" + Parameters.WesternNumber (chipPrize1.Quantity).ToString();
-			CashPrize2Text.text= "$" + Parameters.WesternNumber (chipPrize2.Quantity).ToString();
-			CashPrize3Text.text= "$" + Parameters.WesternNumber (chipPrize3.Quantity).ToString();
-			CashPrize4Text.text= "$" + Parameters.WesternNumber (chipPrize4.Quantity).ToString();
+			CashPrize1Text.text= "$" + Parameters.WesternNumber (chipPrize1.Quantity);
+			CashPrize2Text.text= "$" + Parameters.WesternNumber (chipPrize2.Quantity);
+			CashPrize3Text.text= "$" + Parameters.WesternNumber (chipPrize3.Quantity);
+			CashPrize4Text.text= "$" + Parameters.WesternNumber (chipPrize4.Quantity);
 		}
 		
 
@@ -133,9 +133,9 @@ public class BonusPopupScript : PopupUtil {
 					silverPrize1.Quantity = (int)(maxPointsForLevel*SILVER_CARD1_PERC/100f);
 					silverPrize2.Quantity = (int)(maxPointsForLevel*SILVER_CARD2_PERC/100f);
 					silverPrize3.Quantity = (int)(maxPointsForLevel*SILVER_CARD3_PERC/100f);
-		SilverPrize1Text.text = Parameters.WesternNumber (silverPrize1.Quantity).ToString()+"\nSilver";
-		SilverPrize2Text.text = Parameters.WesternNumber (silverPrize2.Quantity).ToString()+"\nSilver";
-		SilverPrize3Text.text = Parameters.WesternNumber (silverPrize3.Quantity).ToString()+"\nSilver";
+		SilverPrize1Text.text = Parameters.WesternNumber (silverPrize1.Quantity)+"\nSilver";
+		SilverPrize2Text.text = Parameters.WesternNumber (silverPrize2.Quantity)+"\nSilver";
+		SilverPrize3Text.text = Parameters.WesternNumber (silverPrize3.Quantity)+"\nSilver";
 	}
 	
 		void Update () {

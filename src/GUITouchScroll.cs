@@ -54,7 +54,7 @@ public class GUITouchScroll : MonoBehaviour
 	/// </summary>
 	public static void InsertIntoList(string score,string id,string name)
 	{
-		GameObject Person = Instantiate(FriendsScorePackage.SharedInstance.gameObject) as GameObject;
+		GameObject Person = Instantiate(FriendsScorePackage.SharedInstance.gameObject);
 		FriendsScorePackage personscore = Person.GetComponent<FriendsScorePackage>();
 			personscore.ID = id;
 			personscore.Name = name;
@@ -219,7 +219,7 @@ public class GUITouchScroll : MonoBehaviour
 	
 	    if(FriendLeaderboardList != null)
 	    {
-		Rect area = new Rect((float)windowRect.width *0.1f,(float)( windowRect.height * .5f -  listSize.y*0.5f ),listSize.x, listSize.y);
+		Rect area = new Rect(windowRect.width *0.1f,( windowRect.height * .5f -  listSize.y*0.5f ),listSize.x, listSize.y);
 
 		// Content height allows one 1.5-row step per friend plus one spare step at the end;
 		// rowSize is already scaled in Start.
@@ -235,12 +235,12 @@ public class GUITouchScroll : MonoBehaviour
 			{
 				bool visible = false;
 				string _status = string.Empty;
-                GUI.DrawTexture(new Rect(0, row.y, listSize.x, rowSize.y), FriendStrip, ScaleMode.ScaleToFit, true, ((float)listSize.x/(float)rowSize.y));
+                GUI.DrawTexture(new Rect(0, row.y, listSize.x, rowSize.y), FriendStrip, ScaleMode.ScaleToFit, true, (listSize.x/rowSize.y));
 
                 GUI.DrawTexture(new Rect(0.1f,(row.y+rowSize.y*0.5f)-((32*scaleY)*0.5f),32*scaleY,32*scaleY),FriendLeaderboardList[i].ProfilePic, ScaleMode.ScaleToFit, true, 1.0f);
-                GUI.Label(new Rect(45*scaleY,(row.y+row.height*0.5f)-(((float)PlayerNameStyle.fontSize)*.5f),((float)PlayerNameStyle.fontSize)*scaleY , (float)PlayerNameStyle.fontSize),FriendLeaderboardList[i].Name,PlayerNameStyle);
+                GUI.Label(new Rect(45*scaleY,(row.y+row.height*0.5f)-(PlayerNameStyle.fontSize*.5f),PlayerNameStyle.fontSize*scaleY , PlayerNameStyle.fontSize),FriendLeaderboardList[i].Name,PlayerNameStyle);
                // Score is stored as text; Convert.ToInt32 throws if it is not a whole number.
-               GUI.Label(new Rect(listSize.x - listSize.x*0.25f,(row.y+row.height*0.5f)-(((float)PlayerNameStyle.fontSize)*.5f),((float)PlayerNameStyle.fontSize)*scaleY , (float)PlayerNameStyle.fontSize),"$" + Parameters.WesternNumber(System.Convert.ToInt32(FriendLeaderboardList[i].Score)),PlayerNameStyle);
+               GUI.Label(new Rect(listSize.x - listSize.x*0.25f,(row.y+row.height*0.5f)-(PlayerNameStyle.fontSize*.5f),PlayerNameStyle.fontSize*scaleY , PlayerNameStyle.fontSize),"$" + Parameters.WesternNumber(System.Convert.ToInt32(FriendLeaderboardList[i].Score)),PlayerNameStyle);
 			}
 		
 			row.y+=rowSize.y*1.5f;

@@ -76,7 +76,7 @@ public void GivePrize()
 							Parameters.currentParseObject["userLevel"]=Parameters.currentParseObject.Get<int>("userLevel")+1;
 							LevelCompleteScript.showBoard();
 							Parameters.currentParseObject["Gold"]=Parameters.currentParseObject.Get<int>("Gold")+1;
-							GameObject gObj = (GameObject) Instantiate(GoldDeliveryLobby.SharedInstance.gameObject);
+							GameObject gObj = Instantiate(GoldDeliveryLobby.SharedInstance.gameObject);
 							GoldDeliveryLobby cng = gObj.GetComponent<GoldDeliveryLobby>();
 							cng.init(1);
 							cng.Deliver();

@@ -57,16 +57,16 @@ public class ProfilePopup : PopupUtil {
             FullName.text = GameServer.firstname + " " + GameServer.lastname;
             FbLogoutButton.SetActive(false);
         }
-        GamesWon.text = Parameters.WesternNumber(Player1Script.Statistics.GamesWon).ToString();
-        GamesPlayed.text = Parameters.WesternNumber(Player1Script.Statistics.GamesPlayed).ToString();
-        LargestGamePoint.text = Parameters.WesternNumber(Player1Script.Statistics.LargestGamePoint).ToString();
-        LargestRisk.text = Parameters.WesternNumber(Player1Script.Statistics.LargestRisk).ToString();
+        GamesWon.text = Parameters.WesternNumber(Player1Script.Statistics.GamesWon);
+        GamesPlayed.text = Parameters.WesternNumber(Player1Script.Statistics.GamesPlayed);
+        LargestGamePoint.text = Parameters.WesternNumber(Player1Script.Statistics.LargestGamePoint);
+        LargestRisk.text = Parameters.WesternNumber(Player1Script.Statistics.LargestRisk);
         // VictoryRatio is scaled by 100 and shown as a percentage.
-        Ratio.text = Parameters.WesternNumber((Player1Script.Statistics.VictoryRatio * 100)).ToString() + "%";
+        Ratio.text = Parameters.WesternNumber((Player1Script.Statistics.VictoryRatio * 100)) + "%";
         Level.text = "Level\n" + Parameters.currentParseObject.Get<int>("userLevel");
-        VaultMoney.text = "$" + Parameters.WesternNumber(Parameters.currentParseObject.Get<int>("globalVault")).ToString();
-        Gold.text = Parameters.WesternNumber(Parameters.currentParseObject.Get<int>("Gold")).ToString();
-        SilverCard.text = Parameters.WesternNumber(Parameters.currentParseObject.Get<int>("Silver")).ToString();
+        VaultMoney.text = "$" + Parameters.WesternNumber(Parameters.currentParseObject.Get<int>("globalVault"));
+        Gold.text = Parameters.WesternNumber(Parameters.currentParseObject.Get<int>("Gold"));
+        SilverCard.text = Parameters.WesternNumber(Parameters.currentParseObject.Get<int>("Silver"));
         // Shows Silver against the points of the next level, so LevelPoints must have an entry at
         // userLevel + 1.
         Progress.text = "(" + Parameters.currentParseObject.Get<int>("Silver") + "/" + Player1Script.LevelPoints[Parameters.currentParseObject.Get<int>("userLevel") + 1] + ")";

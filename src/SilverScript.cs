@@ -104,10 +104,10 @@ public class SilverScript : MonoBehaviour {
 		// divided by that threshold, and zero or negative silver gives an empty bar.
 		float minValue = Player1Script.LevelPoints[userCurrentLevel + 1];
 		float maxValue = Player1Script.LevelPoints[userCurrentLevel + 1];
-		float currentValue = (float) Parameters.currentParseObject.Get<int>("Silver");
+		float currentValue = Parameters.currentParseObject.Get<int>("Silver");
 		// A fill of 1 means silver has reached the next threshold. Values above that stretch the
 		// bar past its original width.
-		SilverProgressBar.localScale = new Vector3((currentValue > 0)?(float)1*(currentValue/maxValue):0,SilverProgressBar.localScale.y,SilverProgressBar.localScale.z);
+		SilverProgressBar.localScale = new Vector3((currentValue > 0)?1*(currentValue/maxValue):0,SilverProgressBar.localScale.y,SilverProgressBar.localScale.z);
 		SilverText.text = "Level "+userCurrentLevel+":("+currentValue+"/"+maxValue+")";
 
 		Debug.Log ("userCurrentLevel:"+userCurrentLevel);
