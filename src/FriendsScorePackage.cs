@@ -68,7 +68,6 @@ public class FriendsScorePackage : MonoBehaviour {
 			Texture2D texture = www.texture;
 			if(texture == null)
 			{
-				string pictureURL = ID + "/picture?g&width=64&height=64&redirect=false";
 				LoadPicture();
 			}
 			else
@@ -76,7 +75,6 @@ public class FriendsScorePackage : MonoBehaviour {
 				ProfilePic = texture;
 				if(ProfilePic == null)
 				{
-					string pictureURL = ID + "/picture?g&width=64&height=64&redirect=false";
 					LoadPicture();
 				}
 			}
@@ -84,7 +82,6 @@ public class FriendsScorePackage : MonoBehaviour {
 		catch(System.Exception ex)
 		{
 			Debug.LogException(ex);
-			string pictureURL = ID + "/picture?g&width=64&height=64&redirect=false";
 			LoadPicture();
 		}
 		finally

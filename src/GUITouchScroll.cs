@@ -233,8 +233,6 @@ public class GUITouchScroll : MonoBehaviour
 			// Rows outside the visible scroll range are skipped, but row.y still advances below.
 			if(row.yMax >= scrollPosition.y && row.yMin <= scrollPosition.y + area.height)
 			{
-				bool visible = false;
-				string _status = string.Empty;
                 GUI.DrawTexture(new Rect(0, row.y, listSize.x, rowSize.y), FriendStrip, ScaleMode.ScaleToFit, true, (listSize.x/rowSize.y));
 
                 GUI.DrawTexture(new Rect(0.1f,(row.y+rowSize.y*0.5f)-((32*scaleY)*0.5f),32*scaleY,32*scaleY),FriendLeaderboardList[i].ProfilePic, ScaleMode.ScaleToFit, true, 1.0f);

@@ -88,17 +88,12 @@ public class GameSelectionScript : MonoBehaviour {
 						Util.LogError(response.Error);
 						return;
 					}
-					var resultDict = new List<object>();
 					Dictionary<string, object> responseObject =
 						Json.Deserialize(response.Text) as Dictionary<string, object>;
 					// A successful response is cast without further checks.
-					resultDict = (List<object>)responseObject["data"];
+					List<object> resultDict = (List<object>)responseObject["data"];
 					if(resultDict.Count > 0){
 						for(int i=0;i<resultDict.Count;i++){
-							string permission  = string.Empty;
-							string permissionValue = string.Empty;
-							string declineDate = string.Empty;
-							
 							Dictionary<string,object> obj = (Dictionary<string,object>) resultDict[i];
 							string value = obj["status"] as string;
 							Debug.Log("PermissionValue:" + value);
@@ -443,9 +438,7 @@ public class GameSelectionScript : MonoBehaviour {
 		if (result.Error == null) {
 			GUITouchScroll.WindowTitle = "Your friends who won the most!";
 			Dictionary<string, object> jsonDict = Json.Deserialize (result.Text) as Dictionary<string, object>;
-			object data = jsonDict ["data"];
-			var resultDict = new List<object>();
-			resultDict = (List<object>)jsonDict["data"];
+			List<object> resultDict = (List<object>)jsonDict["data"];
 			if(resultDict.Count > 0){
 				for(int i=0;i<resultDict.Count;i++){
 					string name = string.Empty;

@@ -46,8 +46,7 @@ public class InvitableFriends : MonoBehaviour
 		//Check if there is a result.Error
 		if(result.Error == null){
 			Dictionary<string, object> jsonDict = Json.Deserialize (result.Text) as Dictionary<string, object>;
-			List<object> resultDict = new List<object>();
-			resultDict = (List<object>)jsonDict["data"];
+			List<object> resultDict = (List<object>)jsonDict["data"];
 			// Replaced only when the call succeeds; on an error the previous list, or null, is
 			// kept.
 			invitable_friendIds = new List<string>();
