@@ -152,21 +152,21 @@ public class BonusPopupScript : PopupUtil {
 				transform.position = chest.position;
 		
 				//move to center
-				Hashtable arg1 = new Hashtable ();
-				arg1.Add ("x", 0f); 
-				arg1.Add ("y", 0f);
-				arg1.Add ("z", -25f);
-				arg1.Add ("time", 1f);
-				iTween.MoveTo (gameObject, arg1);
+				Hashtable moveArgs = new Hashtable ();
+				moveArgs.Add ("x", 0f); 
+				moveArgs.Add ("y", 0f);
+				moveArgs.Add ("z", -25f);
+				moveArgs.Add ("time", 1f);
+				iTween.MoveTo (gameObject, moveArgs);
 				
-				Hashtable arg2 = new Hashtable ();
-				arg2.Add ("x", 1.25f);
-				arg2.Add ("y", 1.25f);
-				arg2.Add ("time", 1f);
+				Hashtable scaleArgs = new Hashtable ();
+				scaleArgs.Add ("x", 1.25f);
+				scaleArgs.Add ("y", 1.25f);
+				scaleArgs.Add ("time", 1f);
 				// iTween sends oncomplete by method name, so Pivot only appears after the scale
 				// ends and renaming onOpeningPopup breaks it.
-				arg2.Add ("oncomplete", "onOpeningPopup");
-				iTween.ScaleTo (gameObject, arg2);
+				scaleArgs.Add ("oncomplete", "onOpeningPopup");
+				iTween.ScaleTo (gameObject, scaleArgs);
 		}
 		
 		void onOpeningPopup()
@@ -183,18 +183,18 @@ public class BonusPopupScript : PopupUtil {
 				Pivot.SetActive (false);
 		
 		
-				Hashtable arg1 = new Hashtable ();
-				arg1.Add ("x", chest.position.x); 
-				arg1.Add ("y", chest.position.y);
-				arg1.Add ("time", 1f);
-				iTween.MoveTo (gameObject, arg1);
+				Hashtable moveArgs = new Hashtable ();
+				moveArgs.Add ("x", chest.position.x); 
+				moveArgs.Add ("y", chest.position.y);
+				moveArgs.Add ("time", 1f);
+				iTween.MoveTo (gameObject, moveArgs);
 				
-				Hashtable arg2 = new Hashtable ();
-				arg2.Add ("x", 0.1f);
-				arg2.Add ("y", 0.1f);
-				arg2.Add ("time", 1f);
-				arg2.Add ("oncomplete", "onClosingBonusPopup");
-				iTween.ScaleTo (gameObject, arg2);
+				Hashtable scaleArgs = new Hashtable ();
+				scaleArgs.Add ("x", 0.1f);
+				scaleArgs.Add ("y", 0.1f);
+				scaleArgs.Add ("time", 1f);
+				scaleArgs.Add ("oncomplete", "onClosingBonusPopup");
+				iTween.ScaleTo (gameObject, scaleArgs);
 		}
 		void onClosingBonusPopup()
 		{

@@ -75,7 +75,7 @@ private ArrayList privateBlackList;
 	#endregion
 	
 	#region BuyChips
-	public void initFriendPackageList()
+	public void initChipPackageList()
 	{
 
 		ChipPackages = new List<Parameters.ChipPurchasePackages>();
@@ -86,7 +86,7 @@ private ArrayList privateBlackList;
 		ChipPackages.Add(obj);
 	}
 
-	public void PrintAllFriendsList()
+	public void PrintAllChipPackages()
 	{
 
 
@@ -113,10 +113,10 @@ private ArrayList privateBlackList;
 	private void OnDisable()
 	{
 		
-		GameObject[] FS = GameObject.FindGameObjectsWithTag("FriensScoreBlock");
+		GameObject[] friendScoreBlocks = GameObject.FindGameObjectsWithTag("FriensScoreBlock");
 		
 		List<FriendsScorePackage> theFriendsScores = new List<FriendsScorePackage>();
-		foreach(GameObject item in FS)
+		foreach(GameObject item in friendScoreBlocks)
 		{
 			
 			theFriendsScores.Add(item.GetComponent<FriendsScorePackage>());
@@ -406,18 +406,18 @@ private ArrayList privateBlackList;
 	{
 		// Commodity 1 means gold; any other value is treated as silver and also names the field
 		// read from the player object.
-		string CommodityType = chipPackage.Commodity == Parameters.ChipPurchasePackages.COMMODITY_GOLD ? "Gold" : "Silver";
+		string commodityName = chipPackage.Commodity == Parameters.ChipPurchasePackages.COMMODITY_GOLD ? "Gold" : "Silver";
 
 				// The purchase goes through only when the balance covers the full price; an exact
 				// balance is allowed and leaves zero.
-				if(Parameters.currentParseObject.Get<int>(CommodityType)>= chipPackage.CommodityQuantity)
+				if(Parameters.currentParseObject.Get<int>(commodityName)>= chipPackage.CommodityQuantity)
 				{
 					ChipBuyNotification.gameObject.SetActive(true);
-					ChipBuyNotification.Notification.text = "You purchased "+chipPackage.getValue()+" chips for "+chipPackage.CommodityQuantity+" "+CommodityType;
+					ChipBuyNotification.Notification.text = "You purchased "+chipPackage.getValue()+" chips for "+chipPackage.CommodityQuantity+" "+commodityName;
 					ChipBuyNotification.AnimateNotification();
 					
 					
-					int Commods = Parameters.currentParseObject.Get<int>(CommodityType);				
+					int commodityBalance = Parameters.currentParseObject.Get<int>(commodityName);				
 					int vault = Parameters.currentParseObject.Get<int>("globalVault");
 					
 					
@@ -425,11 +425,11 @@ private ArrayList privateBlackList;
 					// The balance is reduced and the vault increased locally before saving and
 					// before the cloud call, so the local object shows the new values whatever the
 					// backend does.
-					Commods -= chipPackage.CommodityQuantity;
+					commodityBalance -= chipPackage.CommodityQuantity;
 					
 					vault += chipPackage.NumberOfChips;
 					
-					Parameters.currentParseObject[CommodityType] = Commods;
+					Parameters.currentParseObject[commodityName] = commodityBalance;
 					Parameters.currentParseObject["globalVault"] = vault;
 					
 					// Flags the game selection screen to refresh its vault display.

@@ -54,20 +54,20 @@ public class GUITouchScroll : MonoBehaviour
 	/// </summary>
 	public static void InsertIntoList(string score,string id,string name)
 	{
-		GameObject Person = Instantiate(FriendsScorePackage.SharedInstance.gameObject);
-		FriendsScorePackage personscore = Person.GetComponent<FriendsScorePackage>();
-			personscore.ID = id;
-			personscore.Name = name;
-			personscore.Score = score;
-			personscore.LoadPicture();
-			FriendLeaderboardList.Add(personscore);
+		GameObject personObject = Instantiate(FriendsScorePackage.SharedInstance.gameObject);
+		FriendsScorePackage personScore = personObject.GetComponent<FriendsScorePackage>();
+			personScore.ID = id;
+			personScore.Name = name;
+			personScore.Score = score;
+			personScore.LoadPicture();
+			FriendLeaderboardList.Add(personScore);
 	}
 
 	public static void PrintAllFriendsList()
 	{
-		foreach(FriendsScorePackage eachPrsn in FriendLeaderboardList)
+		foreach(FriendsScorePackage person in FriendLeaderboardList)
 		{
-			Debug.Log ("{ "+ eachPrsn.Name + " : " + eachPrsn.Score + " }");
+			Debug.Log ("{ "+ person.Name + " : " + person.Score + " }");
 		}
 	}
 
@@ -77,17 +77,17 @@ public class GUITouchScroll : MonoBehaviour
     /// </summary>
     void OnDisable()
     {
-	   GameObject[] Person = GameObject.FindGameObjectsWithTag("FriensScoreBlock");
-		List<FriendsScorePackage> ScoreList = new List<FriendsScorePackage>();
-		foreach(GameObject packs in Person)
+	   GameObject[] scoreBlocks = GameObject.FindGameObjectsWithTag("FriensScoreBlock");
+		List<FriendsScorePackage> scoreList = new List<FriendsScorePackage>();
+		foreach(GameObject block in scoreBlocks)
 		{
-			ScoreList.Add(packs.GetComponent<FriendsScorePackage>());
+			scoreList.Add(block.GetComponent<FriendsScorePackage>());
 		}
-		foreach(FriendsScorePackage FriendObjects in ScoreList)
+		foreach(FriendsScorePackage friendScore in scoreList)
 		{
-			if(FriendsScorePackage.SharedInstance != FriendObjects)
+			if(FriendsScorePackage.SharedInstance != friendScore)
 			{
-				Destroy(FriendObjects.gameObject);
+				Destroy(friendScore.gameObject);
 			}
 		}
     }
@@ -170,23 +170,23 @@ public class GUITouchScroll : MonoBehaviour
     /// </summary>
     private int getMatchedBlackListedPlayers(int sizeOfJsonList, Dictionary<string, object> json){
 
-        int toRemove = 0;
+        int matchedCount = 0;
 
-        foreach (string i in privateBlackList)
+        foreach (string blackListedId in privateBlackList)
         {
             for (int blockIndex = 0; blockIndex < sizeOfJsonList; blockIndex++)
             {
                 string tempUserId = json[blockIndex.ToString()] as string;
                 tempUserId = tempUserId.ToUpper();
-                if (tempUserId == i)
+                if (tempUserId == blackListedId)
                 {
-                    toRemove ++;
+                    matchedCount ++;
                     break;
                 }
             }
         }
 
-        return toRemove;
+        return matchedCount;
 
     }
 
@@ -269,8 +269,8 @@ public class GUITouchScroll : MonoBehaviour
 	private bool IsTouchInsideList(Vector2 touchPos)
 	{
 		Vector2 localTouchPos = new Vector2(touchPos.x, Screen.height - touchPos.y);
-        Rect rt = new Rect(windowRect.width*0.1f + windowRect.x,windowRect.height*0.5f - listSize.y*0.5f + windowRect.y,listSize.x, listSize.y);
-        return rt.Contains(localTouchPos);
+        Rect listRect = new Rect(windowRect.width*0.1f + windowRect.x,windowRect.height*0.5f - listSize.y*0.5f + windowRect.y,listSize.x, listSize.y);
+        return listRect.Contains(localTouchPos);
 	}
 
 	public void parseJsonData(string jsonData){

@@ -91,13 +91,13 @@ public class GameSelectionScript : MonoBehaviour {
 					Dictionary<string, object> responseObject =
 						Json.Deserialize(response.Text) as Dictionary<string, object>;
 					// A successful response is cast without further checks.
-					List<object> resultDict = (List<object>)responseObject["data"];
-					if(resultDict.Count > 0){
-						for(int i=0;i<resultDict.Count;i++){
-							Dictionary<string,object> obj = (Dictionary<string,object>) resultDict[i];
-							string value = obj["status"] as string;
-							Debug.Log("PermissionValue:" + value);
-							if(value != "granted"){
+					List<object> permissions = (List<object>)responseObject["data"];
+					if(permissions.Count > 0){
+						for(int i=0;i<permissions.Count;i++){
+							Dictionary<string,object> permissionEntry = (Dictionary<string,object>) permissions[i];
+							string status = permissionEntry["status"] as string;
+							Debug.Log("PermissionValue:" + status);
+							if(status != "granted"){
 								popupManager.openPopup((PopupUtil)SocialLeaderboardPopup.GetComponent<PopupUtil>());
 							}else{
 								//start updating the vault
@@ -315,25 +315,25 @@ public class GameSelectionScript : MonoBehaviour {
 		float worldScreenHeight = Camera.main.orthographicSize * 2f;
 		float worldScreenWidth = (worldScreenHeight / Screen.height) * Screen.width;
 		SpriteRenderer bg = background.GetComponent<SpriteRenderer>();
-		float assetHeight = bg.sprite.bounds.size.x;
-		float assetWidth =bg.sprite.bounds.size.y;
+		float assetWidth = bg.sprite.bounds.size.x;
+		float assetHeight =bg.sprite.bounds.size.y;
 		
 		// Stretches the sprite to fill the orthographic camera view exactly, so its aspect is not
 		// kept.
 		background.transform.localScale = new Vector3(
-			worldScreenWidth / assetHeight,
-			worldScreenHeight / assetWidth,
+			worldScreenWidth / assetWidth,
+			worldScreenHeight / assetHeight,
 			background.transform.localScale.z
 			);
 		background.transform.position = new Vector3(0,0,background.transform.position.z);
 		
-		assetHeight = curtain.transform.GetComponent<Renderer>().bounds.size.x;
-		assetWidth =curtain.transform.GetComponent<Renderer>().bounds.size.y;
+		assetWidth = curtain.transform.GetComponent<Renderer>().bounds.size.x;
+		assetHeight =curtain.transform.GetComponent<Renderer>().bounds.size.y;
 		
 		//		Set the menu background width
 		curtain.transform.localScale = new Vector3(
-			worldScreenWidth / assetHeight,
-			worldScreenHeight / assetWidth,
+			worldScreenWidth / assetWidth,
+			worldScreenHeight / assetHeight,
 			curtain.transform.localScale.z
 			);
 		curtain.transform.position = new Vector3(0,0,curtain.transform.position.z);
@@ -438,14 +438,14 @@ public class GameSelectionScript : MonoBehaviour {
 		if (result.Error == null) {
 			GUITouchScroll.WindowTitle = "Your friends who won the most!";
 			Dictionary<string, object> jsonDict = Json.Deserialize (result.Text) as Dictionary<string, object>;
-			List<object> resultDict = (List<object>)jsonDict["data"];
-			if(resultDict.Count > 0){
-				for(int i=0;i<resultDict.Count;i++){
+			List<object> scoreEntries = (List<object>)jsonDict["data"];
+			if(scoreEntries.Count > 0){
+				for(int i=0;i<scoreEntries.Count;i++){
 					string name = string.Empty;
 					string fbID = string.Empty;
 					string score = string.Empty;
 					
-					Dictionary<string,object> scoreDict = ( Dictionary<string,object>)resultDict[i];
+					Dictionary<string,object> scoreDict = ( Dictionary<string,object>)scoreEntries[i];
 					Dictionary<string,object> userObj = scoreDict["user"] as Dictionary<string,object>;
 					name = userObj["name"] as string;
 					fbID = userObj["id"] as string;

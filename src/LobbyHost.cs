@@ -27,16 +27,16 @@ public class LobbyHost : MonoBehaviour {
 	
 	private void tip(){
 		
-		int n = 0;
+		int tipIndex = 0;
 		// Draws again until the tip differs from the last one, so no tip shows twice in a row;
 		// this needs at least two tips.
 		do{
-			n = UnityEngine.Random.Range(0,tips.Length);
-		}while(n==lastTipIndex);
+			tipIndex = UnityEngine.Random.Range(0,tips.Length);
+		}while(tipIndex==lastTipIndex);
 		
-		lastTipIndex = n;
+		lastTipIndex = tipIndex;
 		
-		popup.OpenPopup(tips[n],false,58);
+		popup.OpenPopup(tips[tipIndex],false,58);
 		Invoke("tip", 60f); 
 	}
 	
