@@ -61,20 +61,20 @@ public class ChipStakeScript : MonoBehaviour {
 		// Zero-value chips and the template stay put, so the pot only grows from real stakes.
 		if(betValue > 0 && this != sharedInstance)
 		{
-		   Hashtable ht = new Hashtable(); 
-		ht.Add("x", gamepot.transform.position.x);
-		ht.Add("y", gamepot.transform.position.y);
-		ht.Add("time", 2.0f);
+		   Hashtable moveArgs = new Hashtable(); 
+		moveArgs.Add("x", gamepot.transform.position.x);
+		moveArgs.Add("y", gamepot.transform.position.y);
+		moveArgs.Add("time", 2.0f);
 		// safeDestroy fires after the two-second move, in step with the fade below.
-		ht.Add("oncomplete", "safeDestroy");
-        ht.Add("easetype", iTween.EaseType.easeInQuint);
-		iTween.MoveTo(gameObject, ht);
+		moveArgs.Add("oncomplete", "safeDestroy");
+        moveArgs.Add("easetype", iTween.EaseType.easeInQuint);
+		iTween.MoveTo(gameObject, moveArgs);
 		
-		Hashtable ht2 = new Hashtable();
-        ht2.Add("a", 0.0f);
-        ht2.Add("time", 2.0f);
-        ht2.Add("easetype", iTween.EaseType.easeInQuint);
-        iTween.ColorTo(gameObject, ht2);
+		Hashtable fadeArgs = new Hashtable();
+        fadeArgs.Add("a", 0.0f);
+        fadeArgs.Add("time", 2.0f);
+        fadeArgs.Add("easetype", iTween.EaseType.easeInQuint);
+        iTween.ColorTo(gameObject, fadeArgs);
 		}
 	}
 	

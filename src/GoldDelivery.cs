@@ -32,9 +32,9 @@ public class GoldDelivery : MonoBehaviour {
 		
 	}
 	
-	public void init(int q){
+	public void init(int quantity){
 	
-		Quantity = q;
+		Quantity = quantity;
 		
 	}
 	

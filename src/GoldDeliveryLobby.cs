@@ -30,9 +30,9 @@ public class GoldDeliveryLobby : MonoBehaviour {
 	{	  
 	}
 	
-	public void init(int q){
+	public void init(int quantity){
 	
-		Quantity = q;
+		Quantity = quantity;
 		
 	}
 	

@@ -56,10 +56,10 @@ public class GoldScript : MonoBehaviour
     {
         // Spawns the delivery effect at x 0, 1.5 times the background sprite's height, at this
         // object's depth.
-        GameObject pictureObject = Instantiate(GoldDelivery.SharedInstance.gameObject, new Vector3(0, bakgroundSprite.GetComponent<Renderer>().bounds.size.y * 1.5f, this.transform.position.z), Quaternion.identity) as GameObject;
-        GoldDelivery pictureDeliveryScript = pictureObject.GetComponent<GoldDelivery>();
-        pictureDeliveryScript.init(Quantity);
-        pictureDeliveryScript.Deliver();
+        GameObject goldDeliveryObject = Instantiate(GoldDelivery.SharedInstance.gameObject, new Vector3(0, bakgroundSprite.GetComponent<Renderer>().bounds.size.y * 1.5f, this.transform.position.z), Quaternion.identity) as GameObject;
+        GoldDelivery goldDelivery = goldDeliveryObject.GetComponent<GoldDelivery>();
+        goldDelivery.init(Quantity);
+        goldDelivery.Deliver();
 
     }
 

@@ -46,14 +46,14 @@ public class InvitableFriends : MonoBehaviour
 		//Check if there is a result.Error
 		if(result.Error == null){
 			Dictionary<string, object> jsonDict = Json.Deserialize (result.Text) as Dictionary<string, object>;
-			List<object> resultDict = (List<object>)jsonDict["data"];
+			List<object> friendEntries = (List<object>)jsonDict["data"];
 			// Replaced only when the call succeeds; on an error the previous list, or null, is
 			// kept.
 			invitable_friendIds = new List<string>();
 			
-			foreach(object dataObj in resultDict){
-				Dictionary<string,object> scoreDict = ( Dictionary<string,object>)dataObj;
-				invitable_friendIds.Add(scoreDict["id"].ToString());
+			foreach(object dataObj in friendEntries){
+				Dictionary<string,object> friendEntry = ( Dictionary<string,object>)dataObj;
+				invitable_friendIds.Add(friendEntry["id"].ToString());
 			}
 		}
 	}

@@ -42,22 +42,22 @@ public class InviteFBFriends : MonoBehaviour {
 		if(mouseDown){
 			if(FB.IsLoggedIn){
 				lastIndex = 0;
-				int max = InvitableFriends.SharedInstance.Invitable_friends != null ? InvitableFriends.SharedInstance.Invitable_friends.Count : 0;
+				int friendCount = InvitableFriends.SharedInstance.Invitable_friends != null ? InvitableFriends.SharedInstance.Invitable_friends.Count : 0;
 				if(InvitableFriends.SharedInstance.Invitable_friends != null){
 					// The array always has 50 slots, so with fewer friends the remaining entries
 					// stay null.
 					string[] invitable = new string[50];
-					int j = 0;
-					for(int i = lastIndex; i < max; i++){
-						if(j < 50){
-							invitable[j] = InvitableFriends.SharedInstance.Invitable_friends[i];
-							j++;
+					int batchSize = 0;
+					for(int i = lastIndex; i < friendCount; i++){
+						if(batchSize < 50){
+							invitable[batchSize] = InvitableFriends.SharedInstance.Invitable_friends[i];
+							batchSize++;
 						}
 					}
 					
 					// lastIndex marks how many friends have already been sent, e.g. 120 friends go
 					// out as 50, 50 and then 20.
-					lastIndex += j;
+					lastIndex += batchSize;
 					FB.AppRequest("Enter into new casino world,Pasa!",
 						invitable,
 						null,
@@ -98,20 +98,20 @@ public class InviteFBFriends : MonoBehaviour {
 			if(responseObject.ContainsKey("request")){
 				Debug.Log("Request sent succesfully.");
 				//send the friendlist if necessary to the page
-				int max = InvitableFriends.SharedInstance.Invitable_friends != null ? InvitableFriends.SharedInstance.Invitable_friends.Count : 0;
+				int friendCount = InvitableFriends.SharedInstance.Invitable_friends != null ? InvitableFriends.SharedInstance.Invitable_friends.Count : 0;
 				if(InvitableFriends.SharedInstance.Invitable_friends != null){
 					
-					if(lastIndex < max){
+					if(lastIndex < friendCount){
 						string[] invitable = new string[50];
-						int j = 0;
-						for(int i = lastIndex; i < max; i++){
-							if(j < 50){
-								invitable[j] = InvitableFriends.SharedInstance.Invitable_friends[i];
-								j++;
+						int batchSize = 0;
+						for(int i = lastIndex; i < friendCount; i++){
+							if(batchSize < 50){
+								invitable[batchSize] = InvitableFriends.SharedInstance.Invitable_friends[i];
+								batchSize++;
 							}
 						}
 						
-						lastIndex += j;
+						lastIndex += batchSize;
 						
 						FB.AppRequest("Enter into new casino world,Pasa!",
 							invitable,

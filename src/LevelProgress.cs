@@ -19,15 +19,15 @@ public class LevelProgress : MonoBehaviour {
 		int currentLevel = Parameters.currentParseObject.Get<int> ("userLevel");
 		// Reads the next level's threshold, so the table needs an entry for userLevel + 1.
 		float maxCardPoints = Player1Script.LevelPoints[currentLevel + 1];
-		float setWidth = Player1Script.LevelPoints[currentLevel + 1];
-		float levelData = Parameters.currentParseObject.Get<int>("Silver");
+		float nextLevelPoints = Player1Script.LevelPoints[currentLevel + 1];
+		float silver = Parameters.currentParseObject.Get<int>("Silver");
 
 		CurrentLevelText.text = "Current\nLevel:" + currentLevel;
-		CompletedText.text = "You have ("+levelData+"/"+setWidth+") Silver Cards.";
+		CompletedText.text = "You have ("+silver+"/"+nextLevelPoints+") Silver Cards.";
 		// The bar width is the share of the threshold reached, e.g. 30 of 60 silver gives 0.5; it
 		// is not capped at 1.
 		transform.localScale = new Vector3(
-			levelData > 0 ? 1.0f * (levelData / maxCardPoints) : 0.0f,
+			silver > 0 ? 1.0f * (silver / maxCardPoints) : 0.0f,
 			transform.localScale.y,
 			transform.localScale.z
 			);

@@ -76,15 +76,15 @@ public void GivePrize()
 							Parameters.currentParseObject["userLevel"]=Parameters.currentParseObject.Get<int>("userLevel")+1;
 							LevelCompleteScript.showBoard();
 							Parameters.currentParseObject["Gold"]=Parameters.currentParseObject.Get<int>("Gold")+1;
-							GameObject gObj = Instantiate(GoldDeliveryLobby.SharedInstance.gameObject);
-							GoldDeliveryLobby cng = gObj.GetComponent<GoldDeliveryLobby>();
-							cng.init(1);
-							cng.Deliver();
+							GameObject goldDeliveryObject = Instantiate(GoldDeliveryLobby.SharedInstance.gameObject);
+							GoldDeliveryLobby goldDelivery = goldDeliveryObject.GetComponent<GoldDeliveryLobby>();
+							goldDelivery.init(1);
+							goldDelivery.Deliver();
 																			
 							Debug.Log("userLevel Updated:" + Parameters.currentParseObject.Get<int>("userLevel"));
 						}
-						GameObject pBar=GameObject.FindGameObjectWithTag("ProgressBar");
-						LevelProgress progress = pBar.GetComponent<LevelProgress>();
+						GameObject progressBar=GameObject.FindGameObjectWithTag("ProgressBar");
+						LevelProgress progress = progressBar.GetComponent<LevelProgress>();
 						progress.updateProgress();		
 						// Saved to Parse asynchronously; the result is only logged, a failure with its error.
 						Parameters.currentParseObject.SaveAsync().ContinueWith(task => {

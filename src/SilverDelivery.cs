@@ -21,9 +21,9 @@ public class SilverDelivery : MonoBehaviour {
 	void Update () {		
 	}
 
-	public void init(int q)
+	public void init(int quantity)
 	{		
-		Quantity=q;
+		Quantity=quantity;
 	}
 
 	/// <summary>

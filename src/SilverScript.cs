@@ -118,11 +118,11 @@ public class SilverScript : MonoBehaviour {
 	private void addSilverEffect(int Quantity){
 		// The delivery effect is spawned above the background at 1.5 times its height, keeping the
 		// shared template's z depth.
-		GameObject SD = Instantiate(SilverDelivery.SharedInstance.gameObject, new Vector3(0, 
+		GameObject silverDeliveryObject = Instantiate(SilverDelivery.SharedInstance.gameObject, new Vector3(0, 
 		               bakgroundSprite.GetComponent<Renderer>().bounds.size.y*1.5f, 
 		               SilverDelivery.SharedInstance.gameObject.transform.position.z), Quaternion.identity) as GameObject;
-		SilverDelivery SDScript = SD.GetComponent<SilverDelivery> ();
-		SDScript.init (Quantity);
-		SDScript.Deliver ();
+		SilverDelivery silverDelivery = silverDeliveryObject.GetComponent<SilverDelivery> ();
+		silverDelivery.init (Quantity);
+		silverDelivery.Deliver ();
 	}
 }

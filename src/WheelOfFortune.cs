@@ -66,9 +66,9 @@ public class WheelOfFortune : MonoBehaviour {
 		if(allowedToSpin){
 		dR = .0f;	
 		int angle=0;
-		float number =UnityEngine.Random.Range(0,1f);
+		float roll =UnityEngine.Random.Range(0,1f);
 		// About 30% of spins pick a silver angle, and the rest pick a money angle.
-		if (number <0.3f) {
+		if (roll <0.3f) {
 						 // Integer Random.Range excludes the maximum, so the index is always
 						 // valid.
 						 angle = SilverAngles[UnityEngine.Random.Range (0,SilverAngles.Length)];
@@ -77,12 +77,12 @@ public class WheelOfFortune : MonoBehaviour {
 				}					
 		
 		float remaining=0;
-		float new_dR=5;
+		float spinSpeed=5;
 		UnityEngine.Random.Range(1,5f);
 		transform.rotation = Quaternion.Euler (new Vector3(0,0,angle));
 		// 1000 steps of 0.005 pre-rotate by about 2502.5 degrees. The spin-down in Update turns
 		// the same amount back, so the wheel stops near the chosen angle.
-		while( Math.Abs(remaining) < Math.Abs(new_dR)) {
+		while( Math.Abs(remaining) < Math.Abs(spinSpeed)) {
 			if(dR < 0){
 				remaining = remaining +speedDespreciation ;
 			} else {
