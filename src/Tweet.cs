@@ -48,14 +48,14 @@ public class Tweet : MonoBehaviour
 
                 // Only the message text and the language are URL-escaped; the base intent URL is
                 // fixed.
-                string tweetShareLink = "http://twitter.com/intent/tweet?text=" + WWW.EscapeURL("I won $" + Tweet.wonAmount + " in pasa casino game.Come lets play! #pasa #casino") + "&lang=" +
+                string tweetShareLink = TWITTER_ADDRESS + "?text=" + WWW.EscapeURL("I won $" + Tweet.wonAmount + " in pasa casino game.Come lets play! #pasa #casino") + "&lang=" +
                     WWW.EscapeURL(TWEET_LANGUAGE);
                 Application.ExternalCall("tweet",tweetShareLink);
 
             }
             else
             {
-                Application.OpenURL("http://twitter.com/intent/tweet?text=" + WWW.EscapeURL("I won $" + Tweet.wonAmount + " in pasa casino game.Come lets play! #pasa #casino") + "&lang=" +
+                Application.OpenURL(TWITTER_ADDRESS + "?text=" + WWW.EscapeURL("I won $" + Tweet.wonAmount + " in pasa casino game.Come lets play! #pasa #casino") + "&lang=" +
                     WWW.EscapeURL(TWEET_LANGUAGE));
             }
         }
