@@ -54,20 +54,20 @@ public class GUITouchScroll : MonoBehaviour
 	/// </summary>
 	public static void InsertIntoList(string score,string id,string name)
 	{
-		GameObject Person = Instantiate(FriendsScorePackage.SharedInstance.gameObject) as GameObject;
-		FriendsScorePackage personscore = Person.GetComponent<FriendsScorePackage>();
-			personscore.ID = id;
-			personscore.Name = name;
-			personscore.Score = score;
-			personscore.LoadPicture();
-			FriendLeaderboardList.Add(personscore);
+		GameObject personObject = Instantiate(FriendsScorePackage.SharedInstance.gameObject);
+		FriendsScorePackage personScore = personObject.GetComponent<FriendsScorePackage>();
+			personScore.ID = id;
+			personScore.Name = name;
+			personScore.Score = score;
+			personScore.LoadPicture();
+			FriendLeaderboardList.Add(personScore);
 	}
 
 	public static void PrintAllFriendsList()
 	{
-		foreach(FriendsScorePackage eachPrsn in FriendLeaderboardList)
+		foreach(FriendsScorePackage person in FriendLeaderboardList)
 		{
-			Debug.Log ("{ "+ eachPrsn.Name + " : " + eachPrsn.Score + " }");
+			Debug.Log ("{ "+ person.Name + " : " + person.Score + " }");
 		}
 	}
 
@@ -77,17 +77,17 @@ public class GUITouchScroll : MonoBehaviour
     /// </summary>
     void OnDisable()
     {
-	   GameObject[] Person = GameObject.FindGameObjectsWithTag("FriensScoreBlock");
-		List<FriendsScorePackage> ScoreList = new List<FriendsScorePackage>();
-		foreach(GameObject packs in Person)
+	   GameObject[] scoreBlocks = GameObject.FindGameObjectsWithTag("FriensScoreBlock");
+		List<FriendsScorePackage> scoreList = new List<FriendsScorePackage>();
+		foreach(GameObject block in scoreBlocks)
 		{
-			ScoreList.Add(packs.GetComponent<FriendsScorePackage>());
+			scoreList.Add(block.GetComponent<FriendsScorePackage>());
 		}
-		foreach(FriendsScorePackage FriendObjects in ScoreList)
+		foreach(FriendsScorePackage friendScore in scoreList)
 		{
-			if(FriendsScorePackage.SharedInstance != FriendObjects)
+			if(FriendsScorePackage.SharedInstance != friendScore)
 			{
-				Destroy(FriendObjects.gameObject);
+				Destroy(friendScore.gameObject);
 			}
 		}
     }
@@ -170,23 +170,23 @@ public class GUITouchScroll : MonoBehaviour
     /// </summary>
     private int getMatchedBlackListedPlayers(int sizeOfJsonList, Dictionary<string, object> json){
 
-        int toRemove = 0;
+        int matchedCount = 0;
 
-        foreach (string i in privateBlackList)
+        foreach (string blackListedId in privateBlackList)
         {
             for (int blockIndex = 0; blockIndex < sizeOfJsonList; blockIndex++)
             {
                 string tempUserId = json[blockIndex.ToString()] as string;
                 tempUserId = tempUserId.ToUpper();
-                if (tempUserId == i)
+                if (tempUserId == blackListedId)
                 {
-                    toRemove ++;
+                    matchedCount ++;
                     break;
                 }
             }
         }
 
-        return toRemove;
+        return matchedCount;
 
     }
 
@@ -219,7 +219,7 @@ public class GUITouchScroll : MonoBehaviour
 	
 	    if(FriendLeaderboardList != null)
 	    {
-		Rect area = new Rect((float)windowRect.width *0.1f,(float)( windowRect.height * .5f -  listSize.y*0.5f ),listSize.x, listSize.y);
+		Rect area = new Rect(windowRect.width *0.1f,( windowRect.height * .5f -  listSize.y*0.5f ),listSize.x, listSize.y);
 
 		// Content height allows one 1.5-row step per friend plus one spare step at the end;
 		// rowSize is already scaled in Start.
@@ -233,14 +233,12 @@ public class GUITouchScroll : MonoBehaviour
 			// Rows outside the visible scroll range are skipped, but row.y still advances below.
 			if(row.yMax >= scrollPosition.y && row.yMin <= scrollPosition.y + area.height)
 			{
-				bool visible = false;
-				string _status = string.Empty;
-                GUI.DrawTexture(new Rect(0, row.y, listSize.x, rowSize.y), FriendStrip, ScaleMode.ScaleToFit, true, ((float)listSize.x/(float)rowSize.y));
+                GUI.DrawTexture(new Rect(0, row.y, listSize.x, rowSize.y), FriendStrip, ScaleMode.ScaleToFit, true, (listSize.x/rowSize.y));
 
                 GUI.DrawTexture(new Rect(0.1f,(row.y+rowSize.y*0.5f)-((32*scaleY)*0.5f),32*scaleY,32*scaleY),FriendLeaderboardList[i].ProfilePic, ScaleMode.ScaleToFit, true, 1.0f);
-                GUI.Label(new Rect(45*scaleY,(row.y+row.height*0.5f)-(((float)PlayerNameStyle.fontSize)*.5f),((float)PlayerNameStyle.fontSize)*scaleY , (float)PlayerNameStyle.fontSize),FriendLeaderboardList[i].Name,PlayerNameStyle);
+                GUI.Label(new Rect(45*scaleY,(row.y+row.height*0.5f)-(PlayerNameStyle.fontSize*.5f),PlayerNameStyle.fontSize*scaleY , PlayerNameStyle.fontSize),FriendLeaderboardList[i].Name,PlayerNameStyle);
                // Score is stored as text; Convert.ToInt32 throws if it is not a whole number.
-               GUI.Label(new Rect(listSize.x - listSize.x*0.25f,(row.y+row.height*0.5f)-(((float)PlayerNameStyle.fontSize)*.5f),((float)PlayerNameStyle.fontSize)*scaleY , (float)PlayerNameStyle.fontSize),"$" + Parameters.WesternNumber(System.Convert.ToInt32(FriendLeaderboardList[i].Score)),PlayerNameStyle);
+               GUI.Label(new Rect(listSize.x - listSize.x*0.25f,(row.y+row.height*0.5f)-(PlayerNameStyle.fontSize*.5f),PlayerNameStyle.fontSize*scaleY , PlayerNameStyle.fontSize),"$" + Parameters.WesternNumber(System.Convert.ToInt32(FriendLeaderboardList[i].Score)),PlayerNameStyle);
 			}
 		
 			row.y+=rowSize.y*1.5f;
@@ -271,8 +269,8 @@ public class GUITouchScroll : MonoBehaviour
 	private bool IsTouchInsideList(Vector2 touchPos)
 	{
 		Vector2 localTouchPos = new Vector2(touchPos.x, Screen.height - touchPos.y);
-        Rect rt = new Rect(windowRect.width*0.1f + windowRect.x,windowRect.height*0.5f - listSize.y*0.5f + windowRect.y,listSize.x, listSize.y);
-        return rt.Contains(localTouchPos);
+        Rect listRect = new Rect(windowRect.width*0.1f + windowRect.x,windowRect.height*0.5f - listSize.y*0.5f + windowRect.y,listSize.x, listSize.y);
+        return listRect.Contains(localTouchPos);
 	}
 
 	public void parseJsonData(string jsonData){

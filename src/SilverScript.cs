@@ -87,7 +87,7 @@ public class SilverScript : MonoBehaviour {
 			LevelCompleteScript.showBoard();
 			// Levelling up also grants gold through the playnowscript on the background sprite, so
 			// that component must be attached there.
-			bakgroundSprite.gameObject.GetComponent<playnowscript>().GoldScript.GoldReward(1);
+			bakgroundSprite.gameObject.GetComponent<playnowscript>().GoldScript.GoldReward(GoldScript.ON_LEVELUP);
 			Debug.Log("userLevel Updated:"+Parameters.currentParseObject.Get<int>("userLevel"));
 		}
 	
@@ -104,10 +104,10 @@ public class SilverScript : MonoBehaviour {
 		// divided by that threshold, and zero or negative silver gives an empty bar.
 		float minValue = Player1Script.LevelPoints[userCurrentLevel + 1];
 		float maxValue = Player1Script.LevelPoints[userCurrentLevel + 1];
-		float currentValue = (float) Parameters.currentParseObject.Get<int>("Silver");
+		float currentValue = Parameters.currentParseObject.Get<int>("Silver");
 		// A fill of 1 means silver has reached the next threshold. Values above that stretch the
 		// bar past its original width.
-		SilverProgressBar.localScale = new Vector3((currentValue > 0)?(float)1*(currentValue/maxValue):0,SilverProgressBar.localScale.y,SilverProgressBar.localScale.z);
+		SilverProgressBar.localScale = new Vector3((currentValue > 0)?1*(currentValue/maxValue):0,SilverProgressBar.localScale.y,SilverProgressBar.localScale.z);
 		SilverText.text = "Level "+userCurrentLevel+":("+currentValue+"/"+maxValue+")";
 
 		Debug.Log ("userCurrentLevel:"+userCurrentLevel);
@@ -118,11 +118,11 @@ public class SilverScript : MonoBehaviour {
 	private void addSilverEffect(int Quantity){
 		// The delivery effect is spawned above the background at 1.5 times its height, keeping the
 		// shared template's z depth.
-		GameObject SD = Instantiate(SilverDelivery.SharedInstance.gameObject, new Vector3(0, 
+		GameObject silverDeliveryObject = Instantiate(SilverDelivery.SharedInstance.gameObject, new Vector3(0, 
 		               bakgroundSprite.GetComponent<Renderer>().bounds.size.y*1.5f, 
 		               SilverDelivery.SharedInstance.gameObject.transform.position.z), Quaternion.identity) as GameObject;
-		SilverDelivery SDScript = SD.GetComponent<SilverDelivery> ();
-		SDScript.init (Quantity);
-		SDScript.Deliver ();
+		SilverDelivery silverDelivery = silverDeliveryObject.GetComponent<SilverDelivery> ();
+		silverDelivery.init (Quantity);
+		silverDelivery.Deliver ();
 	}
 }
