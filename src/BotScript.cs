@@ -215,7 +215,7 @@ public class BotScript : MonoBehaviour {
         // stake is kept.
         Parameters.initialRiskAmount = Parameters.initialRiskAmount > value ? Parameters.initialRiskAmount : value;
 		PlayerRiskAmount = value;
-		PlayerRiskAmountText.text = "$" + Parameters.WesternNumber (PlayerRiskAmount).ToString ();
+		PlayerRiskAmountText.text = "$" + Parameters.WesternNumber (PlayerRiskAmount);
 		riskConfirmed = true;
 		// The stake leaves the vault at once, and there is no check here that the vault covers it;
 		// takeInitialRisk checks against the table amount before calling.
@@ -368,9 +368,9 @@ public class BotScript : MonoBehaviour {
         Sounds.sharedInstance.play_chipSounds();
 
         BetAmont += value;
-        BetAmountText.text = "$" + Parameters.WesternNumber(BetAmont).ToString();
+        BetAmountText.text = "$" + Parameters.WesternNumber(BetAmont);
         vaultAmount -= value;
-        VaultText.text = "$" + Parameters.WesternNumber(vaultAmount).ToString();
+        VaultText.text = "$" + Parameters.WesternNumber(vaultAmount);
         betIsSetForTurn = true;
 
         gamescript.theRiskAmountText.gameObject.SetActive(false);
@@ -384,7 +384,7 @@ public class BotScript : MonoBehaviour {
         Sounds.sharedInstance.play_chipSounds();
 
         BetAmont += value;
-        BetAmountText.text = "$" + Parameters.WesternNumber(BetAmont).ToString();
+        BetAmountText.text = "$" + Parameters.WesternNumber(BetAmont);
         vaultAmount -= value;
         VaultText.text = "$" + Parameters.WesternNumber(vaultAmount);
         betIsSetForTurn = true;
@@ -549,10 +549,10 @@ public class BotScript : MonoBehaviour {
         VaultText.text = "$" + Parameters.WesternNumber(vaultAmount);
 
         PlayerRiskAmount = 0;
-        PlayerRiskAmountText.text = "$" + Parameters.WesternNumber(PlayerRiskAmount).ToString();
+        PlayerRiskAmountText.text = "$" + Parameters.WesternNumber(PlayerRiskAmount);
         playerPointText.text = "0";
         BetAmont = 0;
-        BetAmountText.text = "$" + Parameters.WesternNumber(BetAmont).ToString();
+        BetAmountText.text = "$" + Parameters.WesternNumber(BetAmont);
 
         dominoList = new ArrayList();
         float dist;
@@ -687,8 +687,8 @@ public class BotScript : MonoBehaviour {
     private void updateDominoIcon()
     {
         playerPointText.text = playerPoints.ToString();
-        BetAmountText.text = "$" + Parameters.WesternNumber(BetAmont).ToString();
-        PlayerRiskAmountText.text = "$" + Parameters.WesternNumber(PlayerRiskAmount).ToString();
+        BetAmountText.text = "$" + Parameters.WesternNumber(BetAmont);
+        PlayerRiskAmountText.text = "$" + Parameters.WesternNumber(PlayerRiskAmount);
         VaultText.text = "$" + Parameters.WesternNumber(vaultAmount);
 
         for (int i = 0; i < StoneIcon.Length; i++) {

@@ -372,7 +372,7 @@ public class Player1Script : MonoBehaviour {
         VaultText.text = "$" + Parameters.WesternNumber(vaultAmount);
 
 		PlayerRiskAmount = 0;
-        PlayerRiskAmountText.text = "$" + Parameters.WesternNumber(PlayerRiskAmount).ToString();
+        PlayerRiskAmountText.text = "$" + Parameters.WesternNumber(PlayerRiskAmount);
         BetAmont = 0;
         BetAmountText.text = "$" + Parameters.WesternNumber(BetAmont);
 		playerPointText.text = "0";
@@ -498,8 +498,8 @@ public class Player1Script : MonoBehaviour {
 	/// </summary>
 	void updateDominoIcon () {
         playerPointText.text = playerPoints.ToString();
-        BetAmountText.text = "$" + Parameters.WesternNumber(BetAmont).ToString();
-        PlayerRiskAmountText.text = "$" + Parameters.WesternNumber(PlayerRiskAmount).ToString();
+        BetAmountText.text = "$" + Parameters.WesternNumber(BetAmont);
+        PlayerRiskAmountText.text = "$" + Parameters.WesternNumber(PlayerRiskAmount);
         VaultText.text = "$" + Parameters.WesternNumber(Vault);
         for (int i = 0; i < StoneIcon.Length; i++)
 			StoneIcon[i].sprite = Dim;
@@ -667,7 +667,7 @@ public class Player1Script : MonoBehaviour {
         // 100 followed by 50 leaves 100.
         Parameters.initialRiskAmount = Parameters.initialRiskAmount > value ? Parameters.initialRiskAmount : value;
         PlayerRiskAmount = value;
-        PlayerRiskAmountText.text = "$" + Parameters.WesternNumber(PlayerRiskAmount).ToString();
+        PlayerRiskAmountText.text = "$" + Parameters.WesternNumber(PlayerRiskAmount);
         
         if (value > Statistics.LargestRisk)//Largest Risk Stats
         {
@@ -700,7 +700,7 @@ public class Player1Script : MonoBehaviour {
         gamescript.playerSlider.closeSlider();
         BetAmont += value;
         
-        BetAmountText.text = "$" + Parameters.WesternNumber(BetAmont).ToString();
+        BetAmountText.text = "$" + Parameters.WesternNumber(BetAmont);
         Vault -= value;
         VaultText.text = "$" + Parameters.WesternNumber(Vault);
         betIsSetForTurn = true;
@@ -807,7 +807,7 @@ public class Player1Script : MonoBehaviour {
         gamescript.popup_animation.OpenPopup(playername.text + " sets shadow bet of $" + value + ".", false);
         Sounds.sharedInstance.play_chipSounds();
         BetAmont += value;
-        BetAmountText.text = "$" + Parameters.WesternNumber(BetAmont).ToString();
+        BetAmountText.text = "$" + Parameters.WesternNumber(BetAmont);
         Vault -= value;
         VaultText.text = "$" + Parameters.WesternNumber(Vault);
         betIsSetForTurn = true;

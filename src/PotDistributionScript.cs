@@ -45,7 +45,7 @@ public class PotDistributionScript : MonoBehaviour {
 		set
 		{
 			chipAmount=value;
-			AmountText.text="$"+Parameters.WesternNumber(value  ).ToString();
+			AmountText.text="$"+Parameters.WesternNumber(value  );
 		}
 	}
 	

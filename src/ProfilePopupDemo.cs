@@ -72,19 +72,19 @@ public class ProfilePopupDemo : PopupUtil {
             // the scale again.
             ProfilePic.transform.localScale = new Vector3(1, 1, ProfilePic.transform.localScale.z);
 
-            GamesWon.text = Parameters.WesternNumber(Player1Script.Statistics.GamesWon).ToString();
-            GamesPlayed.text = Parameters.WesternNumber(Player1Script.Statistics.GamesPlayed).ToString();
-            LargestGamePoint.text = Parameters.WesternNumber(Player1Script.Statistics.LargestGamePoint).ToString();
-            LargestRisk.text = Parameters.WesternNumber(Player1Script.Statistics.LargestRisk).ToString();
-            Ratio.text = Parameters.WesternNumber((Player1Script.Statistics.VictoryRatio * 100)).ToString() + "%";
+            GamesWon.text = Parameters.WesternNumber(Player1Script.Statistics.GamesWon);
+            GamesPlayed.text = Parameters.WesternNumber(Player1Script.Statistics.GamesPlayed);
+            LargestGamePoint.text = Parameters.WesternNumber(Player1Script.Statistics.LargestGamePoint);
+            LargestRisk.text = Parameters.WesternNumber(Player1Script.Statistics.LargestRisk);
+            Ratio.text = Parameters.WesternNumber((Player1Script.Statistics.VictoryRatio * 100)) + "%";
             Level.text = "Level\n" + Parameters.currentParseObject.Get<int>("userLevel");
 
 			// Overrides the name set above even when not logged in to Facebook.
 			FullName.text = GameServer.fullName;
 
-            VaultMoney.text = "$" + Parameters.WesternNumber(Parameters.currentParseObject.Get<int>("globalVault")).ToString() + ", left in vault total.";
-            Gold.text = Parameters.WesternNumber(Parameters.currentParseObject.Get<int>("Gold")).ToString();
-            SilverCard.text = Parameters.WesternNumber(Parameters.currentParseObject.Get<int>("Silver")).ToString();
+            VaultMoney.text = "$" + Parameters.WesternNumber(Parameters.currentParseObject.Get<int>("globalVault")) + ", left in vault total.";
+            Gold.text = Parameters.WesternNumber(Parameters.currentParseObject.Get<int>("Gold"));
+            SilverCard.text = Parameters.WesternNumber(Parameters.currentParseObject.Get<int>("Silver"));
             Progress.text = "(" + Parameters.currentParseObject.Get<int>("Silver") + "/" + Player1Script.LevelPoints[Parameters.currentParseObject.Get<int>("userLevel") + 1] + ")";
         } else {
             if (playerIndex == Parameters.PROFILEPOPUP_PLAYER2) {
@@ -116,13 +116,13 @@ public class ProfilePopupDemo : PopupUtil {
         // 40 wins with sign -1 and division 4 shows 40 - 10 = 30. Division must not be 0, or this
         // throws.
         if (playerIndex != Parameters.PROFILEPOPUP_PLAYER1) {
-            GamesWon.text = Parameters.WesternNumber(Player1Script.Statistics.GamesWon + (sign * (Player1Script.Statistics.GamesWon / division))).ToString();
-            GamesPlayed.text = Parameters.WesternNumber(Player1Script.Statistics.GamesPlayed + (sign * (Player1Script.Statistics.GamesPlayed / division))).ToString();
-            LargestGamePoint.text = Parameters.WesternNumber(Player1Script.Statistics.LargestGamePoint + (sign * (Player1Script.Statistics.LargestGamePoint / division))).ToString();
-            LargestRisk.text = Parameters.WesternNumber(Player1Script.Statistics.LargestRisk + (sign * (Player1Script.Statistics.LargestRisk / division))).ToString();
+            GamesWon.text = Parameters.WesternNumber(Player1Script.Statistics.GamesWon + (sign * (Player1Script.Statistics.GamesWon / division)));
+            GamesPlayed.text = Parameters.WesternNumber(Player1Script.Statistics.GamesPlayed + (sign * (Player1Script.Statistics.GamesPlayed / division)));
+            LargestGamePoint.text = Parameters.WesternNumber(Player1Script.Statistics.LargestGamePoint + (sign * (Player1Script.Statistics.LargestGamePoint / division)));
+            LargestRisk.text = Parameters.WesternNumber(Player1Script.Statistics.LargestRisk + (sign * (Player1Script.Statistics.LargestRisk / division)));
             // The ratio share is cut to an int, so a 55% ratio with division 4 changes by 13, not
             // 13.75.
-            Ratio.text = Parameters.WesternNumber((Player1Script.Statistics.VictoryRatio * 100) + (sign * (int)((Player1Script.Statistics.VictoryRatio * 100) / division))).ToString() + "%";
+            Ratio.text = Parameters.WesternNumber((Player1Script.Statistics.VictoryRatio * 100) + (sign * (int)((Player1Script.Statistics.VictoryRatio * 100) / division))) + "%";
             int level = (Parameters.currentParseObject.Get<int>("userLevel")) + (sign * (Parameters.currentParseObject.Get<int>("userLevel") / division));
             // The made-up level is capped at 36, so LevelPoints needs at least 38 entries for
             // level + 1.
@@ -131,9 +131,9 @@ public class ProfilePopupDemo : PopupUtil {
             }
 
             Level.text = "Level\n" + level;
-            VaultMoney.text = "$" + Parameters.WesternNumber(Parameters.currentParseObject.Get<int>("globalVault") + (sign * (Parameters.currentParseObject.Get<int>("globalVault") / division))).ToString() + ", left in vault total.";
-            Gold.text = Parameters.WesternNumber(Parameters.currentParseObject.Get<int>("Gold") + (sign * (Parameters.currentParseObject.Get<int>("Gold") / division))).ToString();
-            SilverCard.text = Parameters.WesternNumber(Parameters.currentParseObject.Get<int>("Silver") + (sign * (Parameters.currentParseObject.Get<int>("Silver") / division))).ToString();
+            VaultMoney.text = "$" + Parameters.WesternNumber(Parameters.currentParseObject.Get<int>("globalVault") + (sign * (Parameters.currentParseObject.Get<int>("globalVault") / division))) + ", left in vault total.";
+            Gold.text = Parameters.WesternNumber(Parameters.currentParseObject.Get<int>("Gold") + (sign * (Parameters.currentParseObject.Get<int>("Gold") / division)));
+            SilverCard.text = Parameters.WesternNumber(Parameters.currentParseObject.Get<int>("Silver") + (sign * (Parameters.currentParseObject.Get<int>("Silver") / division)));
             // Progress shows the real player's Silver but the made-up level's threshold.
             Progress.text = "(" + Parameters.currentParseObject.Get<int>("Silver") + "/" + Player1Script.LevelPoints[level+1] + ")";
         }

@@ -121,26 +121,26 @@ public class RiskButtonScript : MonoBehaviour {
 				players++;	
 				// Turn 0 stakes the bet once per ticked rival, e.g. 100 with two rivals gives 200.
 				stakeAmount=betAmount*players;
-				stakeText+=" X "+players+" = "+Parameters.WesternNumber((betAmount*players)).ToString()+".";
+				stakeText+=" X "+players+" = "+Parameters.WesternNumber((betAmount*players))+".";
 			}			
 		}
 		
 		
 		if(Parameters.currentTurnCounter==0)
 		{	
-			RiskAmountText.text=risktext+"$"+Parameters.WesternNumber(betAmount).ToString()+stakeText;
+			RiskAmountText.text=risktext+"$"+Parameters.WesternNumber(betAmount)+stakeText;
 		}
 		else if(Parameters.currentTurnCounter==1)
 		{	
-			RiskAmountText.text=gameScript.player2Script.playername.text+"'s"+risktext+"$"+Parameters.WesternNumber(betAmount).ToString()+".";
+			RiskAmountText.text=gameScript.player2Script.playername.text+"'s"+risktext+"$"+Parameters.WesternNumber(betAmount)+".";
 		}
 		else if(Parameters.currentTurnCounter==2)
 		{
-			RiskAmountText.text=gameScript.player3Script.playername.text+"'s"+risktext+"$"+Parameters.WesternNumber(betAmount).ToString()+".";
+			RiskAmountText.text=gameScript.player3Script.playername.text+"'s"+risktext+"$"+Parameters.WesternNumber(betAmount)+".";
 		}
 		else if(Parameters.currentTurnCounter==3)
 		{
-			RiskAmountText.text=gameScript.player4Script.playername.text+"'s"+risktext+"$"+Parameters.WesternNumber(betAmount).ToString()+".";
+			RiskAmountText.text=gameScript.player4Script.playername.text+"'s"+risktext+"$"+Parameters.WesternNumber(betAmount)+".";
 		}
 		// Release is polled here because OnMouseUp is empty and the cursor may leave the knob
 		// while dragging.
