@@ -182,7 +182,7 @@ public class ConfirmButtonScript : MonoBehaviour {
 		else if(Parameters.currentGameState == Parameters.GAMEPLAY && Parameters.currentTurnCounter==0)
 		{
 			
-			string list_players_who_accepted_shadowbet= string.Empty;
+			string list_players_given_shadowbet= string.Empty;
 			
 		   if (player2CheckBox.isChecked)
 		   {
@@ -191,7 +191,7 @@ public class ConfirmButtonScript : MonoBehaviour {
 			   {
 			   gameScript.player2Script.recieveBetChallenge(RiskButtonScript.betAmount, Parameters.currentTurnCounter);
 			   // Each name after the first in the list is led by ", ".
-			   list_players_who_accepted_shadowbet+= gameScript.player2Script.playername.text;
+			   list_players_given_shadowbet+= gameScript.player2Script.playername.text;
 			   playerCounter++;
 					
 			   }
@@ -207,7 +207,7 @@ public class ConfirmButtonScript : MonoBehaviour {
 			   if(RiskButtonScript.betAmount>0)
 			   {
 			      gameScript.player3Script.recieveBetChallenge(RiskButtonScript.betAmount, Parameters.currentTurnCounter);
-			   	  list_players_who_accepted_shadowbet+= ((playerCounter>0?", ":"")+gameScript.player3Script.playername.text);
+			   	  list_players_given_shadowbet+= ((playerCounter>0?", ":"")+gameScript.player3Script.playername.text);
 				  playerCounter++;
 			   }
 				else
@@ -222,7 +222,7 @@ public class ConfirmButtonScript : MonoBehaviour {
 			   if(RiskButtonScript.betAmount>0)
 			   {
 			      gameScript.player4Script.recieveBetChallenge(RiskButtonScript.betAmount, Parameters.currentTurnCounter);
-				  list_players_who_accepted_shadowbet += ((playerCounter>0?", ":"")+gameScript.player4Script.playername.text);
+				  list_players_given_shadowbet += ((playerCounter>0?", ":"")+gameScript.player4Script.playername.text);
 				  playerCounter++;
 			   }
 				else
@@ -239,9 +239,9 @@ public class ConfirmButtonScript : MonoBehaviour {
 			{
 			AnalyticTracker.sharedInstance.analytic.LogEvent("InGameGiveBet","Player gave shadowbet", ThemeManager.SharedInstance.currentThemeName, RiskButtonScript.betAmount);
 				
-			list_players_who_accepted_shadowbet+=".";
+			list_players_given_shadowbet+=".";
 
-			gameScript.popup_animation.OpenPopup(gameScript.player1Script.playername.text+" gave shadowbet of $"+RiskButtonScript.betAmount+" to "+list_players_who_accepted_shadowbet, false, 0);
+			gameScript.popup_animation.OpenPopup(gameScript.player1Script.playername.text+" gave shadowbet of $"+RiskButtonScript.betAmount+" to "+list_players_given_shadowbet, false, 0);
 
 
 			}

@@ -75,20 +75,20 @@ public class FinalResultPopup : MonoBehaviour {
         // An unknown code also lands here and counts as a loss.
         if (player2BetResult != "NOTBET" && player2BetResult != "TIE BET")
         {
-            int B2 = gameScript.player1Script.GetTotalBetAmountForPlayer(2);
-			Value_PlayerTitle_scoreboard2_bet.text = "$" + Parameters.WesternNumber(B2);
+            int player2BetAmount = gameScript.player1Script.GetTotalBetAmountForPlayer(2);
+			Value_PlayerTitle_scoreboard2_bet.text = "$" + Parameters.WesternNumber(player2BetAmount);
             Value_Title2_bet.text = getActionFromVictoryMap(gameScript.player1Script.betVictoryMap[2]);
             Value_Flag2_bet.gameObject.SetActive(true);
             // A won bet adds its amount and a lost one subtracts it; wins of 500 and 200 against a
             // loss of 300 give a total of 400.
             if (player2BetResult == "WON")
             {
-                TotalWon += B2;
+                TotalWon += player2BetAmount;
                 Value_Flag2_bet.sprite = GreenFlag;
             }
             else
             {
-                TotalWon -= B2;
+                TotalWon -= player2BetAmount;
                 Value_Flag2_bet.sprite = RedFlag;
             }
 		}else if(player2BetResult == "TIE BET")
@@ -107,18 +107,18 @@ public class FinalResultPopup : MonoBehaviour {
 
         if (player3BetResult != "NOTBET" && player3BetResult != "TIE BET")
         {
-            int B3 = gameScript.player1Script.GetTotalBetAmountForPlayer(3);
-			Value_PlayerTitle_scoreboard3_bet.text = "$" + Parameters.WesternNumber(B3);
+            int player3BetAmount = gameScript.player1Script.GetTotalBetAmountForPlayer(3);
+			Value_PlayerTitle_scoreboard3_bet.text = "$" + Parameters.WesternNumber(player3BetAmount);
             Value_Title3_bet.text = player3BetResult;
             Value_Flag3_bet.gameObject.SetActive(true);
             if (player3BetResult == "WON")
             {
-                TotalWon += B3;
+                TotalWon += player3BetAmount;
                 Value_Flag3_bet.sprite = GreenFlag;
             }
             else
             {
-                TotalWon -= B3;
+                TotalWon -= player3BetAmount;
                 Value_Flag3_bet.sprite = RedFlag;
             }
 		}else if(player3BetResult == "TIE BET")
@@ -138,20 +138,20 @@ public class FinalResultPopup : MonoBehaviour {
         if (player4BetResult != "NOTBET" && player4BetResult != "TIE BET")
         {
 			
-            int B4 = gameScript.player1Script.GetTotalBetAmountForPlayer(4);
-			Value_PlayerTitle_scoreboard4_bet.text = "$" + Parameters.WesternNumber(B4);
+            int player4BetAmount = gameScript.player1Script.GetTotalBetAmountForPlayer(4);
+			Value_PlayerTitle_scoreboard4_bet.text = "$" + Parameters.WesternNumber(player4BetAmount);
             Value_Title4_bet.text = getActionFromVictoryMap(gameScript.player1Script.betVictoryMap[4]);
             Value_Flag4_bet.gameObject.SetActive(true);
 			
 			
 			if (player4BetResult == "WON"  )
             {
-                TotalWon += B4;
+                TotalWon += player4BetAmount;
                 Value_Flag4_bet.sprite = GreenFlag;
             }
             else
             {
-                TotalWon -= B4;
+                TotalWon -= player4BetAmount;
                 Value_Flag4_bet.sprite = RedFlag;
             }
 		}else if(player4BetResult == "TIE BET"  )

@@ -366,26 +366,22 @@ public class GameServer : MonoBehaviour {
 	/// </summary>
 	private void AddToQueue(string data)
 	{
-		string msg = data;
 		string message="";
-		int cnt =0;
 		bool insideMessage=false;
-		for(int i=0;i<msg.Length;i++)
+		for(int i=0;i<data.Length;i++)
 		{
-			if(!insideMessage && msg[i]=='{')
+			if(!insideMessage && data[i]=='{')
 			{
 				insideMessage=true;
 			}
 			if(insideMessage)
 			{
-				message+=msg[i];
-				cnt++;
+				message+=data[i];
 			}
-			if(insideMessage && msg[i]=='}')
+			if(insideMessage && data[i]=='}')
 			{
 				msgQueue.Add(message);
 				message="";
-				cnt =0;
 				insideMessage=false;
 				GameServer.somethingHasArrived++;
 			}

@@ -32,7 +32,7 @@ public class PlayPasaHelp : HandAnimationScript
 					{
 						if(((DominoScript)gameScript.player1Script.dominoList[i]).doubleDomino)
 						{
-							doubleDominos.Add((DominoScript)gameScript.player1Script.dominoList[i]);
+							doubleDominos.Add(gameScript.player1Script.dominoList[i]);
 						}
 					}
 
