@@ -35,15 +35,15 @@ public class HandAnimationScript : MonoBehaviour {
 		{
 			animationGoingOn = true;
 			handObject.transform.position = sourcePosition;
-			Hashtable param1 = new Hashtable();
+			Hashtable moveArgs = new Hashtable();
 			// Only x and y are tweened, so the hand keeps its z depth.
-			param1.Add("x",destinationPosition.x);
-			param1.Add("y",destinationPosition.y);
-			param1.Add("time",time);
-			param1.Add("oncomplete","onAnimationFinished");
-			param1.Add ("oncompletetarget", handObject);
-			param1.Add ("easetype", easeType);
-			iTween.MoveTo(handObject,param1);
+			moveArgs.Add("x",destinationPosition.x);
+			moveArgs.Add("y",destinationPosition.y);
+			moveArgs.Add("time",time);
+			moveArgs.Add("oncomplete","onAnimationFinished");
+			moveArgs.Add ("oncompletetarget", handObject);
+			moveArgs.Add ("easetype", easeType);
+			iTween.MoveTo(handObject,moveArgs);
 		}
 	}
 }
